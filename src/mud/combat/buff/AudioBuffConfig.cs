@@ -1,0 +1,22 @@
+using UnityEngine;
+
+using mud;
+using mud.utility;
+using mud.combat.buff;
+using mud.combat.layout;
+
+namespace mud.combat.buff
+{
+    public class AudioBuffConfig : IBuffConfig
+    {
+        public float delay;
+        public float duration;
+        public string buffname;
+        public string clipname;
+        /// <summary>
+        /// Bit flags, tested with CheckInterruptType.
+        /// </summary>
+        public int interruptTypes;
+        public ILayoutConfig layout;
+    }
+}
