@@ -164,9 +164,9 @@ public class UIPub : MonoBehaviour
 			if (focus_task == taskid && focus_slot!=i) {
 				if (focus_slot!=-1)
 				{
-					slotList[focus_slot].highLight.SetActive(false);
+					slotList[focus_slot].highLight.gameObject.SetActive(false);
 				}
-				slotList[i].highLight.SetActive(true);
+				slotList[i].highLight.gameObject.SetActive(true);
 				focus_slot  =i;
 			}
 			veldarex.PUB_TASK pubinfo = ConfigManager.pubtask_dict[taskid];
@@ -225,9 +225,9 @@ public class UIPub : MonoBehaviour
 		focus_task = taskList [slotid].taskid;
 		if (focus_slot!=-1)
 		{
-			slotList[focus_slot].highLight.SetActive(false);
+			slotList[focus_slot].highLight.gameObject.SetActive(false);
 		}
-		slotList [slotid].highLight.SetActive (true);
+		slotList [slotid].highLight.gameObject.SetActive (true);
 		focus_slot = slotid;
 		setTaskInfo ();
 
