@@ -1,0 +1,8 @@
+
+public enum ADOType
+{
+    Player,
+    Monster,
+    Mine,
+    Tower,
+}

@@ -1,0 +1,9 @@
+
+public enum AiType
+{
+    None,
+    Player,
+    Monster,
+    Mine,
+    Tower,
+}

@@ -1,0 +1,9 @@
+
+/// <summary>
+/// The graphics quality the settings window picks.
+/// </summary>
+public enum Quality
+{
+    Low,
+    Highest,
+}

@@ -1,0 +1,8 @@
+namespace mud
+{
+    public enum GameResult
+    {
+        WIN,
+        LOSE,
+    }
+}

@@ -1,0 +1,5 @@
+
+public enum ui_language_type
+{
+    default_cn,
+}
