@@ -63,7 +63,7 @@ namespace UnityEngine
         public float progress { get { return done ? 1f : 0f; } }
         public string error { get { return done ? err : null; } }
         public byte[] bytes { get { return done ? data : new byte[0]; } }
-        public string text { get { return done ? Encoding.UTF8.GetString(data) : ""; } }
+        public string text { get { return done ? Encoding.UTF8.GetString(data).TrimStart('\uFEFF') : ""; } }
         public AssetBundle assetBundle
         {
             get
@@ -107,7 +107,7 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             Object o;
-            return registered.TryGetValue(path, out o) ? o : GameObject.Asset(path);
+            return registered.TryGetValue(path, out o) ? o : GameObject.Asset(path.Substring(path.LastIndexOf('/') + 1));
         }
         public static Object Load(string path, Type type)
         {

@@ -236,7 +236,10 @@ namespace UnityEngine
         /// The clocks keep running (Time.realtimeSinceStartup never goes back).</summary>
         public static void Reset()
         {
-            foreach (var g in GameObject.all.Where(g => g.transform.parentT == null).ToArray()) DestroyNow(g);
+            SceneBuilder.building = false;
+            for (int pass = 0; pass < 4 && GameObject.all.Count > 0; pass++)
+                foreach (var g in GameObject.all.Where(g => g.transform.parentT == null).ToArray()) DestroyNow(g);
+            foreach (var g in GameObject.all) g.destroyed = true;
             GameObject.all.Clear();
             behaviours.Clear();
             coroutines.Clear();

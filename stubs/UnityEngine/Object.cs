@@ -407,7 +407,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (t.Assembly == typeof(Object).Assembly && (t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour))) continue;
-                    if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (IsOwn(t) ? !Serialized(f) : f.IsInitOnly) continue;
                     f.SetValue(dst, CopyValue(f.GetValue(src), map, own));
                 }
@@ -415,7 +415,7 @@ namespace UnityEngine
 
         internal static bool Serialized(FieldInfo f)
         {
-            return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && SerializableType(f.FieldType, true);
+            return !f.IsStatic && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && SerializableType(f.FieldType, true);
         }
         static bool SerializableType(Type t, bool collectionOk)
         {
@@ -423,7 +423,7 @@ namespace UnityEngine
             if (t.IsArray) return collectionOk && t.GetArrayRank() == 1 && SerializableType(t.GetElementType(), false);
             if (t.IsGenericType) return collectionOk && t.GetGenericTypeDefinition() == typeof(List<>) && SerializableType(t.GetGenericArguments()[0], false);
             if (t.Namespace == "UnityEngine" && t.Assembly == typeof(Object).Assembly) return true;
-            return t.IsSerializable && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && !typeof(IEnumerable).IsAssignableFrom(t);
+            return (t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && !typeof(IEnumerable).IsAssignableFrom(t);
         }
 
         static object CopyValue(object v, Dictionary<Object, Object> map, bool own)
@@ -444,7 +444,7 @@ namespace UnityEngine
                 foreach (var e in (IList)v) n.Add(CopyValue(e, map, own));
                 return n;
             }
-            if (own && t.IsSerializable && !(v is IEnumerable) && t.GetConstructor(Type.EmptyTypes) != null)
+            if (own && (t.Attributes & TypeAttributes.Serializable) != 0 && !(v is IEnumerable) && t.GetConstructor(Type.EmptyTypes) != null)
             {
                 var n = Activator.CreateInstance(t);
                 CopyFields(v, n, map);

@@ -53,7 +53,7 @@ namespace UnityEngine
 
         static bool Fillable(FieldInfo f)
         {
-            return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && !f.IsDefined(typeof(HideInInspector), true)
+            return !f.IsStatic && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsDefined(typeof(HideInInspector), true)
                 && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
         }
 
