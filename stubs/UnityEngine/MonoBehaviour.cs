@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        [NonSerialized] internal bool awoken, started;
+        [NonSerialized] internal bool awoken, started, live; // live: OnEnable called, OnDisable not yet
         [NonSerialized] internal Action updateFn, lateUpdateFn;
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -129,7 +129,14 @@ namespace UnityEngine
                 EngineHost.behaviours.Add(mb);
                 Call(mb, "Awake");
             }
-            if (mb.enabledFlag && !mb.destroyed && mb.go.activeInHierarchy) Call(mb, "OnEnable");
+            SetLive(mb, mb.enabledFlag && !mb.destroyed && mb.go.activeInHierarchy);
+        }
+
+        internal static void SetLive(MonoBehaviour mb, bool on)
+        {
+            if (mb.live == on) return;
+            mb.live = on;
+            Call(mb, on ? "OnEnable" : "OnDisable");
         }
 
         internal static void ActivateTree(GameObject g)
@@ -154,7 +161,7 @@ namespace UnityEngine
             foreach (var c in g.components.ToArray())
                 if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed)
                 {
-                    if (mb.enabledFlag) Call(mb, "OnDisable");
+                    Life.SetLive(mb, false);
                     EngineHost.StopAll(mb);
                 }
             foreach (var ch in g.transform.children.ToArray()) Deactivate(ch.go);
@@ -314,34 +321,33 @@ namespace UnityEngine
             if (o == null) return;
             if (o is GameObject g)
             {
-                DestroyTree(g, g.activeInHierarchy);
+                DestroyTree(g);
                 var p = g.transform.parentT;
                 if (p != null) p.children.Remove(g.transform);
             }
             else if (o is Transform) Debug.LogError("Destroying the transform component is not permitted.");
             else if (o is Component c)
             {
-                Kill(c, c.go != null && c.go.activeInHierarchy);
+                Kill(c);
                 if (c.go != null) c.go.components.Remove(c);
             }
             else o.destroyed = true;
         }
 
-        static void DestroyTree(GameObject g, bool active)
+        static void DestroyTree(GameObject g)
         {
-            active = active && g.activeFlag;
-            foreach (var c in g.components.ToArray()) Kill(c, active);
+            foreach (var c in g.components.ToArray()) Kill(c);
             g.destroyed = true;
             GameObject.all.Remove(g);
-            foreach (var ch in g.transform.children.ToArray()) DestroyTree(ch.go, active);
+            foreach (var ch in g.transform.children.ToArray()) DestroyTree(ch.go);
         }
 
-        static void Kill(Component c, bool active)
+        static void Kill(Component c)
         {
             if (c.destroyed) return;
             if (c is MonoBehaviour mb && mb.awoken)
             {
-                if (active && mb.enabledFlag) Life.Call(mb, "OnDisable");
+                Life.SetLive(mb, false);
                 Life.Call(mb, "OnDestroy");
                 StopAll(mb);
             }

@@ -244,8 +244,7 @@ namespace UnityEngine
                 if (enabledFlag == value) return;
                 enabledFlag = value;
                 var mb = this as MonoBehaviour;
-                if (mb != null && mb.awoken && go != null && go.activeInHierarchy && !destroyed)
-                    Life.Call(mb, value ? "OnEnable" : "OnDisable");
+                if (mb != null && mb.awoken && !destroyed) Life.SetLive(mb, value && go.activeInHierarchy);
             }
         }
         public bool isActiveAndEnabled { get { return enabledFlag && go != null && go.activeInHierarchy; } }
