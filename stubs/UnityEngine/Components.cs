@@ -201,7 +201,6 @@ namespace UnityEngine
         public float GetFloat(string n) { object v; return props.TryGetValue(n, out v) && v is float f ? f : 0f; }
         public void SetTexture(string n, Texture t) { props[n] = t; }
         public Texture GetTexture(string n) { object v; return props.TryGetValue(n, out v) ? v as Texture : null; }
-        public void SetVector(string n, Vector4 v) { props[n] = v; }
         public bool HasProperty(string n) { return true; }
     }
 
@@ -209,11 +208,7 @@ namespace UnityEngine
     {
         public int width { get; set; } = 1;
         public int height { get; set; } = 1;
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
     }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
     public class Texture2D : Texture
     {
         public Texture2D() { }
@@ -247,7 +242,6 @@ namespace UnityEngine
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-    public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
 
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 

@@ -33,10 +33,6 @@ namespace UnityEngine
         public static int Max(int a, int b) { return a > b ? a : b; }
         public static int Max(params int[] v) { return v.Length == 0 ? 0 : v.Max(); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-        public static float Exp(float p) { return (float)Math.Exp(p); }
-        public static float Log(float f) { return (float)Math.Log(f); }
-        public static float Log(float f, float p) { return (float)Math.Log(f, p); }
-        public static float Log10(float f) { return (float)Math.Log10(f); }
         public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
@@ -55,7 +51,6 @@ namespace UnityEngine
             return Abs(target - cur) <= maxDelta ? target : cur + Sign(target - cur) * maxDelta;
         }
         public static float Repeat(float t, float length) { return t - Floor(t / length) * length; }
-        public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
         public static float DeltaAngle(float cur, float target)
         {
             float d = Repeat(target - cur, 360f);
@@ -92,8 +87,6 @@ namespace UnityEngine
             if (orig - current > 0f == r > orig) { r = orig; currentVelocity = (r - orig) / deltaTime; }
             return r;
         }
-        public static bool IsPowerOfTwo(int v) { return v > 0 && (v & (v - 1)) == 0; }
-        public static int NextPowerOfTwo(int v) { int p = 1; while (p < v) p <<= 1; return p; }
     }
 
     public struct Vector2
@@ -182,15 +175,8 @@ namespace UnityEngine
             var v = b - a; float m = v.magnitude;
             return m <= d || m == 0f ? b : a + v / m * d;
         }
-        public static Vector3 RotateTowards(Vector3 cur, Vector3 target, float maxRadians, float maxMag)
-        {
-            float ang = Angle(cur, target) * Mathf.Deg2Rad;
-            return ang <= 0f ? target : Slerp(cur, target, Mathf.Min(1f, maxRadians / ang));
-        }
         public static Vector3 ClampMagnitude(Vector3 v, float max) { return v.sqrMagnitude > max * max ? v.normalized * max : v; }
         public static Vector3 Project(Vector3 v, Vector3 n) { float d = Dot(n, n); return d < 1e-12f ? zero : n * Dot(v, n) / d; }
-        public static Vector3 ProjectOnPlane(Vector3 v, Vector3 n) { return v - Project(v, n); }
-        public static Vector3 Reflect(Vector3 d, Vector3 n) { return -2f * Dot(n, d) * n + d; }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
