@@ -157,14 +157,13 @@ namespace UnityEngine
 
         static void Deactivate(GameObject g)
         {
-            if (!g.activeFlag) return;
             foreach (var c in g.components.ToArray())
                 if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed)
                 {
                     Life.SetLive(mb, false);
                     EngineHost.StopAll(mb);
                 }
-            foreach (var ch in g.transform.children.ToArray()) Deactivate(ch.go);
+            foreach (var ch in g.transform.children.ToArray()) if (ch.go.activeFlag) Deactivate(ch.go);
         }
     }
 
