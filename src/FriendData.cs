@@ -2,15 +2,6 @@ using System.Collections.Generic;
 using veldarex;
 
 
-/// <summary>
-/// Groups one dungeon record with its scene layouts, keyed by int. The map starts empty, so a
-/// dungeon with no scenes still has a usable dictionary.
-/// </summary>
-public class FUBEN_ALL
-{
-    public FUBEN info;
-    public Dictionary<int, scene_mapping> mapping_info = new Dictionary<int, scene_mapping>(); 
-}
 public class SpawnPoint
 {
     public int groupID;
