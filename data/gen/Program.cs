@@ -43,10 +43,7 @@ static class Gen
     // hero.skill = [ultimate, common 1, common 2, common 3, normal attack]; the first four are levelled
     // by heroskilllevel, the last is always added. skillseqN is the rotation once N commons are learnt.
     // spellextra ids equal the skill ids: the modifier each skill's buffs read, one value per level.
-    // sys_type values used as guide ids: altar 1, fuben 2, name 3, equip 4, stage 5, lvlstar 6,
-    // lvlskill 7, arena 8, elitefuben 9, pub 10, summon 11, expedition 12, fuwen 13, mine 14,
-    // lvlupfuwen 15, chengjiu 16, chengjiu2 17, noobs1 18, noobs2 19, noobs3 20, noobs4 21,
-    // noobs2_start 22, noobs3_start 23, noobs4_start 24, fight 25, herofight 26, chengjiu3 29, summon1 30.
+    // Guide ids are the sys_type values (src/sys_type.cs).
     static void Tables()
     {
         int httpPort = Port("GAME_HTTP_PORT", 18080), gatePort = Port("GAME_GATE_PORT", 18081);
@@ -172,15 +169,18 @@ static class Gen
             new STORY { id = 10004, text = "Welcome, @p.@Goblins roam the forest edge. Clear them out.", modelname = "hero_priest" },
         } });
         var guides = new GUIDE_ARRAY();
-        foreach (var g in new (int id, string name, int steps)[] {
-            (1, "Altar", 5), (2, "Dungeons", 5), (3, "Name", 1), (4, "Equipment", 6), (5, "Rank up", 2), (6, "Star up", 2),
-            (7, "Skills", 5), (8, "Arena", 5), (9, "Elite dungeons", 3), (10, "Tavern", 3), (11, "Summon", 4),
-            (12, "Expedition", 4), (13, "Runes", 5), (14, "Mine", 1), (15, "Rune level", 5), (16, "Achievements", 2),
-            (17, "Achievements", 2), (18, "Battle", 3), (19, "Battle", 5), (20, "Battle", 3), (21, "Battle", 2),
-            (22, "Next dungeon", 1), (23, "Next dungeon", 1), (24, "Next dungeon", 1), (25, "Fight", 7),
-            (26, "Team", 3), (29, "Achievements", 3), (30, "Summon", 4) })
+        foreach (var g in new (sys_type id, string name, int steps)[] {
+            (sys_type.altar, "Altar", 5), (sys_type.fuben, "Dungeons", 5), (sys_type.name, "Name", 1), (sys_type.equip, "Equipment", 6),
+            (sys_type.stage, "Rank up", 2), (sys_type.lvlstar, "Star up", 2), (sys_type.lvlskill, "Skills", 5), (sys_type.arena, "Arena", 5),
+            (sys_type.elitefuben, "Elite dungeons", 3), (sys_type.pub, "Tavern", 3), (sys_type.summon, "Summon", 4),
+            (sys_type.expedition, "Expedition", 4), (sys_type.fuwen, "Runes", 5), (sys_type.lvlupfuwen, "Rune level", 5),
+            (sys_type.mine, "Mine", 1), (sys_type.chengjiu, "Achievements", 2), (sys_type.chengjiu2, "Achievements", 2),
+            (sys_type.fight, "Fight", 7), (sys_type.herofight, "Team", 3), (sys_type.noobs1, "Battle", 3), (sys_type.noobs2, "Battle", 5),
+            (sys_type.noobs3, "Battle", 3), (sys_type.noobs4, "Battle", 2), (sys_type.chengjiu3, "Achievements", 3),
+            (sys_type.summon1, "Summon", 4), (sys_type.noobs2_start, "Next dungeon", 1), (sys_type.noobs3_start, "Next dungeon", 1),
+            (sys_type.noobs4_start, "Next dungeon", 1) })
             for (int s = 0; s < g.steps; s++)
-                guides.items.Add(new GUIDE { id = g.id, text = g.name + ": step " + (s + 1) + ".", modelname = "hero_priest" });
+                guides.items.Add(new GUIDE { id = (int)g.id, text = g.name + ": step " + (s + 1) + ".", modelname = "hero_priest" });
         Table("guide_c", guides);
         // Achievements 1001, 1002 and 9999 are the ones the home guides check; 2001-2002 are daily tasks.
         Table("task_prize_c", new TASK_PRIZE_ARRAY { items = {
