@@ -87,8 +87,8 @@ static class Gen
         } });
         Table("spellextra_c", new SPELLEXTRA_ARRAY { items = {
             Spell(1001, 2101, 2, 1f, 0.05f), Spell(1002, 2101, 2, 1f, 0.05f),
-            Spell(1003, 2102, 5, 1.5f, 0.1f), Spell(1004, 4, 6, 2f, 0.1f),
-            Spell(1005, 2101, 3, 0.8f, 0.05f), Spell(1006, 2102, 5, 3f, 0.2f),
+            Spell(1003, 2101, 5, 1.5f, 0.1f), Spell(1004, 4, 6, 2f, 0.1f),
+            Spell(1005, 2102, 3, 0.8f, 0.05f), Spell(1006, 2102, 5, 3f, 0.2f),
             Spell(1007, 2101, 2, 1f, 0.05f), Spell(1008, 2101, 2, 1f, 0.05f),
         } });
 
