@@ -92,4 +92,94 @@ namespace box
 			return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
 		}
 	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"getboxinforesp")]
+	public class getboxinforesp : global::ProtoBuf.IExtensible
+	{
+		private int _errorcode;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"errorcode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int errorcode
+		{
+			get { return _errorcode; }
+			set { _errorcode = value; }
+		}
+		private readonly global::System.Collections.Generic.List<pbox> _info = new global::System.Collections.Generic.List<pbox>();
+		[global::ProtoBuf.ProtoMember(2, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<pbox> info
+		{
+			get { return _info; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"buyboxinforeq")]
+	public class buyboxinforeq : global::ProtoBuf.IExtensible
+	{
+		private int _roleid;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"roleid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int roleid
+		{
+			get { return _roleid; }
+			set { _roleid = value; }
+		}
+		private int _type;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int type
+		{
+			get { return _type; }
+			set { _type = value; }
+		}
+		private int _oType;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"oType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int oType
+		{
+			get { return _oType; }
+			set { _oType = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"buyboxinforesp")]
+	public class buyboxinforesp : global::ProtoBuf.IExtensible
+	{
+		private int _errorcode;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"errorcode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int errorcode
+		{
+			get { return _errorcode; }
+			set { _errorcode = value; }
+		}
+		private readonly global::System.Collections.Generic.List<hero.heroinfo> _hinfo = new global::System.Collections.Generic.List<hero.heroinfo>();
+		[global::ProtoBuf.ProtoMember(2, Name=@"hinfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<hero.heroinfo> hinfo
+		{
+			get { return _hinfo; }
+		}
+		private readonly global::System.Collections.Generic.List<itempackage.giteminfo> _iteminfo = new global::System.Collections.Generic.List<itempackage.giteminfo>();
+		[global::ProtoBuf.ProtoMember(3, Name=@"iteminfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<itempackage.giteminfo> iteminfo
+		{
+			get { return _iteminfo; }
+		}
+		private int _type;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int type
+		{
+			get { return _type; }
+			set { _type = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
 }

@@ -1251,4 +1251,66 @@ namespace hero
             }
         }
     }
+
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"settingherosreq")]
+    public class settingherosreq : global::ProtoBuf.IExtensible
+    {
+        private int _roleid;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"roleid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int roleid
+        {
+            get { return _roleid; }
+            set { _roleid = value; }
+        }
+        private readonly global::System.Collections.Generic.List<int> _heros = new global::System.Collections.Generic.List<int>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"heros", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public global::System.Collections.Generic.List<int> heros
+        {
+            get { return _heros; }
+        }
+        private int _operatetype;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"operatetype", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int operatetype
+        {
+            get { return _operatetype; }
+            set { _operatetype = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"settingherosresp")]
+    public class settingherosresp : global::ProtoBuf.IExtensible
+    {
+        private int _errorcode;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"errorcode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int errorcode
+        {
+            get { return _errorcode; }
+            set { _errorcode = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"playerexpchangenoti")]
+    public class playerexpchangenoti : global::ProtoBuf.IExtensible
+    {
+        private int _exp;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"exp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int exp
+        {
+            get { return _exp; }
+            set { _exp = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
 }

@@ -78,4 +78,149 @@ namespace pubtask{
 		}
 	}
 	
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"pubtaskinforesp")]
+	public class pubtaskinforesp : global::ProtoBuf.IExtensible
+	{
+		private int _errorcode;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"errorcode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int errorcode
+		{
+			get { return _errorcode; }
+			set { _errorcode = value; }
+		}
+		private readonly global::System.Collections.Generic.List<gpubtaskinfo> _tasks = new global::System.Collections.Generic.List<gpubtaskinfo>();
+		[global::ProtoBuf.ProtoMember(2, Name=@"tasks", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<gpubtaskinfo> tasks
+		{
+			get { return _tasks; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"startpubtaskreq")]
+	public class startpubtaskreq : global::ProtoBuf.IExtensible
+	{
+		private int _roleid;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"roleid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int roleid
+		{
+			get { return _roleid; }
+			set { _roleid = value; }
+		}
+		private int _taskid;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"taskid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int taskid
+		{
+			get { return _taskid; }
+			set { _taskid = value; }
+		}
+		private readonly global::System.Collections.Generic.List<int> _heros = new global::System.Collections.Generic.List<int>();
+		[global::ProtoBuf.ProtoMember(3, Name=@"heros", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public global::System.Collections.Generic.List<int> heros
+		{
+			get { return _heros; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"startpubtaskresp")]
+	public class startpubtaskresp : global::ProtoBuf.IExtensible
+	{
+		private int _errorcode;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"errorcode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int errorcode
+		{
+			get { return _errorcode; }
+			set { _errorcode = value; }
+		}
+		private int _taskid;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"taskid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int taskid
+		{
+			get { return _taskid; }
+			set { _taskid = value; }
+		}
+		private gpubtaskinfo _taskinfo = null;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"taskinfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue(null)]
+		public gpubtaskinfo taskinfo
+		{
+			get { return _taskinfo; }
+			set { _taskinfo = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"endpubtaskreq")]
+	public class endpubtaskreq : global::ProtoBuf.IExtensible
+	{
+		private int _roleid;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"roleid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int roleid
+		{
+			get { return _roleid; }
+			set { _roleid = value; }
+		}
+		private int _taskid;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"taskid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int taskid
+		{
+			get { return _taskid; }
+			set { _taskid = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"endpubtaskresp")]
+	public class endpubtaskresp : global::ProtoBuf.IExtensible
+	{
+		private int _errorcode;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"errorcode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int errorcode
+		{
+			get { return _errorcode; }
+			set { _errorcode = value; }
+		}
+		private readonly global::System.Collections.Generic.List<itempackage.giteminfo> _prizes = new global::System.Collections.Generic.List<itempackage.giteminfo>();
+		[global::ProtoBuf.ProtoMember(2, Name=@"prizes", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<itempackage.giteminfo> prizes
+		{
+			get { return _prizes; }
+		}
+		private int _taskid;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"taskid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int taskid
+		{
+			get { return _taskid; }
+			set { _taskid = value; }
+		}
+		private gpubtaskinfo _taskinfo = null;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"taskinfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue(null)]
+		public gpubtaskinfo taskinfo
+		{
+			get { return _taskinfo; }
+			set { _taskinfo = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
 }

@@ -169,6 +169,59 @@ namespace signup
 			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
     
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"signupinforeq")]
+    public class signupinforeq : global::ProtoBuf.IExtensible
+    {
+        private int _roleid;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"roleid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int roleid
+        {
+            get { return _roleid; }
+            set { _roleid = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"gsignupprize")]
+    public class gsignupprize : global::ProtoBuf.IExtensible
+    {
+        private int _days;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"days", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int days
+        {
+            get { return _days; }
+            set { _days = value; }
+        }
+        private int _status;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"status", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int status
+        {
+            get { return _status; }
+            set { _status = value; }
+        }
+        private readonly global::System.Collections.Generic.List<itempackage.giteminfo> _prizes = new global::System.Collections.Generic.List<itempackage.giteminfo>();
+        [global::ProtoBuf.ProtoMember(3, Name=@"prizes", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<itempackage.giteminfo> prizes
+        {
+            get { return _prizes; }
+        }
+        private bool _vipdouble;
+        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"vipdouble", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValue(default(bool))]
+        public bool vipdouble
+        {
+            get { return _vipdouble; }
+            set { _vipdouble = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
 }
 
 namespace task
