@@ -80,6 +80,11 @@ public static class MessageRegister
         MessageMap.RegisterMessage((int)eMsgOperate.OP_GuideInfoResp_EQU, new onguideinforesp());
         MessageMap.RegisterMessage((int)eMsgOperate.OP_HandlerGuideResp_EQU, new onhandlerguideresp());
         MessageMap.RegisterMessage((int)eMsgOperate.OP_BuySpecialItemResp_EQU, new onbuyspecialitemresp());
+        MessageMap.RegisterMessage((int)eMsgOperate.OP_HeartBeatResp_EQU, new onheartbeatresp());
+        MessageMap.RegisterMessage((int)eMsgOperate.OP_SettingHerosResp_EQU, new onsettingherosresp());
+        MessageMap.RegisterMessage((int)eMsgOperate.OP_TdInfoResp_EQU, new ontdinforesp());
+        MessageMap.RegisterMessage((int)eMsgOperate.OP_StartTdResp_EQU, new onstarttdresp());
+        MessageMap.RegisterMessage((int)eMsgOperate.OP_EndTdResp_EQU, new onendtdresp());
 	}
 }
 
@@ -116,10 +121,10 @@ public class onregisterresp : Message<checkaccountinfo._registeraccountresp>{
         NetManager.Close();
 
 		login.loginreq loginreq = new login.loginreq ();
-		loginreq.uin = GameInfo.uin;
-        loginreq.privateKey = GameInfo.privatekey;
+		loginreq.uin = (uint)GameInfo.uin;
+        loginreq.privateKey = (ulong)GameInfo.privatekey;
 
-		Net.SendRequest((int)eMsgOperate.OP_Login_EQU,GameInfo.id,loginreq,GameInfo.serverid);
+		Net.SendRequest(4097,GameInfo.id,loginreq,GameInfo.serverid);
 	}
 }
 
@@ -151,10 +156,10 @@ public class oncheckaccountresp : Message<checkaccountinfo._checkaccountinforesp
 		ui_info_manager.instance.saveAccount();
 
 		login.loginreq loginreq = new login.loginreq ();
-		loginreq.uin = GameInfo.uin;
-        loginreq.privateKey = GameInfo.privatekey;
+		loginreq.uin = (uint)GameInfo.uin;
+        loginreq.privateKey = (ulong)GameInfo.privatekey;
 
-		Net.SendRequest((int)eMsgOperate.OP_Login_EQU,GameInfo.id,loginreq,GameInfo.serverid);
+		Net.SendRequest(4097,GameInfo.id,loginreq,GameInfo.serverid);
 	}
 }
 
@@ -308,9 +313,12 @@ public class onreconnectgameresp : Message<reconnect.reconnectgameresp>{
         // login starts again.
         if (resp.errorcode < 0)
         {
+            Net.OnReconnectFailed();
             Net.Close();
             UCGameSdk.login(false,string.Empty);
         }
+        else
+            Net.OnReconnectSuccess();
 	}
 }
 
