@@ -163,7 +163,7 @@ public class Net : MonoBehaviour
 		reconnectState = ReconnectState.Invalid;
 	}
 	
-	public static void SendRequest(short msgid, int id, ProtoBuf.IExtensible message, int serverid)
+	public static void SendRequest<T>(short msgid, int id, T message, int serverid) where T : ProtoBuf.IExtensible
 	{
 		#region auto reconnect
 		if (!NetManager.Connected)
