@@ -83,7 +83,14 @@ public class NetThread
 	{
 		Socket socket = (Socket)asyncConnect.AsyncState;
 		
-		socket.EndConnect(asyncConnect);
+		try
+		{
+			socket.EndConnect(asyncConnect);
+		}
+		catch (Exception e)
+		{
+			Debuger.Log(e.Message);
+		}
 	}
 	
 	private void Run()
@@ -152,8 +159,8 @@ public class NetThread
 		{
 			Debuger.Log(e.Message + "[ErrorCode: " + e.ErrorCode + "]");
 			
-			if (e.ErrorCode != (int)SocketError.WouldBlock 
-				&& e.ErrorCode != (int)SocketError.IOPending)
+			if (e.SocketErrorCode != SocketError.WouldBlock 
+				&& e.SocketErrorCode != SocketError.IOPending)
 			{
 				OnLogout.OnMessage();
 				Close();
@@ -213,17 +220,17 @@ public class NetThread
 			Debuger.Log(e.Message + "[ErrorCode : " + e.ErrorCode + "]");
 			
 			// 有可能请求建立连接中,需要保持重试
-			if (e.ErrorCode == (int)SocketError.WouldBlock)
+			if (e.SocketErrorCode == SocketError.WouldBlock)
 			{
 			}
-			else if (e.ErrorCode == (int)SocketError.ConnectionAborted)
+			else if (e.SocketErrorCode == SocketError.ConnectionAborted)
 			{
 				OnLogout.OnMessage();
 				Close();
 			}			
 			// 一般的socket错误
-			else if (e.ErrorCode != (int)SocketError.IOPending
-				&& e.ErrorCode != (int)SocketError.NoBufferSpaceAvailable)
+			else if (e.SocketErrorCode != SocketError.IOPending
+				&& e.SocketErrorCode != SocketError.NoBufferSpaceAvailable)
 			{
 				OnLogout.OnMessage();
 				Close();

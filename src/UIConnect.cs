@@ -12,6 +12,7 @@ public class UIConnect : MonoBehaviour {
     void Awake()
     {
         instance = this;
+        MessageDispatcher.OnReceiveMessageCallback = OnReceiveMessage;
         this.setActive(false);
     }
 

@@ -220,7 +220,7 @@ public class UILogin : MonoBehaviour
 		serverwindow.SetActive (true);
 		server_scroll.ResetPosition ();
 		if (NetManager.Connected) {
-			NetManager.Stop ();
+			NetManager.Close ();
 		}
 	}
 
