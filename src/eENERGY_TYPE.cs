@@ -1,9 +1,10 @@
+
 /// <summary>
-/// energy.genergyinfo.energytype values: 0 skill points, 1 vitality, 2 bread (UIHeroOp asks 0, UIMine asks 2).
+/// energy.genergyinfo.energytype values.
 /// </summary>
 public enum eENERGY_TYPE
 {
-	SkillPoint = 0,
-	Vitality = 1,
-	HardBreadNum = 2,
+    SkillPoint = 0,
+    Vitality = 1,
+    HardBreadNum = 2,
 }
