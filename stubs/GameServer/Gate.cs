@@ -76,7 +76,11 @@ namespace GameServer
             listener.Stop();
             lock (game)
             {
-                foreach (Session s in game.Online.ToArray()) s.Close();
+                foreach (Session s in game.Online.ToArray())
+                {
+                    s.Send(8199, new login.serverofflinenoti { serverid = s.ServerId });
+                    s.Close();
+                }
                 game.Save();
             }
         }

@@ -5,6 +5,7 @@
 // found by walking up from the current directory and from the program's own folder).
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace GameServer
@@ -70,8 +71,9 @@ namespace GameServer
             Console.WriteLine("game server stand-in: http 127.0.0.1:{0}, gate 127.0.0.1:{1}, data {2}, state {3}",
                 server.HttpPort, server.GatePort, server.DataPath ?? "(none)", server.StatePath);
             ManualResetEvent quit = new ManualResetEvent(false);
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
-            quit.WaitOne();
+            using (PosixSignalRegistration.Create(PosixSignal.SIGINT, c => { c.Cancel = true; quit.Set(); }))
+            using (PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; quit.Set(); }))
+                quit.WaitOne();
             server.Stop();
         }
     }
