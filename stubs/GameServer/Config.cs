@@ -96,11 +96,12 @@ namespace GameServer
             return System.Math.Max(1, PlayerLevels.Count);
         }
 
-        // dungeons in no chapter, below the fixed battle ids 10001+, are the hidden ones
+        // dungeons in no chapter, other than the fixed battles (0 the opening show, 10001-10003 arena,
+        // expedition, mine), are the hidden ones
         public List<int> Hidden()
         {
-            HashSet<int> used = new HashSet<int>(Chapters.SelectMany(c => c.fubenList));
-            return Fubens.Keys.Where(id => id < 10000 && !used.Contains(id)).OrderBy(id => id).Take(4).ToList();
+            HashSet<int> used = new HashSet<int>(Chapters.SelectMany(c => c.fubenList)) { 0, 10001, 10002, 10003 };
+            return Fubens.Keys.Where(id => !used.Contains(id)).OrderBy(id => id).Take(4).ToList();
         }
     }
 }

@@ -32,12 +32,14 @@ namespace GameServer
 {
     partial class Game
     {
-        public static readonly int ENoRole = unchecked((int)0x8300001D);    // the account has no role yet
-        public static readonly int ENoOpponent = unchecked((int)0x8300002E); // mine search found nobody
-        public static readonly int EDenied = unchecked((int)0x83000001);    // not logged in, or a wrong key
-        public static readonly int ELack = unchecked((int)0x83000002);      // not enough items, energy or tries
-        public static readonly int EBad = unchecked((int)0x83000003);       // no such hero, item, stage... or not now
-        public static readonly int ENameTaken = unchecked((int)0x83000004);
+        // error codes (errorcode_c keys): no role yet, mine search found nobody, a bad request (no such
+        // hero, item, stage... or no tries left), not enough gold / diamonds / energy / items, not logged
+        // in or a wrong key, the role name is taken
+        public static readonly int ENoRole = unchecked((int)0x8300001D), ENoOpponent = unchecked((int)0x8300002E), EBad = unchecked((int)0x83000001),
+            ELackGold = unchecked((int)0x83000002), ELackDiamond = unchecked((int)0x83000003), ELackEnergy = unchecked((int)0x83000004),
+            ELackItem = unchecked((int)0x83000005), EDenied = unchecked((int)0x83000006), ENameTaken = unchecked((int)0x83000007);
+        int lack;   // why the request's last Take or energy check failed; EBad when none did
+        int ELack { get { return lack; } }
 
         public List<Session> Online = new List<Session>();
         Config cfg;
@@ -149,6 +151,7 @@ namespace GameServer
                     return;
                 }
                 if (s.R != null) NewDay(s, s.R);
+                lack = EBad;
                 try
                 {
                     h(s, body);
@@ -271,7 +274,12 @@ namespace GameServer
         bool Take(Session s, Role r, params int[][] cost)
         {
             var sum = cost.GroupBy(c => c[0]).Select(g => new[] { g.Key, g.Sum(c => c[1]) }).ToList();
-            if (sum.Any(c => c[1] < 0 || Count(r, c[0]) < c[1])) return false;
+            int[] no = sum.FirstOrDefault(c => c[1] < 0 || Count(r, c[0]) < c[1]);
+            if (no != null)
+            {
+                lack = no[0] == 1 ? ELackDiamond : no[0] == 2 ? ELackGold : ELackItem;
+                return false;
+            }
             foreach (int[] c in sum) Give(s, r, c[0], -c[1]);
             return true;
         }
@@ -333,11 +341,17 @@ namespace GameServer
             return new genergyinfo { energytype = type, energycount = e.Count, energymaxcount = max, buytimes = e.Buys, resttime = e.Count >= max ? 0 : Period[type] - (Now - e.Stamp) };
         }
 
+        bool Enough(Role r, int type, int n)
+        {
+            if (Regen(r, type).Count >= n) return true;
+            lack = ELackEnergy;
+            return false;
+        }
+
         bool UseEnergy(Session s, Role r, int type, int n)
         {
-            Energy e = Regen(r, type);
-            if (e.Count < n) return false;
-            e.Count -= n;
+            if (!Enough(r, type, n)) return false;
+            r.Energy[type].Count -= n;
             s.Energy.Add(type);
             return true;
         }

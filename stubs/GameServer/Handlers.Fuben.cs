@@ -1,6 +1,6 @@
 // Part of the game-server stand-in: dungeons (fuben). A won battle costs the stage's stamina (tili),
 // gives the player that much exp, each hero of the team tili * 10 exp, and the prizes announced at
-// the start: coins (100 per stage level) and one of each item the stage lists. Elite stages (type 1)
+// the start: one of each item the stage lists, coins as 100 per stage level. Elite stages (type 1)
 // allow three runs a day; every fifth win opens the hidden stages for an hour.
 using System;
 using System.Collections.Generic;
@@ -12,11 +12,15 @@ namespace GameServer
 {
     partial class Game
     {
-        List<int[]> Prizes(veldarex.FUBEN f)
+        // one of each item a stage or quest lists; coins (2) come as 100 per level
+        static int[] Prize(int item, int level)
         {
-            List<int[]> l = new List<int[]> { new[] { 2, 100 * Math.Max(1, f.level) } };
-            l.AddRange(f.items.Select(i => new[] { i, 1 }));
-            return l;
+            return new[] { item, item == 2 ? 100 * Math.Max(1, level) : 1 };
+        }
+
+        static List<int[]> Prizes(veldarex.FUBEN f)
+        {
+            return f.items.Select(i => Prize(i, f.level)).ToList();
         }
 
         static List<giteminfo> Items(IEnumerable<int[]> l)
@@ -55,7 +59,7 @@ namespace GameServer
         {
             veldarex.FUBEN f;
             if (!cfg.Fubens.TryGetValue(q.fubenid, out f) || q.heros.Count == 0) return Fail<startbattleresp>(EBad);
-            if (Regen(r, 1).Count < f.tili || q.fubentype == 1 && Passes(r, f.id) >= 3) return Fail<startbattleresp>(ELack);
+            if (!Enough(r, 1, f.tili) || q.fubentype == 1 && Passes(r, f.id) >= 3) return Fail<startbattleresp>(ELack);
             Battle b = Start(r, f.id, q.heros, Prizes(f));
             startbattleresp resp = new startbattleresp { roleid = r.Id, fubenid = f.id, chaperid = q.chaperid, fubentype = q.fubentype, key = b.Key };
             resp.prizes.AddRange(Items(b.Prizes));
@@ -95,7 +99,7 @@ namespace GameServer
         {
             veldarex.FUBEN f;
             if (!cfg.Fubens.TryGetValue(q.fubenid, out f) || q.times <= 0 || !r.Fubens.ContainsKey(f.id) || r.Fubens[f.id].Result < 3) return Fail<swapfubenresp>(EBad);
-            if (q.fubentype == 1 && Passes(r, f.id) + q.times > 3 || Regen(r, 1).Count < f.tili * q.times || !Take(s, r, new[] { 50, q.times }))
+            if (q.fubentype == 1 && Passes(r, f.id) + q.times > 3 || !Enough(r, 1, f.tili * q.times) || !Take(s, r, new[] { 50, q.times }))
                 return Fail<swapfubenresp>(ELack);
             UseEnergy(s, r, 1, f.tili * q.times);
             AddPlayerExp(s, r, f.tili * q.times);
@@ -105,8 +109,8 @@ namespace GameServer
             {
                 List<int[]> p = Prizes(f);
                 swapfubenprize sp = new swapfubenprize();
-                sp.prizes.AddRange(Give(s, r, p.Take(1)));
-                sp.items.AddRange(Give(s, r, p.Skip(1)));
+                sp.prizes.AddRange(Give(s, r, p.Where(i => i[0] == 2)));
+                sp.items.AddRange(Give(s, r, p.Where(i => i[0] != 2)));
                 resp.swapprizes.Add(sp);
                 resp.btrrigerhiddenfuben |= Won(r);
             }

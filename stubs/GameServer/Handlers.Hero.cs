@@ -75,7 +75,7 @@ namespace GameServer
             if (!r.Heroes.TryGetValue(q.herotype, out h) || q.heroskillindex < 0 || q.heroskillindex >= h.Skills.Count || h.Skills[q.heroskillindex] == 0)
                 return Fail<upheroskillresp>(EBad);
             int i = q.heroskillindex, cost = cfg.C("skillup_cost", h.Skills[i] + cfg.C("skilllevel_reduce", i, 0) - 1, 0);
-            if (Regen(r, 0).Count < 1 || !Take(s, r, new[] { 2, cost })) return Fail<upheroskillresp>(ELack);
+            if (!Enough(r, 0, 1) || !Take(s, r, new[] { 2, cost })) return Fail<upheroskillresp>(ELack);
             UseEnergy(s, r, 0, 1);
             h.Skills[i]++;
             Progress(s, r, 6);

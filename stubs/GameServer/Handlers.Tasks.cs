@@ -95,7 +95,7 @@ namespace GameServer
         }
 
         // ---- tavern quests: heroes go for tasktime seconds at energycount stamina, donecount times a
-        // day; the prize is one of each listed item
+        // day; the prize is one of each listed item, coins as 100 per stamina point
 
         gpubtaskinfo PubInfo(Role r, int id)
         {
@@ -137,7 +137,7 @@ namespace GameServer
             p.Count++;
             p.Heroes.Clear();
             endpubtaskresp resp = new endpubtaskresp { taskid = q.taskid };
-            resp.prizes.AddRange(Give(s, r, cfg.Pubs[q.taskid].itemprizes.Select(i => new[] { i, 1 })));
+            resp.prizes.AddRange(Give(s, r, cfg.Pubs[q.taskid].itemprizes.Select(i => Prize(i, cfg.Pubs[q.taskid].energycount))));
             resp.taskinfo = PubInfo(r, q.taskid);
             return resp;
         }
