@@ -8,6 +8,7 @@ using System.Text.Json;
 using System.Threading;
 using Xunit;
 
+[Collection("net")] // NetBuffer, MessageMap and the dispatcher are static: no test that uses them runs beside another
 public class GateTests
 {
     [Fact]

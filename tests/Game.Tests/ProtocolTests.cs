@@ -3,6 +3,7 @@ using System.IO;
 using ProtoBuf;
 using Xunit;
 
+[Collection("net")]
 public class ProtocolTests
 {
     // A frame: [lead zero bytes] big-endian length (12 + body), roleid, msgid, serverid, protobuf body.
