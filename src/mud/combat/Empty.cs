@@ -40,7 +40,13 @@ namespace mud.combat
         CORPSE,
         USESKILL,
         MISSIONCOMPLETE,
-        MAX
+        MAX,
+        ET_CHANGE_MOVE_SPEED = MOVESPEED,
+        ET_CHANGE_ATTACK_SPEED = ATTACKSPEED,
+        ET_DEAD = DEAD,
+        ET_USE_SKILL = USESKILL,
+        ET_MISSION_COMPLETE = MISSIONCOMPLETE,
+        ET_INTERRUPET = INTERRUPT
     }
     /// <summary>
     /// Each value is a single bit, so interrupts combine with | and are tested with &amp;, and

@@ -57,6 +57,7 @@ namespace mud.combat
     public enum SkillTipsType
     {
         INVALID,
+        NO = INVALID,
         /// <summary>
         /// 固定位置圆形.
         /// </summary>
