@@ -2,8 +2,9 @@ namespace mud.combat
 {
     /// <summary>
     /// ORIGIN is zero, so an unset slot resolves to the origin, not to an invalid value. MAX
-    /// follows SHIFTING and equals the slot count, 9. LayoutType inserts WORLD_ORIGIN at 7, so from
-    /// DAMAGE on the two enums differ by one and cannot be cast into each other.
+    /// follows BORN and equals the slot count, 10. LayoutType inserts WORLD_ORIGIN at 7, so from
+    /// DAMAGE on the two enums differ by one and cannot be cast into each other. The names after
+    /// MAX are the bone names CombatSlot fills, given the values of the slots they stand for.
     /// </summary>
     public enum SlotType
     {
@@ -44,9 +45,15 @@ namespace mud.combat
         /// </summary>
         SHIFTING,
         /// <summary>
+        /// The model's parent.
+        /// </summary>
+        BORN,
+        /// <summary>
         /// 最大值.
         /// </summary>
-        MAX
+        MAX,
+        TOTTEM2 = OVERHEAD, TOTTEM3 = CHEST, TOTTEM4 = HEAD, TOTTEM5 = DAMAGE, TOTTEM6 = SHIFTING,
+        WEAPON1 = WEAPON_1, WEAPON2 = WEAPON_2, CENTER = ORIGIN
     }
     /// <summary>
     /// COMMON is zero, so a default animation is the one that follows the host's facing.
@@ -63,7 +70,7 @@ namespace mud.combat
         FIXED
     }
     /// <summary>
-    /// With INVALID pinned to 0, IMMOVABLE is 1, REMOVABLE 2 and CONTINUOUS 3.
+    /// With INVALID pinned to 0, IMMOVABLE is 1, REMOVABLE 2, CONTINUOUS 3 and SHORT 4.
     /// </summary>
     public enum SpellCastingType
     {
@@ -80,5 +87,9 @@ namespace mud.combat
         /// 持续施放, 在Spell开始但未执行时.
         /// </summary>
         CONTINUOUS,
+        /// <summary>
+        /// A short cast that player moves may break (Agent.CanManualMove).
+        /// </summary>
+        SHORT,
     }
 }
