@@ -6,6 +6,7 @@ using mud.combat;
 using mud.combat.agent;
 using mud.combat.buff;
 using mud.combat.physics;
+using mud.combat.spell;
 using mud.utility;
 using mud.utility.fsm;
 
@@ -163,7 +164,7 @@ public class CombatManager
 	public static void OnIdle(ulong key)
 	{
 		StateMessageIdle msg = new StateMessageIdle();
-		msg.id = (uint)FSEvent.IDLE;
+		msg.id = (int)FSEvent.IDLE;
 		msg.clipname = AnimationName.GetAnimationName("idle");
 		agentManager.OnMessage(key, msg);
 	}
@@ -175,7 +176,7 @@ public class CombatManager
 	public static void OnFree(ulong key, string clipname, float time)
 	{
 		StateMessageFree msg = new StateMessageFree();
-		msg.id = (uint)FSEvent.FREE;
+		msg.id = (int)FSEvent.FREE;
 		msg.time = time;
 		agentManager.OnMessage(key, msg);
 	}
@@ -184,7 +185,7 @@ public class CombatManager
 	public static void OnMove(ulong key, List<Vector3> destination, bool findpath = true)
 	{
 		StateMessageMove msg = new StateMessageMove();
-		msg.id = (uint)FSEvent.MOVE;
+		msg.id = (int)FSEvent.MOVE;
 		msg.destination = destination;
 		msg.clipname = AnimationName.GetAnimationName("move");
 		msg.findpath = findpath;
@@ -260,7 +261,7 @@ public class CombatManager
 	public static void OnDead(ulong key)
 	{
 		StateMessageDead msg = new StateMessageDead();
-		msg.id = (uint)FSEvent.DEAD;
+		msg.id = (int)FSEvent.DEAD;
 		msg.clipname = AnimationName.GetAnimationName("dead");
 		agentManager.OnMessage(key, msg);
 	}
