@@ -322,7 +322,7 @@ namespace mud.combat.missile
 				return false;
 			}
 
-			CombatManager.OnSpell(spell, level, attacker.Key, other.key, transform.forward, transform.position);
+			CombatManager.OnSpell(spell, level, attacker.Key, other.key, transform.position, transform.forward);
 			
 			// The missile ends on the first hit, and Destory runs on the next Excute.
 			ChangeState(MissileState.END);

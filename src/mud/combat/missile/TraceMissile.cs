@@ -278,8 +278,7 @@ namespace mud.combat.missile
 		
 		private bool OnCollision()
 		{
-			// The argument order is position then reversed forward, which is the opposite of
-			// Missile's OnSpell call.
+			// The spell is cast at the hit point, facing back along the flight.
 			CombatManager.OnSpell(spell, level, attacker.Key, target.Key, transform.position, -transform.forward);
 			ChangeState(MissileState.END);
 			return true;
