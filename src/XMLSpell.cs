@@ -2085,7 +2085,7 @@ public class XMLSpell
                 buffType = BuffType.BLINK;
                 break;
             case "IMPRISONMENT":
-                buffType = BuffType.STATEIMMUNITY;
+                buffType = BuffType.IMPRISONMENT;
                 break;
             case "STATEIMMUNITY":
                 buffType = BuffType.STATEIMMUNITY;
