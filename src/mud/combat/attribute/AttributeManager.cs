@@ -154,7 +154,7 @@ namespace mud.combat.attribute
             return attribute;
         }
 
-        public void ModifyAttribute(ModifierType modifierType, AttributeType attributeType, float value, bool resume, IAgent caster)
+        public void ModifyAttribute(ModifierType modifierType, AttributeType attributeType, float value, bool resume = false, IAgent caster = null)
         {
             switch (modifierType)
             {
