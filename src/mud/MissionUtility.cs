@@ -278,7 +278,7 @@ namespace mud
             return mineAgent;
         }
 
-        public static Unit Converter(int id, int level, int teamID, Vector3 spawnPoint, Vector3 spawnDirection, bool self, bool active)
+        public static Unit Converter(int id, int level, int teamID, Vector3 spawnPoint, Vector3 spawnDirection, bool self, bool active = true)
         {
             if (!ConfigManager.monster_dict.ContainsKey(id))
             {
@@ -1279,7 +1279,7 @@ namespace mud
             return target;
         }
 
-        public static IEnumerator OnComplete(IAgent agent, string fx, string sfx, bool win)
+        public static IEnumerator OnComplete(IAgent agent, string fx, string sfx, bool win = false)
         {
             if (agent == null)
             {
