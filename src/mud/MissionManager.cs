@@ -704,7 +704,7 @@ namespace mud
 
         static float areaSpanTime = 0f;
         static Vector2 findpos = Vector2.zero;
-        static mud.combat.DamageEvent e;
+        static mud.combat.DamageEvent e = new mud.combat.DamageEvent();
         /// <summary>
         /// Every 1.5 seconds, each hero standing in a triangle listed in ConfigManager.common_dict
         /// takes that entry's first value as damage. World x/z map to the 2D lookup. The value is
