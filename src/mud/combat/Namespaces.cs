@@ -1,6 +1,5 @@
 // Namespaces the combat files import that hold no type of this project.
 namespace mud.animation { }
-namespace mud.chat { }
 namespace mud.combat.buff.log { }
 namespace mud.combat.delegates { }
 namespace mud.combat.effect.config { }
@@ -10,16 +9,8 @@ namespace mud.combat.propertymodifier { }
 namespace mud.combat.result { }
 namespace mud.combat.skill { }
 namespace mud.combat.utility { }
-namespace mud.common { }
 namespace mud.effect { }
-namespace mud.extra { }
-namespace mud.gain { }
 namespace mud.game.entity { }
-namespace mud.login { }
-namespace mud.map { }
-namespace mud.message { }
 namespace mud.navigation.obstacle { }
-namespace mud.po { }
 namespace mud.resource { }
 namespace mud.utility.text { }
-namespace mud.warofkings { }
