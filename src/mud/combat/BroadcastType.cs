@@ -1,13 +1,3 @@
-using mud.common;
-using mud.message;
-using mud.login;
-using mud.gain;
-using mud.chat;
-using mud.po;
-using mud.warofkings;
-using mud.map;
-using mud.extra;
-
 namespace mud.combat
 {
     /// <summary>
