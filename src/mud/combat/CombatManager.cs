@@ -56,9 +56,8 @@ public class CombatManager
 		}
 		set
 		{
-			// Enabling pushes Excute into the update list, and disabling pops it. Setting true
-			// twice may push the callback twice, depending on how UpdateUtility handles
-			// duplicates.
+			// Enabling pushes Excute into the update list, and disabling pops it. UpdateUtility
+			// lists a callback once, so setting true twice still runs it once a frame.
 			enable = value;
 			if (enable)
 			{
