@@ -188,7 +188,7 @@ public class DebugTool : MonoBehaviour {
         }
     }
 
-    public static void UseSkill(mud.skill.Skill skill, IAgent attacker, IAgent attackee)
+    public static void UseSkill(Skill skill, IAgent attacker, IAgent attackee)
     {
         if (skill == null)
         {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Time = UnityEngine.Time;
 using System;
 using System.Timers;
 using System.Collections;

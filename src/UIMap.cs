@@ -3,6 +3,7 @@ using mud.utility;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Time = UnityEngine.Time;
 
 /// <summary>
 /// Chapter map screen: pages between chapter maps, toggles normal and elite stages, opens the team

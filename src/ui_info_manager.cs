@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using Time = UnityEngine.Time;
 
 public class ui_info_manager : MonoBehaviour
 {
