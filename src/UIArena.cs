@@ -346,7 +346,7 @@ public class UIArena : MonoBehaviour {
 
 			labelList[2].text=timestr+ui_info_manager.instance.stringList[60];
 			button_type=1;
-			ui_info_manager.instance.addTimeListen(setButtonLabel,1f);
+			ui_info_manager.instance.addTimeListen(setButtonLabel,1f,true,true);
 		}else
 		{
 			labelList[2].text=string.Empty;

@@ -80,7 +80,7 @@ public class UIcommSlot : MonoBehaviour
 		}
 	}
 
-	public void setItemSprite(int itemid,bool setCol)
+	public void setItemSprite(int itemid,bool setCol = true)
 	{
 		if(ConfigManager.item_dict.ContainsKey(itemid))
 		{
@@ -177,7 +177,7 @@ public class UIcommSlot : MonoBehaviour
 	/// Clones the first star sprite to reach num stars; each call adds more clones, so call it once
 	/// per slot.
 	/// </summary>
-	public void addStar(int num,int padding,bool horz)
+	public void addStar(int num,int padding,bool horz = false)
 	{
 		star_horz=horz;
 		star_padding=padding;

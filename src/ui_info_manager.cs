@@ -2121,7 +2121,7 @@ public class ui_info_manager : MonoBehaviour
     /// With needrev, an existing listener for the same delegate is restarted instead of added
     /// again.
     /// </summary>
-    public void addTimeListen(TimeListen.coolDelegate funcname, float times, bool needrev, bool rep, object data = null)
+    public void addTimeListen(TimeListen.coolDelegate funcname, float times, bool needrev = true, bool rep = false, object data = null)
     {
         if (needrev)
         {
