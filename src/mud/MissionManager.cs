@@ -240,7 +240,7 @@ namespace mud
         {
             if (mission != null)
             {
-                mud.load_scene.instance.Clear();
+                global::load_scene.instance.Clear();
                 MissionUtility.DisableScreenGray();
                 mission.OnUIProgressUpdateCallback -= new UIProgressUpdateCallback(OnUIProgressUpdateCallback);
                 mission.OnClear();

@@ -2,4 +2,7 @@
 // off; it grades nothing.
 using UnityEngine;
 
-public class AmplifyColorEffect : MonoBehaviour { }
+public class AmplifyColorEffect : MonoBehaviour
+{
+    public Texture LutTexture;
+}
