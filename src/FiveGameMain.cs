@@ -5,6 +5,37 @@ using Jsons;
 
 public class FiveGameMain : MonoBehaviour
 {
+	/// <summary>
+	/// The game's start: checks the client, data and bundle versions against the update server,
+	/// loads the spells and the config tables, then shows the login screen's notice and servers.
+	/// </summary>
+	IEnumerator Start()
+	{
+		UILoadingBar.instance.setActive(true);
+		UILoadingBar.instance.setbarEnable(true);
+
+		yield return StartCoroutine(GameVersion.Check());
+		if (!GameVersion.IsDone)
+		{
+			UILoadingBar.instance.setText(ui_info_manager.instance.stringList[11]);
+			yield break;
+		}
+		yield return StartCoroutine(BinVersion.Check());
+		yield return StartCoroutine(BinVersion.DownloadFile());
+		yield return StartCoroutine(AssetBundlesVersion.Check());
+		yield return StartCoroutine(AssetBundlesVersion.DownloadFile());
+
+		new CombatTest();
+		if (!ConfigManager.Initialize())
+		{
+			UILoadingBar.instance.setText(ui_info_manager.instance.stringList[13]);
+			yield break;
+		}
+		UILogin.instance.setAnnounceMent();
+		UILogin.instance.initServerInfo();
+		UILoadingBar.instance.Progress(100);
+	}
+
 	public static IEnumerator SendAuthenticationRequest(string ip, string account, string password,WWWFormCallback callback)
 	{
 		#region

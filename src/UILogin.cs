@@ -100,7 +100,7 @@ public class UILogin : MonoBehaviour
 	}
 
 	public void initServerInfo(){
-		int num = (ConfigManager.server_dict.Count / ser_num + ConfigManager.server_dict.Count % ser_num == 0) ? 0 : 1;
+		int num = ConfigManager.server_dict.Count / ser_num + (ConfigManager.server_dict.Count % ser_num == 0 ? 0 : 1);
 		for (int i = 0; i < num; i++) {
 			UIcommSlot go = notifyObj(i,true,i,server_groupList);
 			go.label.text = ui_info_manager.instance.stringList[17].Replace("x",((i*ser_num+1).ToString() + "-" + ((i*ser_num+ser_num).ToString())));
@@ -177,8 +177,8 @@ public class UILogin : MonoBehaviour
 		GameInfo.serverid = curserver;
 		GameInfo.zoneid = server.zoneid;
 
-		if(ConfigManager.server_dict.ContainsKey(server.id)) {
-			var zgate = ConfigManager.zone_dict[server.id].gate_table;
+		if(ConfigManager.zone_dict.ContainsKey(server.zoneid)) {
+			var zgate = ConfigManager.zone_dict[server.zoneid].gate_table;
 			int r = NGUITools.RandomRange(0, zgate.Count - 1);
 			GameInfo.gate_server_ip = zgate[r].ip.Trim();
 			GameInfo.gate_server_port = zgate[r].port;
