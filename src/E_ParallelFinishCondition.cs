@@ -1,0 +1,5 @@
+public enum E_ParallelFinishCondition
+{
+    k_PFC_OR,
+    k_PFC_AND,
+}
