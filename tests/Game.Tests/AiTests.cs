@@ -10,6 +10,7 @@ using mud.utility;
 
 // Each agent's behaviour tree (aibehaviortree) in a Battle whose loading is skipped: the agents come
 // from MissionUtility.CreateAgent over the resource pool, on a square navmesh, run by EngineHost.
+[Collection("engine")]
 public class AiTests
 {
     static Battle battle;
