@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Time = UnityEngine.Time;
 using mud;
 using HighlightingSystem;
 using mud.utility;

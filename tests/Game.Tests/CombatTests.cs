@@ -9,6 +9,7 @@ using mud.combat.agent;
 
 // The combat engine through the skills of data/bins/Spells: agents made by MissionUtility.CreateAgent
 // inside a Battle (its loading skipped), the frames run by EngineHost through UpdateUtility.
+[Collection("engine")]
 public class CombatTests
 {
     static Battle battle;
@@ -16,6 +17,7 @@ public class CombatTests
     static void Start()
     {
         EngineHost.Reset();
+        SceneBuilder.Create("Main Camera", typeof(Camera)).tag = "MainCamera";
         SceneBuilder.Create("UI", typeof(ui_info_manager), typeof(UIAllName), typeof(UIFight));
         string dir = Directory.GetCurrentDirectory();
         while (!File.Exists(Path.Combine(dir, "data/bins/Spells"))) dir = Path.GetDirectoryName(dir);

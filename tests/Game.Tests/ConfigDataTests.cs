@@ -1,4 +1,3 @@
-#if CONFIG_TEST // enable once ConfigManager.cs and ui_info_manager.cs are in the build
 using System;
 using System.IO;
 using Xunit;
@@ -26,4 +25,3 @@ public class ConfigDataTests
         Assert.Equal(500f, attr.attacksp);
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if PROTOCOL_TEST // enable once MessageRegister.cs and NetThread.cs are in the build
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,4 +47,3 @@ public class GateTests
         }
     }
 }
-#endif

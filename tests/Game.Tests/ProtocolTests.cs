@@ -1,4 +1,3 @@
-#if PROTOCOL_TEST // enable once MessageRegister.cs is in the build
 using System.IO;
 using ProtoBuf;
 using Xunit;
@@ -41,4 +40,3 @@ public class ProtocolTests
         Assert.Equal(1, handled);
     }
 }
-#endif
