@@ -228,6 +228,8 @@ public class AssetBundlesVersion : MonoBehaviour
         BinaryWriter bw = new BinaryWriter(fs);
 
         total = Mathf.Max(1, updates.Count);
+        // With nothing pending the loop below writes nothing, and the next Check must still read a count.
+        bw.Write(updates.Count);
 
         while (updates.Count > 0)
         {

@@ -233,6 +233,8 @@ public class BinVersion : MonoBehaviour
         BinaryWriter bw = new BinaryWriter(fs);
 
         total = Mathf.Max(1, updates.Count);
+        // With nothing pending the loop below writes nothing, and the next Check must still read a count.
+        bw.Write(updates.Count);
 
         while (updates.Count > 0)
         {

@@ -100,6 +100,9 @@ public class UIProgressBar : MonoBehaviour
 		get { return mAlpha; }
 		set { mAlpha = value; if (foregroundWidget != null) foregroundWidget.alpha = value; }
 	}
+
+	// A bar whose foreground was not set draws with a sprite of its own.
+	void Awake () { if (foregroundWidget == null) foregroundWidget = gameObject.AddComponent<UISprite>(); }
 }
 
 public class UISlider : UIProgressBar { }

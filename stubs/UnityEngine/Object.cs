@@ -68,6 +68,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeFlag = true;
         internal bool inScene = true; // false for asset placeholders (prefabs), which get no life cycle
+        internal bool sceneBuilt; // built by SceneBuilder (or copied from such): its prefab carries what its scripts fetch
         readonly Transform tr;
 
         public string tag = "Untagged";
@@ -89,7 +90,12 @@ namespace UnityEngine
             components.Add(tr);
             if (scene) all.Add(this);
         }
-        internal static GameObject Asset(string name) { return new GameObject(name, false); }
+        internal static GameObject Asset(string name)
+        {
+            var g = new GameObject(name, false);
+            if (SceneBuilder.Prefab != null) SceneBuilder.Prefab(g);
+            return g;
+        }
 
         public Transform transform { get { return tr; } }
         public GameObject gameObject { get { return this; } }
@@ -109,7 +115,7 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
-            return null;
+            return sceneBuilt ? SceneBuilder.Supply(this, type) : null;
         }
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
         public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
@@ -364,7 +370,7 @@ namespace UnityEngine
 
         static GameObject Copy(GameObject s, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(s.name, true) { tag = s.tag, layer = s.layer, isStatic = s.isStatic };
+            var g = new GameObject(s.name, true) { tag = s.tag, layer = s.layer, isStatic = s.isStatic, sceneBuilt = s.sceneBuilt };
             g.activeFlag = s.activeFlag;
             map[s] = g;
             map[s.transform] = g.transform;

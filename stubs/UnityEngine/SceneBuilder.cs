@@ -12,6 +12,10 @@ namespace UnityEngine
         internal static bool building;
         static int mark;
 
+        /// <summary>Host hook: gives a prefab placeholder (named after its asset) what the missing asset carried
+        /// beyond art, e.g. a tag, a layer or a component.</summary>
+        public static Action<GameObject> Prefab;
+
         /// <summary>Which types are the project's own (filled recursively, cloned by Unity's serialization rule).</summary>
         public static Func<Type, bool> IsOwnType = t =>
         {
@@ -26,11 +30,39 @@ namespace UnityEngine
             GameObject go = null;
             Scene(() =>
             {
-                go = new GameObject(name);
+                go = new GameObject(name) { sceneBuilt = true };
                 foreach (var t in components) go.AddComponent(t);
                 foreach (var c in go.components.ToArray()) Fill(c, new Stack<Type>());
             });
             return go;
+        }
+
+        /// <summary>Adds one more element, built as the first, to the list field of c (a prefab's list holds as
+        /// many as its screen indexes). Call inside Scene.</summary>
+        public static void Add(Component c, string field)
+        {
+            var f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var l = (IList)f.GetValue(c);
+            l.Add(Make(f.FieldType.GetGenericArguments()[0], field, c.transform, new Stack<Type>()));
+        }
+
+        /// <summary>A child named name under parent carrying the components, built as Create does.</summary>
+        public static GameObject Child(Transform parent, string name, params Type[] components)
+        {
+            var g = Create(name, components);
+            g.transform.SetParent(parent, false);
+            return g;
+        }
+
+        // A component that a script fetches from a scene-built object which lacks it: the prefab carried
+        // it, so it is added (and filled) there.
+        internal static Component Supply(GameObject g, Type type)
+        {
+            if (type.IsAbstract || type == typeof(Transform) || !typeof(Component).IsAssignableFrom(type)) return null;
+            Component c = null;
+            Scene(() => { c = g.AddComponent(type); Fill(c, new Stack<Type>()); });
+            if (c is MonoBehaviour mb && !mb.awoken && !building && g.activeInHierarchy) Life.Activate(mb);
+            return c;
         }
 
         /// <summary>Fills c's unset serialized Object fields as Create does, then wakes the new objects.</summary>
@@ -94,7 +126,7 @@ namespace UnityEngine
         {
             if (ft == typeof(GameObject) || ft == typeof(Object) || typeof(Component).IsAssignableFrom(ft))
             {
-                var g = new GameObject(name);
+                var g = new GameObject(name) { sceneBuilt = true };
                 g.transform.SetParent(parent, false);
                 if (ft == typeof(GameObject) || ft == typeof(Object)) return g;
                 if (ft == typeof(Transform) || ft == typeof(Component)) return g.transform;

@@ -1,0 +1,315 @@
+// The host's part (stand-in for the Unity player, which cannot be had): builds the game's one scene
+// through the scene stand-in, starts the game-server stand-in in process, runs the frame loop and
+// acts as the player's finger and eyes through text commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+    public class Host
+    {
+        public const float FrameTime = 1f / 30f;
+
+        public GameServer.Server Server { get; private set; }
+        public string DataPath { get; private set; }
+
+        static readonly Assembly game = typeof(FiveGameMain).Assembly;
+
+        // Starts the server stand-in (unless GAME_SERVER is "external") and builds the scene; the
+        // game's start (FiveGameMain.Start) runs in the first frames.
+        public void Start()
+        {
+            Server = new GameServer.Server();
+            DataPath = Server.DataPath;
+            if (Environment.GetEnvironmentVariable("GAME_SERVER") != "external")
+                Server.Start();
+            BuildScene();
+        }
+
+        public void Stop()
+        {
+            NetManager.Stop();
+            if (Environment.GetEnvironmentVariable("GAME_SERVER") != "external")
+                Server.Stop();
+        }
+
+        // The scene: the cameras, the UI root with every screen, the managers and the start class.
+        void BuildScene()
+        {
+            SceneBuilder.Prefab = Prefab;
+            SceneBuilder.Scene(() =>
+            {
+                SceneBuilder.Create("Main Camera", typeof(Camera)).tag = "MainCamera";
+                GameObject root = SceneBuilder.Create("UI Root", typeof(UIRoot), typeof(UIPanel));
+                SceneBuilder.Create("Camera", typeof(Camera), typeof(UICamera)).transform.parent = root.transform;
+                // ui_info_manager and UIGuide first: the other screens' Awake reach them.
+                foreach (Type t in game.GetTypes().Where(IsSceneComponent).OrderBy(t => Array.IndexOf(AwakeFirst, t) < 0).ThenBy(t => Array.IndexOf(AwakeFirst, t)).ThenBy(t => t.Name))
+                {
+                    GameObject go = SceneBuilder.Create(t.Name, t);
+                    if (t.Name.StartsWith("UI") || t == typeof(ui_info_manager))
+                        go.transform.parent = root.transform;
+                }
+                ui_info_manager uim = GameObject.Find("UI Root/ui_info_manager").GetComponent<ui_info_manager>();
+                uim.nameText = new TextAsset(File.ReadAllBytes(Path.Combine(DataPath, "text", "nameText.txt")));
+                uim.filterText = new TextAsset(File.ReadAllBytes(Path.Combine(DataPath, "text", "filterText.txt")));
+                foreach (string shape in Shapes)
+                    Shape(shape);
+                SceneBuilder.Create("UCGameMain", typeof(UCGameMain));
+                SceneBuilder.Create("FogUtility", typeof(mud.utility.FogUtility));
+                SceneBuilder.Create("Main", typeof(FiveGameMain));
+            });
+        }
+
+        // The parts of the prefabs that are not art: every prefab can be animated; a path node (meshed
+        // with the path nodes already in the scene), the ground that taps and heights hit, and the
+        // home's buildings.
+        static void Prefab(GameObject g)
+        {
+            g.AddComponent<Animation>();
+            if (g.name == "PathNode")
+            {
+                g.tag = "PathNode";
+                g.AddComponent<PathNode>();
+                g.AddComponent<PathNodeLink>();
+            }
+            else if (g.name == "Terrain")
+            {
+                g.layer = LayerMask.NameToLayer("Terrain");
+                g.AddComponent<BoxCollider>().size = new Vector3(1, 0, 1);
+            }
+            else if (g.name.StartsWith("Home_"))
+            {
+                g.tag = "Home";
+                g.layer = LayerMask.NameToLayer("Home");
+                g.AddComponent<BoxCollider>();
+            }
+        }
+
+        // What the screens' prefabs hold beyond their serialized fields, as their code reads it:
+        // "T.field *n" - the list holds n elements; "T.field > name:Component ..." - each element (or
+        // the object) has these children; "T.field.list -> method" - the inspector binds T's method to
+        // that EventDelegate list.
+        static readonly Type[] AwakeFirst = { typeof(ui_info_manager), typeof(UIGuide) };
+
+        static readonly string[] Shapes =
+        {
+            "UIAltar.buttonList *4", "UIAltar.windowLabels *3", "UIAltar.windowSprites *2",
+            "UIBag.buttonList *5", "UIChat.buttonList *2", "UICommWindow.windowList *3",
+            "UIExpedition.info_gridList *4", "UIFight.heroList *2", "UIFight.labelList *2",
+            "UIFuwen.labelList *3", "UIGameResult.labelList *3", "UIHeroOp.buttonList *4",
+            "UIHeroOp.button_sp *2", "UIHeroOp.pageList *5", "UIHeroOp.scrollList *4",
+            "UIHeros.scrollList *2", "UIMap.buttonList *2", "UIMap.objList *4", "UIMine.labelList *3",
+            "UIRank.buttonList *2", "UIShop.toggleList *5", "UISign.pages *2", "UITeam.teamgrid *3",
+            "UITeamShort.teamgrid *3", "UIText.slotList *2", "UImain.q_setList *2",
+            "UImain.sys_labelList *3", "UImain.topbuttonList *2",
+            "UIAllName.namebar > name:UILabel hp:UIProgressBar ani:UIAnimation",
+            "UIHeroOp.skill_slotList > ani:UIAnimation",
+            "UIFight.heroList > p_sp1 p_sp3:UIAnimation hp_bar:UISlider xp_bar:UISlider",
+            "UIMovie.textlabel.onFinished -> textEndCall",
+        };
+
+        static void Shape(string shape)
+        {
+            string[] words = shape.Split(' ');
+            string[] tf = words[0].Split('.');
+            Component c = (Component)UnityEngine.Object.FindObjectOfType(game.GetType(tf[0]));
+            if (words[1] == "->")
+            {
+                MethodInfo m = c.GetType().GetMethod(words[2]);
+                EventDelegate.Add((List<EventDelegate>)Walk(c, tf.Skip(1)), () => m.Invoke(c, null));
+                return;
+            }
+            FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (words[1][0] == '*')
+            {
+                for (int n = ((System.Collections.IList)f.GetValue(c)).Count; n < int.Parse(words[1].Substring(1)); n++)
+                    SceneBuilder.Add(c, tf[1]);
+                return;
+            }
+            object v = f.GetValue(c);
+            IEnumerable<object> targets = v is System.Collections.IList list ? list.Cast<object>() : new[] { v };
+            foreach (object target in targets)
+            {
+                Transform parent = target is GameObject g ? g.transform : ((Component)target).transform;
+                foreach (string child in words.Skip(2))
+                {
+                    string[] nc = child.Split(':');
+                    SceneBuilder.Child(parent, nc[0], nc.Skip(1).Select(ComponentType).ToArray());
+                }
+            }
+        }
+
+        class PathNodeLink : MonoBehaviour
+        {
+            void Awake()
+            {
+                PathNode node = GetComponent<PathNode>();
+                foreach (GameObject other in GameObject.FindGameObjectsWithTag("PathNode"))
+                    if (other != gameObject)
+                        node.nodeList.Add(other);
+            }
+        }
+
+        static Type ComponentType(string name)
+        {
+            return game.GetType(name) ?? typeof(UIWidget).Assembly.GetType(name) ?? typeof(Camera).Assembly.GetType("UnityEngine." + name);
+        }
+
+        // A scene component keeps itself in a static `instance`, set in its Awake. CameraController and
+        // InputController set theirs when they attach themselves to the main camera.
+        static bool IsSceneComponent(Type t)
+        {
+            if (!typeof(MonoBehaviour).IsAssignableFrom(t) || t == typeof(mud.CameraController) || t == typeof(mud.InputController))
+                return false;
+            FieldInfo f = t.GetField("instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            return f != null && f.FieldType == t && t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly) != null;
+        }
+
+        public void Frame()
+        {
+            EngineHost.Frame(FrameTime);
+        }
+
+        // Runs frames at game speed (one frame per FrameTime of real time) for the given seconds.
+        public void Wait(float seconds)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (DateTime.UtcNow < end)
+            {
+                Frame();
+                Thread.Sleep((int)(FrameTime * 1000));
+            }
+        }
+
+        // Runs frames until done holds or timeout real seconds pass.
+        public bool RunUntil(Func<bool> done, float timeout = 20f)
+        {
+            return EngineHost.RunUntil(done, timeout, FrameTime);
+        }
+
+        // One command a line: call T.method [args], type T.field text, click path, wait seconds,
+        // show T, add T, quit. Returns what the command prints.
+        public string Do(string line)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+                return "";
+            string arg = parts.Length > 1 ? parts[1] : "";
+            string rest = parts.Length > 2 ? parts[2] : "";
+            switch (parts[0])
+            {
+                case "call":
+                    return Call(arg, rest);
+                case "type":
+                    {
+                        object input = Member(arg);
+                        ((UIInput)input).value = rest;
+                        return "";
+                    }
+                case "click":
+                    {
+                        GameObject go = Find(arg + (rest.Length > 0 ? " " + rest : ""));
+                        if (go == null)
+                            return "no object " + arg;
+                        UICamera.Click(go);
+                        return "";
+                    }
+                case "wait":
+                    Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+                    return "";
+                case "show":
+                    return Show(arg);
+                case "add":
+                    {
+                        Type t = game.GetType(arg) ?? throw new ArgumentException("no component " + arg);
+                        SceneBuilder.Create(t.Name, t);
+                        return "";
+                    }
+                default:
+                    return "unknown command " + parts[0];
+            }
+        }
+
+        // The scene's instance of a screen or manager (its static `instance`, hidden or not).
+        static Component Instance(string typeName)
+        {
+            Type t = game.GetType(typeName) ?? throw new ArgumentException("no type " + typeName);
+            FieldInfo f = t.GetField("instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            object o = f != null && f.FieldType == t ? f.GetValue(null) : UnityEngine.Object.FindObjectOfType(t);
+            return (Component)o ?? throw new ArgumentException("no " + typeName + " in the scene");
+        }
+
+        // Type.field or Type.field.field...: the value of a member of the scene's instance of Type.
+        static object Member(string path)
+        {
+            string[] names = path.Split('.');
+            return Walk(Instance(names[0]), names.Skip(1));
+        }
+
+        static object Walk(object o, IEnumerable<string> names)
+        {
+            foreach (string name in names)
+            {
+                Type t = o.GetType();
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                o = f != null ? f.GetValue(o) : t.GetProperty(name).GetValue(o);
+            }
+            return o;
+        }
+
+        static string Call(string target, string args)
+        {
+            int dot = target.LastIndexOf('.');
+            object o = dot > target.IndexOf('.') ? Member(target.Substring(0, dot)) : Instance(target.Substring(0, dot));
+            string name = target.Substring(dot + 1);
+            string[] a = args.Length == 0 ? new string[0] : args.Split(' ');
+            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .FirstOrDefault(x => x.Name == name && x.GetParameters().Count(p => !p.IsOptional) <= a.Length && x.GetParameters().Length >= a.Length)
+                ?? throw new ArgumentException("no method " + target + " taking " + a.Length + " arguments");
+            ParameterInfo[] ps = m.GetParameters();
+            object[] values = new object[ps.Length];
+            for (int i = 0; i < ps.Length; i++)
+                values[i] = i < a.Length ? Convert.ChangeType(a[i], ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : ps[i].DefaultValue;
+            object r = m.Invoke(o, values);
+            if (r is System.Collections.IEnumerator e)
+                ((MonoBehaviour)o).StartCoroutine(e);
+            return r == null || r is System.Collections.IEnumerator ? "" : r.ToString();
+        }
+
+        // An object by its path from a root, e.g. "UI Root/UIHall/buttonList".
+        public static GameObject Find(string path)
+        {
+            return GameObject.Find(path);
+        }
+
+        // What the player sees of a screen: its active labels and sprites, by path under it.
+        public static string Show(string typeName)
+        {
+            Component c = Instance(typeName);
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine(typeName + (c.gameObject.activeInHierarchy ? "" : " (hidden)"));
+            foreach (UIWidget w in c.GetComponentsInChildren<UIWidget>(false))
+            {
+                string text = w is UILabel l ? l.text : w is UISprite s && !string.IsNullOrEmpty(s.spriteName) ? "[" + s.spriteName + "]" : null;
+                if (string.IsNullOrEmpty(text) || !w.enabled)
+                    continue;
+                sb.AppendLine("  " + PathUnder(w.transform, c.transform) + ": " + text);
+            }
+            return sb.ToString();
+        }
+
+        static string PathUnder(Transform t, Transform root)
+        {
+            string p = t.name;
+            for (Transform x = t.parent; x != null && x != root; x = x.parent)
+                p = x.name + "/" + p;
+            return p;
+        }
+    }
+}
