@@ -12,7 +12,7 @@ using UnityEngine;
 
 namespace Player
 {
-    public class Host
+    public partial class Host
     {
         public const float FrameTime = 1f / 30f;
 
@@ -91,58 +91,48 @@ namespace Player
             }
         }
 
-        // What the screens' prefabs hold beyond their serialized fields, as their code reads it:
-        // "T.field *n" - the list holds n elements; "T.field > name:Component ..." - each element (or
-        // the object) has these children; "T.field.list -> method" - the inspector binds T's method to
-        // that EventDelegate list.
         static readonly Type[] AwakeFirst = { typeof(ui_info_manager), typeof(UIGuide) };
-
-        static readonly string[] Shapes =
-        {
-            "UIAltar.buttonList *4", "UIAltar.windowLabels *3", "UIAltar.windowSprites *2",
-            "UIBag.buttonList *5", "UIChat.buttonList *2", "UICommWindow.windowList *3",
-            "UIExpedition.info_gridList *4", "UIFight.heroList *2", "UIFight.labelList *2",
-            "UIFuwen.labelList *3", "UIGameResult.labelList *3", "UIHeroOp.buttonList *4",
-            "UIHeroOp.button_sp *2", "UIHeroOp.pageList *5", "UIHeroOp.scrollList *4",
-            "UIHeros.scrollList *2", "UIMap.buttonList *2", "UIMap.objList *4", "UIMine.labelList *3",
-            "UIRank.buttonList *2", "UIShop.toggleList *5", "UISign.pages *2", "UITeam.teamgrid *3",
-            "UITeamShort.teamgrid *3", "UIText.slotList *2", "UImain.q_setList *2",
-            "UImain.sys_labelList *3", "UImain.topbuttonList *2",
-            "UIAllName.namebar > name:UILabel hp:UIProgressBar ani:UIAnimation",
-            "UIHeroOp.skill_slotList > ani:UIAnimation",
-            "UIFight.heroList > p_sp1 p_sp3:UIAnimation hp_bar:UISlider xp_bar:UISlider",
-            "UIMovie.textlabel.onFinished -> textEndCall",
-        };
 
         static void Shape(string shape)
         {
             string[] words = shape.Split(' ');
-            string[] tf = words[0].Split('.');
-            Component c = (Component)UnityEngine.Object.FindObjectOfType(game.GetType(tf[0]));
-            if (words[1] == "->")
+            string[] path = words[0].Split('.');
+            // The objects that hold the last field: the screen, then each element of each field on the way.
+            IEnumerable<object> holders = new object[] { UnityEngine.Object.FindObjectOfType(game.GetType(path[0])) };
+            for (int i = 1; i < path.Length - 1; i++)
+                holders = holders.SelectMany(h => Elements(Walk(h, new[] { path[i] }))).ToList();
+            string field = path[path.Length - 1];
+            foreach (object holder in holders)
             {
-                MethodInfo m = c.GetType().GetMethod(words[2]);
-                EventDelegate.Add((List<EventDelegate>)Walk(c, tf.Skip(1)), () => m.Invoke(c, null));
-                return;
-            }
-            FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (words[1][0] == '*')
-            {
-                for (int n = ((System.Collections.IList)f.GetValue(c)).Count; n < int.Parse(words[1].Substring(1)); n++)
-                    SceneBuilder.Add(c, tf[1]);
-                return;
-            }
-            object v = f.GetValue(c);
-            IEnumerable<object> targets = v is System.Collections.IList list ? list.Cast<object>() : new[] { v };
-            foreach (object target in targets)
-            {
-                Transform parent = target is GameObject g ? g.transform : ((Component)target).transform;
-                foreach (string child in words.Skip(2))
+                if (words[1] == "->")
                 {
-                    string[] nc = child.Split(':');
-                    SceneBuilder.Child(parent, nc[0], nc.Skip(1).Select(ComponentType).ToArray());
+                    object screen = UnityEngine.Object.FindObjectOfType(game.GetType(path[0]));
+                    MethodInfo m = screen.GetType().GetMethod(words[2]);
+                    EventDelegate.Add((List<EventDelegate>)Walk(holder, new[] { field }), () => m.Invoke(screen, null));
+                }
+                else if (words[1][0] == '*')
+                {
+                    for (int n = ((System.Collections.IList)Walk(holder, new[] { field })).Count; n < int.Parse(words[1].Substring(1)); n++)
+                        SceneBuilder.Add((Component)holder, field);
+                }
+                else
+                {
+                    foreach (object target in Elements(Walk(holder, new[] { field })))
+                    {
+                        Transform parent = target is GameObject g ? g.transform : ((Component)target).transform;
+                        foreach (string child in words.Skip(2))
+                        {
+                            string[] nc = child.Split(':');
+                            SceneBuilder.Child(parent, nc[0], nc.Skip(1).Select(ComponentType).ToArray());
+                        }
+                    }
                 }
             }
+        }
+
+        static IEnumerable<object> Elements(object v)
+        {
+            return v is System.Collections.IList list ? list.Cast<object>() : new[] { v };
         }
 
         class PathNodeLink : MonoBehaviour
@@ -288,7 +278,7 @@ namespace Player
             return GameObject.Find(path);
         }
 
-        // What the player sees of a screen: its active labels and sprites, by path under it.
+        // What the player sees of a screen: its active labels, sprites and bars, by path under it.
         public static string Show(string typeName)
         {
             Component c = Instance(typeName);
@@ -301,6 +291,8 @@ namespace Player
                     continue;
                 sb.AppendLine("  " + PathUnder(w.transform, c.transform) + ": " + text);
             }
+            foreach (UIProgressBar bar in c.GetComponentsInChildren<UIProgressBar>(false))
+                sb.AppendLine("  " + PathUnder(bar.transform, c.transform) + ": " + bar.value.ToString("0.00"));
             return sb.ToString();
         }
 

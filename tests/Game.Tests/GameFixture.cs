@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using Xunit;
+
+// The game as the player starts it: the player host's scene and the server stand-in in process, on
+// fresh local and server folders. One game per test run, shared by the tests of the "game" collection.
+public class GameFixture : IDisposable
+{
+    public readonly Player.Host Host = new Player.Host();
+
+    public GameFixture()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(dir, "persistent"));
+        Environment.SetEnvironmentVariable("GAME_SERVER_STATE", Path.Combine(dir, "server"));
+        Host.Start();
+        Assert.True(Until(() => UILogin.instance.chooseLabel.text.Length > 0 && !UILoadingBar.instance.gameObject.activeSelf), "the login screen");
+    }
+
+    public void Dispose()
+    {
+        Host.Stop();
+    }
+
+    public string Do(string command)
+    {
+        return Host.Do(command);
+    }
+
+    public bool Until(Func<bool> done, float timeout = 30f)
+    {
+        return Host.RunUntil(done, timeout);
+    }
+
+    public bool InHall
+    {
+        get { return UImain.instance.gameObject.activeInHierarchy && ui_info_manager.instance.datareadyFlg; }
+    }
+
+    // A new account from the login screen to the hall: registers, ends the show battle at once, names the role.
+    public void NewPlayer(string account, string name)
+    {
+        Do("call UILogin.signBtnOnClick");
+        Do("type UILogin.d_name " + account);
+        Do("type UILogin.d_pass secret" + account);
+        Do("type UILogin.d_dpass secret" + account);
+        Do("call UILogin.s_OkBtnOnClick");
+        // The show battle's story, clicked through, then the fight ends at once.
+        Assert.True(Until(() => UIMovie.instance.bkslot.bk.enabled), "the show battle's story");
+        while (!UIFight.instance.gameObject.activeInHierarchy)
+        {
+            Do("click UI Root/UIMovie/bkslot");
+            Host.Wait(0.2f);
+        }
+        Do("call UIFight.endBattleShow");
+        Assert.True(Until(() => UIHall.instance.createWindow.activeInHierarchy), "the name window");
+        Do("type UIHall.nameput " + name);
+        Do("call UIHall.createClick");
+        Assert.True(Until(() => InHall), "the hall");
+    }
+
+    // Logs the player in to the hall once, for the tests that start there.
+    public void Hall()
+    {
+        if (!InHall)
+            NewPlayer("player01", "Hero01");
+    }
+}
+
+[CollectionDefinition("game")]
+public class GameCollection : ICollectionFixture<GameFixture>
+{
+}
