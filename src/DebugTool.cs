@@ -275,7 +275,7 @@ public class DebugTool : MonoBehaviour {
         WWWForm form = new WWWForm();
         form.AddField("sid", sid);
 
-        WWW www = new WWW("http://203.0.113.42:8080/dispatch.php?p=uc&do=account", form);
+        WWW www = new WWW("http://" + GameInfo.auth_server_ip + ":" + GameInfo.auth_server_port + "/dispatch.php?p=uc&do=account", form);
         yield return www;
 
         if (string.IsNullOrEmpty(www.error))
@@ -293,7 +293,7 @@ public class DebugTool : MonoBehaviour {
                 log(string.Format("Code={0}", code));
                 if (code == 1)
                 {
-                    string accountID = (string)json["data"]["code"];
+                    string accountID = (string)json["data"]["accountId"];
                     int uin = int.Parse((string)json["data"]["uin"]);
                     long key = long.Parse((string)json["data"]["key"]);
                     log(string.Format("AccountID={0} Uin={1}", accountID, uin));

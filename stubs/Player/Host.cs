@@ -183,8 +183,9 @@ namespace Player
             return EngineHost.RunUntil(done, timeout, FrameTime);
         }
 
-        // One command a line: call T.method [args], type T.field text, click path, wait seconds,
-        // show T, add T, quit. Returns what the command prints.
+        // One command a line: call T.method [args], type T.field text, set T.field value, key name
+        // (pressed for a frame), click path, wait seconds, show T, add T, quit. A number in a path
+        // indexes a list. Returns what the command prints.
         public string Do(string line)
         {
             string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -217,10 +218,23 @@ namespace Player
                     return Show(arg);
                 case "add":
                     {
-                        Type t = game.GetType(arg) ?? throw new ArgumentException("no component " + arg);
+                        Type t = GameType(arg);
                         SceneBuilder.Create(t.Name, t);
                         return "";
                     }
+                case "set":
+                    {
+                        int dot = arg.LastIndexOf('.');
+                        object o = Member(arg.Substring(0, dot));
+                        FieldInfo f = o.GetType().GetField(arg.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        f.SetValue(o, Convert.ChangeType(rest, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                        return "";
+                    }
+                case "key":
+                    Input.SetKey(arg, true);
+                    Frame();
+                    Input.SetKey(arg, false);
+                    return "";
                 default:
                     return "unknown command " + parts[0];
             }
@@ -229,16 +243,26 @@ namespace Player
         // The scene's instance of a screen or manager (its static `instance`, hidden or not).
         static Component Instance(string typeName)
         {
-            Type t = game.GetType(typeName) ?? throw new ArgumentException("no type " + typeName);
+            Type t = GameType(typeName);
             FieldInfo f = t.GetField("instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             object o = f != null && f.FieldType == t ? f.GetValue(null) : UnityEngine.Object.FindObjectOfType(t);
             return (Component)o ?? throw new ArgumentException("no " + typeName + " in the scene");
         }
 
-        // Type.field or Type.field.field...: the value of a member of the scene's instance of Type.
+        // A type of the game by its full name, or by its name alone for one in a namespace.
+        static Type GameType(string name)
+        {
+            return game.GetType(name) ?? game.GetTypes().FirstOrDefault(t => t.Name == name) ?? throw new ArgumentException("no type " + name);
+        }
+
+        // Type.field or Type.field.field...: the value of a member of the scene's instance of Type, or
+        // of a static field of a class that is not a component.
         static object Member(string path)
         {
             string[] names = path.Split('.');
+            Type t = GameType(names[0]);
+            if (!typeof(Component).IsAssignableFrom(t))
+                return Walk(t.GetField(names[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null), names.Skip(2));
             return Walk(Instance(names[0]), names.Skip(1));
         }
 
@@ -248,7 +272,9 @@ namespace Player
             {
                 Type t = o.GetType();
                 FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                o = f != null ? f.GetValue(o) : t.GetProperty(name).GetValue(o);
+                int i;
+                o = f != null ? f.GetValue(o) : !int.TryParse(name, out i) ? t.GetProperty(name).GetValue(o)
+                    : o is System.Collections.IList l ? l[i] : t.GetMethod("get_Item").Invoke(o, new object[] { i });
             }
             return o;
         }
@@ -259,7 +285,7 @@ namespace Player
             object o = dot > target.IndexOf('.') ? Member(target.Substring(0, dot)) : Instance(target.Substring(0, dot));
             string name = target.Substring(dot + 1);
             string[] a = args.Length == 0 ? new string[0] : args.Split(' ');
-            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(x => x.Name == name && x.GetParameters().Count(p => !p.IsOptional) <= a.Length && x.GetParameters().Length >= a.Length)
                 ?? throw new ArgumentException("no method " + target + " taking " + a.Length + " arguments");
             ParameterInfo[] ps = m.GetParameters();

@@ -118,6 +118,7 @@ namespace UnityEngine
                         l.Add(Make(ft.GetGenericArguments()[0], f.Name, c.transform, stack));
                         f.SetValue(c, l);
                     }
+                    else if (ft == typeof(string) && v == null) f.SetValue(c, ""); // Unity serializes an unset string as ""
                 }
             stack.Pop();
         }
