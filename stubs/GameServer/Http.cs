@@ -17,6 +17,8 @@ namespace GameServer
         Game game;
         string data;
         TcpListener listener;
+        // The ports this server answers on, which the server list tables give the client.
+        public int HttpPort, GatePort;
 
         public Http(Game game, string data)
         {
@@ -90,7 +92,7 @@ namespace GameServer
                 string[] parts = path.TrimStart('/').Split('/', 2);
                 string file = data == null || parts.Length < 2 || parts[1].Contains("..") ? null : Path.Combine(data, parts[0], parts[1]);
                 if ((parts[0] == "version" || parts[0] == "bins" || parts[0] == "assetbundles") && file != null && File.Exists(file))
-                    Reply(s, 200, "application/octet-stream", File.ReadAllBytes(file));
+                    Reply(s, 200, "application/octet-stream", parts[0] == "bins" ? Table(parts[1], file) : File.ReadAllBytes(file));
                 else
                     Reply(s, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
                 return;
@@ -109,6 +111,33 @@ namespace GameServer
                 Reply(s, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
             else
                 Reply(s, 200, "application/json", JsonSerializer.SerializeToUtf8Bytes(json));
+        }
+
+        // The server list tables name this server: their gates and auth servers are where it listens.
+        byte[] Table(string name, string file)
+        {
+            object table;
+            using (FileStream f = File.OpenRead(file))
+            {
+                if (name == "zone_c")
+                {
+                    veldarex.ZONE_ARRAY zones = ProtoBuf.Serializer.Deserialize<veldarex.ZONE_ARRAY>(f);
+                    foreach (veldarex.ZONE z in zones.items)
+                        foreach (veldarex.ZONE.gateinfo g in z.gate_table) { g.ip = "127.0.0.1"; g.port = GatePort; }
+                    table = zones;
+                }
+                else if (name == "auth_c")
+                {
+                    veldarex.AUTH_ARRAY auths = ProtoBuf.Serializer.Deserialize<veldarex.AUTH_ARRAY>(f);
+                    foreach (veldarex.AUTH a in auths.items) { a.ip = "127.0.0.1"; a.port = HttpPort; }
+                    table = auths;
+                }
+                else
+                    return File.ReadAllBytes(file);
+            }
+            MemoryStream m = new MemoryStream();
+            ProtoBuf.Serializer.NonGeneric.Serialize(m, table);
+            return m.ToArray();
         }
 
         static string Get(Dictionary<string, string> d, string k)

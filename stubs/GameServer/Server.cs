@@ -35,8 +35,8 @@ namespace GameServer
             Game game = new Game(new Config(DataPath == null ? null : Path.Combine(DataPath, "bins")), StatePath);
             http = new Http(game, DataPath);
             gate = new Gate(game);
-            HttpPort = http.Start(HttpPort);
-            GatePort = gate.Start(GatePort);
+            HttpPort = http.HttpPort = http.Start(HttpPort);
+            GatePort = http.GatePort = gate.Start(GatePort);
         }
 
         public void Stop()

@@ -28,7 +28,11 @@ namespace Player
             Server = new GameServer.Server();
             DataPath = Server.DataPath;
             if (Environment.GetEnvironmentVariable("GAME_SERVER") != "external")
+            {
                 Server.Start();
+                // The game finds its update server through this setting (PathBuilder).
+                Environment.SetEnvironmentVariable("GAME_UPDATE_URL", "http://127.0.0.1:" + Server.HttpPort + "/");
+            }
             BuildScene();
         }
 

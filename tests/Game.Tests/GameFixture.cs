@@ -13,6 +13,9 @@ public class GameFixture : IDisposable
         string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(dir, "persistent"));
         Environment.SetEnvironmentVariable("GAME_SERVER_STATE", Path.Combine(dir, "server"));
+        // Free ports, so a test run goes beside a running player.
+        Environment.SetEnvironmentVariable("GAME_HTTP_PORT", "0");
+        Environment.SetEnvironmentVariable("GAME_GATE_PORT", "0");
         Host.Start();
         Assert.True(Until(() => UILogin.instance.chooseLabel.text.Length > 0 && !UILoadingBar.instance.gameObject.activeSelf), "the login screen");
     }
