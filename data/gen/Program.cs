@@ -138,7 +138,7 @@ static class Gen
         Table("hero_rune_c", runes);
         Table("fuwen_c", new FUWEN_ARRAY { items = {
             Rune(301, "Rune of Might", "Attack +x", 10, 5), Rune(302, "Rune of Stone", "Armor +x", 11, 3),
-            Rune(303, "Rune of Life", "Max HP +x", 5, 50), Rune(304, "Rune of Wisdom", "Magic +x", 17, 5),
+            Rune(303, "Rune of Life", "HP +x", 5, 50), Rune(304, "Rune of Wisdom", "Magic +x", 17, 5),
         } });
 
         // Normal chapter: tutorial 10004-10007, then 10101-10102; elite: 20101-20102; hidden 30101;

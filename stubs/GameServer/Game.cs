@@ -128,6 +128,7 @@ namespace GameServer
             table[id] = (s, body) =>
             {
                 TResp resp = needRole && s.R == null ? Fail<TResp>(EDenied) : f(s, s.R, Serializer.Deserialize<TReq>(new MemoryStream(body)));
+                Flush(s);
                 s.Send(id + 4096, resp);
             };
         }
@@ -165,7 +166,8 @@ namespace GameServer
             }
         }
 
-        // The notices for what the request changed, after its reply.
+        // The notices for what the request changed, sent before its reply: the client's reply handlers
+        // read the new counts (items, exp) when they redraw.
         void Flush(Session s)
         {
             Role r = s.R;
@@ -300,6 +302,22 @@ namespace GameServer
             s.PlayerExp |= n != 0;
         }
 
+        public void SetPlayerExp(string account, int exp)
+        {
+            lock (this)
+            {
+                Role r = store.Accounts[account].Role;
+                Session s = Online.FirstOrDefault(o => o.R == r);
+                r.Exp = exp;
+                if (s != null)
+                {
+                    s.PlayerExp = true;
+                    Flush(s);
+                }
+                Save();
+            }
+        }
+
         // Hero exp stops at the total for the player's level, as the client shows it.
         void AddHeroExp(Session s, Role r, int type, int n)
         {
@@ -376,7 +394,8 @@ namespace GameServer
             Hero h = new Hero { Type = type, Star = star, Stage = 1 };
             veldarex.HERO c = cfg.Heroes[type];
             for (int i = 0; i < 4; i++) h.Equip.Add(false);
-            for (int i = 0; i < c.skill.Count; i++) h.Skills.Add(i == 0 || cfg.C("skill_open_stage", i, 99) <= 1 ? 1 : 0);
+            // levels for the first four skills (UIHeroOp's four slots); the last, the normal attack, has none
+            for (int i = 0; i < Math.Min(4, c.skill.Count); i++) h.Skills.Add(i == 0 || cfg.C("skill_open_stage", i, 99) <= 1 ? 1 : 0);
             for (int i = 0; i < c.fuwen.Count; i++) h.Runes.Add(new Rune { Index = i, Level = 1 });
             return h;
         }

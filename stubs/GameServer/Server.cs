@@ -17,6 +17,7 @@ namespace GameServer
         public string DataPath { get; private set; }
         public string StatePath { get; private set; }
 
+        Game game;
         Http http;
         Gate gate;
 
@@ -32,11 +33,17 @@ namespace GameServer
         // Returns once both listeners are bound.
         public void Start()
         {
-            Game game = new Game(new Config(DataPath == null ? null : Path.Combine(DataPath, "bins")), StatePath);
+            game = new Game(new Config(DataPath == null ? null : Path.Combine(DataPath, "bins")), StatePath);
             http = new Http(game, DataPath);
             gate = new Gate(game);
             HttpPort = http.HttpPort = http.Start(HttpPort);
             GatePort = http.GatePort = gate.Start(GatePort);
+        }
+
+        // The GM's hand, for tests: sets an account's team exp (its level) and tells its client.
+        public void SetPlayerExp(string account, int exp)
+        {
+            game.SetPlayerExp(account, exp);
         }
 
         public void Stop()

@@ -127,7 +127,10 @@ namespace Player
                         foreach (string child in words.Skip(2))
                         {
                             string[] nc = child.Split(':');
-                            SceneBuilder.Child(parent, nc[0], nc.Skip(1).Select(ComponentType).ToArray());
+                            if (nc[0] == ".")
+                                foreach (Type t in nc.Skip(1).Select(ComponentType)) parent.gameObject.AddComponent(t);
+                            else
+                                SceneBuilder.Child(parent, nc[0], nc.Skip(1).Select(ComponentType).ToArray());
                         }
                     }
                 }
@@ -189,7 +192,8 @@ namespace Player
 
         // One command a line: call T.method [args], type T.field text, set T.field value, key name
         // (pressed for a frame), click path, wait seconds, show T, add T, quit. A number in a path
-        // indexes a list. Returns what the command prints.
+        // indexes a list; a call's argument for an object (a button...) is such a path. Returns what
+        // the command prints.
         public string Do(string line)
         {
             string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -295,7 +299,8 @@ namespace Player
             ParameterInfo[] ps = m.GetParameters();
             object[] values = new object[ps.Length];
             for (int i = 0; i < ps.Length; i++)
-                values[i] = i < a.Length ? Convert.ChangeType(a[i], ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : ps[i].DefaultValue;
+                values[i] = i >= a.Length ? ps[i].DefaultValue : typeof(UnityEngine.Object).IsAssignableFrom(ps[i].ParameterType) ? Member(a[i])
+                    : Convert.ChangeType(a[i], ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
             object r = m.Invoke(o, values);
             if (r is System.Collections.IEnumerator e)
                 ((MonoBehaviour)o).StartCoroutine(e);

@@ -5,12 +5,14 @@ namespace Player
     {
         // What the screens' prefabs hold beyond their serialized fields, as their code reads it:
         // "T.field *n" - the list holds n elements; "T.field > name:Component ..." - each element (or
-        // the object) has these children; "T.field.list -> method" - the inspector binds T's method to
-        // that EventDelegate list. A path through a list field means each of its elements.
+        // the object) has these children ("." names the element itself, for its own components);
+        // "T.field.list -> method" - the inspector binds T's method to that EventDelegate list. A path
+        // through a list field means each of its elements.
         static readonly string[] Shapes =
         {
             "UIAllName.namebar > name:UILabel hp:UIProgressBar ani:UIAnimation",
             "UIAltar.buttonList *4",
+            "UIAltar.objList > .:TweenScale",
             "UIAltar.windowLabels *3",
             "UIAltar.windowSprites *2",
             "UIArena.buttonList *3",
@@ -18,8 +20,11 @@ namespace Player
             "UIArena.teamgrid *3",
             "UIBag.buttonList *5",
             "UIChat.buttonList *2",
+            "UICommWindow.tsTweens *3",
             "UICommWindow.windowList *3",
             "UIExpedition.info_gridList *4",
+            "UIExpedition.info_headList *3",
+            "UIExpedition.info_slotList > hp:UISlider",
             "UIFight.heroList *2",
             "UIFight.heroList > p_sp1 p_sp3:UIAnimation hp_bar:UISlider xp_bar:UISlider",
             "UIFight.labelList *2",

@@ -102,7 +102,8 @@ namespace UnityEngine
                     var v = f.GetValue(c);
                     if (typeof(Object).IsAssignableFrom(ft))
                     {
-                        if ((object)v == null) f.SetValue(c, Make(ft, f.Name, c.transform, stack));
+                        // a component made with new (on no object) is Unity's fake null: the scene's value replaces it
+                        if ((object)v == null || v is Component k && (object)k.gameObject == null) f.SetValue(c, Make(ft, f.Name, c.transform, stack));
                     }
                     else if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
                     {
