@@ -604,7 +604,7 @@ public class onbuyboxinforesp : Message<box.buyboxinforesp>{
 		List<int> lst = new List<int> ();
         for (int i = 0; i < resp.hinfo.Count; ++i)
             lst.Add(resp.hinfo[i].herotype);
-		HomeManager.CreateBoxHero (lst);
+		mud.utility.CoroutineUtility.Instance.StartCoroutine(HomeManager.CreateBoxHero (lst));
 	}
 }
 

@@ -426,8 +426,8 @@ public class UIFuwen : MonoBehaviour
 		this.maxlevel_Flg = (newLevel >= fuwenConfig.attrs.Count || newLevel >= ui_info_manager.instance.base_info.level);
 		int restExp = 0;
 		// Gem cost covers the exp still missing in the current level, e.g. 100 - 30 = 70 times
-		// rate. It stays zero when maxIndex equals curLevel.
-		if (maxIndex != curLevel)
+		// rate. It stays zero at the top level, maxIndex + 1.
+		if (maxIndex != curLevel - 1)
 		{
 			restExp = expList[curLevel - 1] - curExp;
 		}

@@ -223,8 +223,8 @@ public class UIHeroOp : MonoBehaviour
     }
 
     /// <summary>
-    /// Changing a rune that is already equipped (id above 0) needs enough money first; an empty
-    /// slot opens the rune window with no check.
+    /// Changing a rune that is already equipped (its index, 0 or above) needs enough money first; an
+    /// empty slot (-1) opens the rune window with no check.
     /// </summary>
     public void fuwen_slotClick (int slotid, object dataid)
     {
@@ -232,7 +232,7 @@ public class UIHeroOp : MonoBehaviour
         int itemid = (int)dataid;
         int money = ui_info_manager.instance.getItemNum(2);
         int cost = ConfigManager.common_dict["fuwen_lvlup_cost"][1];
-        if (itemid > 0 && money < cost)
+        if (itemid >= 0 && money < cost)
         {
             UIMessage.instance.setText(118);
             return;
