@@ -164,7 +164,10 @@ static class Gen
             new CHAPTER { id = 2, name = "Chapter 1: The Forest", elite = true, fubenList = { 20101, 20102 } },
         } });
         // Stories for the show battle (0) and the first tutorial battle (10004); '@' splits pages, @p is the player.
+        // The show battle's fight texts: -3 as the boss comes near, -2 at its ultimate (UIFight.textStart).
         Table("story_c", new STORY_ARRAY { items = {
+            new STORY { id = -3, text = "Here comes their chief!@Stand together, heroes.", modelname = "hero_knight" },
+            new STORY { id = -2, text = "Watch out, its great blow!", modelname = "hero_knight" },
             new STORY { id = 0, text = "The goblins are at the gates!@Heroes, drive them back.", modelname = "hero_knight" },
             new STORY { id = 10004, text = "Welcome, @p.@Goblins roam the forest edge. Clear them out.", modelname = "hero_priest" },
         } });

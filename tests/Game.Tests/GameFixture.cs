@@ -37,26 +37,32 @@ public class GameFixture : IDisposable
         get { return UImain.instance.gameObject.activeInHierarchy && ui_info_manager.instance.datareadyFlg; }
     }
 
-    // A new account from the login screen to the hall: registers, ends the show battle at once, names the role.
+    // A new account from the login screen to the hall: ends the show battle at once, names the role.
     public void NewPlayer(string account, string name)
+    {
+        Register(account);
+        Do("call UIFight.endBattleShow");
+        Assert.True(Until(() => UIHall.instance.createWindow.activeInHierarchy), "the name window");
+        Do("type UIHall.nameput " + name);
+        Do("call UIHall.createClick");
+        Assert.True(Until(() => InHall && UImain.instance.namelabel.text == name), "the hall");
+    }
+
+    // A new account from the login screen into the show battle, its story clicked through.
+    public void Register(string account)
     {
         Do("call UILogin.signBtnOnClick");
         Do("type UILogin.d_name " + account);
         Do("type UILogin.d_pass secret" + account);
         Do("type UILogin.d_dpass secret" + account);
         Do("call UILogin.s_OkBtnOnClick");
-        // The show battle's story, clicked through, then the fight ends at once.
+        // The show battle's story, clicked through.
         Assert.True(Until(() => UIMovie.instance.bkslot.bk.enabled), "the show battle's story");
         while (!UIFight.instance.gameObject.activeInHierarchy)
         {
             Do("click UI Root/UIMovie/bkslot");
             Host.Wait(0.2f);
         }
-        Do("call UIFight.endBattleShow");
-        Assert.True(Until(() => UIHall.instance.createWindow.activeInHierarchy), "the name window");
-        Do("type UIHall.nameput " + name);
-        Do("call UIHall.createClick");
-        Assert.True(Until(() => InHall), "the hall");
     }
 
     // Logs the player in to the hall once, for the tests that start there.
