@@ -55,6 +55,7 @@ static class Gen
             Hero(5, "Mage", 2, 5, new[] { 1006, 1003, 1004, 1005, 1002 }, 1),
             Hero(10, "Priest", 2, 10, new[] { 1006, 1004, 1003, 1005, 1002 }, 1),
             Hero(11, "Berserker", 0, 11, new[] { 1006, 1005, 1003, 1004, 1001 }, 2),
+            Hero(12, "Paladin", 0, 12, new[] { 1006, 1004, 1005, 1003, 1001 }, 1), // 4, 10, 12: the tutorial's team (UIMap)
         } });
         Table("attr_c", new ATTR_ARRAY { items = {
             Attr(2001, 500, 50, 15, 20, 10, 100, 2, 1, new[] { 1006, 1003, 1005, 1004, 1001 }),
@@ -63,6 +64,7 @@ static class Gen
             Attr(2005, 350, 20, 8, 60, 20, 50, 8, 1, new[] { 1006, 1003, 1004, 1005, 1002 }),
             Attr(2010, 380, 20, 10, 50, 20, 50, 8, 1, new[] { 1006, 1004, 1003, 1005, 1002 }),
             Attr(2011, 600, 60, 20, 10, 10, 100, 2, 1, new[] { 1006, 1005, 1003, 1004, 1001 }),
+            Attr(2012, 650, 45, 25, 20, 15, 50, 2, 1, new[] { 1006, 1004, 1005, 1003, 1001 }),
             Attr(3101, 300, 30, 5, 0, 5, 0, 2, 1, new[] { 1007 }),
             Attr(3102, 200, 35, 3, 0, 5, 0, 8, 1, new[] { 1008 }),
             Attr(3103, 1500, 60, 20, 0, 10, 0, 3, 2, new[] { 1007 }),
@@ -116,6 +118,7 @@ static class Gen
             Item(401, "Rogue Soul Stone", 2, 2, 1, 50, "Summons or stars up the Rogue."), Item(403, "Knight Soul Stone", 2, 2, 1, 50, "Summons or stars up the Knight."),
             Item(404, "Archer Soul Stone", 2, 2, 1, 50, "Summons or stars up the Archer."), Item(405, "Mage Soul Stone", 2, 2, 1, 50, "Summons or stars up the Mage."),
             Item(410, "Priest Soul Stone", 2, 2, 1, 50, "Summons or stars up the Priest."), Item(411, "Berserker Soul Stone", 2, 2, 1, 50, "Summons or stars up the Berserker."),
+            Item(412, "Paladin Soul Stone", 2, 2, 1, 50, "Summons or stars up the Paladin."),
         } });
         // Attribute ids are mud.combat.ModifierType: 5 MHP, 10 PHYSICS, 11 PHYSICSARMOR, 15 PHYSICSCRITICAL, 17 MAGIC, 18 MAGICARMOR.
         Table("equipattr_c", new EQUIPATTR_ARRAY { items = {
@@ -127,14 +130,14 @@ static class Gen
             new COMPOSITION { targetid = 206, items = { Pair(204, 1), Pair(202, 1), Pair(2, 500) } },
         } });
         var stages = new HERO_STAGE_ARRAY();
-        foreach (int h in new[] { 1, 3, 4, 5, 10, 11 })
+        foreach (int h in new[] { 1, 3, 4, 5, 10, 11, 12 })
         {
             stages.items.Add(Stage(h, 201, 202, 203, 204));
             stages.items.Add(Stage(h, 203, 204, 205, 206));
             stages.items.Add(Stage(h, 205, 206, 201, 202));
         }
         Table("hero_stage_c", stages);
-        var runes = new HERO_RUNE_ARRAY(); runes.items.AddRange(new[] { 1, 3, 4, 5, 10, 11 }.Select(h => new HERO_RUNE { id = h }));
+        var runes = new HERO_RUNE_ARRAY(); runes.items.AddRange(new[] { 1, 3, 4, 5, 10, 11, 12 }.Select(h => new HERO_RUNE { id = h }));
         Table("hero_rune_c", runes);
         Table("fuwen_c", new FUWEN_ARRAY { items = {
             Rune(301, "Rune of Might", "Attack +x", 10, 5), Rune(302, "Rune of Stone", "Armor +x", 11, 3),
@@ -171,6 +174,8 @@ static class Gen
             new STORY { id = 0, text = "The goblins are at the gates!@Heroes, drive them back.", modelname = "hero_knight" },
             new STORY { id = 10004, text = "Welcome, @p.@Goblins roam the forest edge. Clear them out.", modelname = "hero_priest" },
         } });
+        // The tutorial battles' guides have the steps UIFight shows (noobs1 2, noobs2 4, noobs3 2, noobs4 1):
+        // a guide ends for good, and is sent as done, only from its last step.
         var guides = new GUIDE_ARRAY();
         foreach (var g in new (sys_type id, string name, int steps)[] {
             (sys_type.altar, "Altar", 5), (sys_type.fuben, "Dungeons", 5), (sys_type.name, "Name", 1), (sys_type.equip, "Equipment", 6),
@@ -178,8 +183,8 @@ static class Gen
             (sys_type.elitefuben, "Elite dungeons", 3), (sys_type.pub, "Tavern", 3), (sys_type.summon, "Summon", 4),
             (sys_type.expedition, "Expedition", 4), (sys_type.fuwen, "Runes", 5), (sys_type.lvlupfuwen, "Rune level", 5),
             (sys_type.mine, "Mine", 1), (sys_type.chengjiu, "Achievements", 2), (sys_type.chengjiu2, "Achievements", 2),
-            (sys_type.fight, "Fight", 7), (sys_type.herofight, "Team", 3), (sys_type.noobs1, "Battle", 3), (sys_type.noobs2, "Battle", 5),
-            (sys_type.noobs3, "Battle", 3), (sys_type.noobs4, "Battle", 2), (sys_type.chengjiu3, "Achievements", 3),
+            (sys_type.fight, "Fight", 7), (sys_type.herofight, "Team", 3), (sys_type.noobs1, "Battle", 2), (sys_type.noobs2, "Battle", 4),
+            (sys_type.noobs3, "Battle", 2), (sys_type.noobs4, "Battle", 1), (sys_type.chengjiu3, "Achievements", 3),
             (sys_type.summon1, "Summon", 4), (sys_type.noobs2_start, "Next dungeon", 1), (sys_type.noobs3_start, "Next dungeon", 1),
             (sys_type.noobs4_start, "Next dungeon", 1) })
             for (int s = 0; s < g.steps; s++)

@@ -20,6 +20,8 @@ namespace Player
             "UIChat.buttonList *2",
             "UICommWindow.windowList *3",
             "UIExpedition.info_gridList *4",
+            "UIExpedition.info_headList *3",
+            "UIExpedition.info_slotList > hp:UISlider",
             "UIFight.heroList *2",
             "UIFight.heroList > p_sp1 p_sp3:UIAnimation hp_bar:UISlider xp_bar:UISlider",
             "UIFight.labelList *2",

@@ -37,10 +37,17 @@ public class GameFixture : IDisposable
         get { return UImain.instance.gameObject.activeInHierarchy && ui_info_manager.instance.datareadyFlg; }
     }
 
-    // A new account from the login screen to the hall: ends the show battle at once, names the role.
+    // A new account from the login screen to the hall: ends the show battle early, names the role.
     public void NewPlayer(string account, string name)
     {
         Register(account);
+        // The story the boss's approach brings up, read, then the fight ends at once.
+        Assert.True(Until(() => UIMovie.instance.bkslot.bk.enabled), "the boss's story");
+        while (UIMovie.instance.bkslot.bk.enabled)
+        {
+            Do("click UI Root/UIMovie/bkslot");
+            Host.Wait(0.2f);
+        }
         Do("call UIFight.endBattleShow");
         Assert.True(Until(() => UIHall.instance.createWindow.activeInHierarchy), "the name window");
         Do("type UIHall.nameput " + name);

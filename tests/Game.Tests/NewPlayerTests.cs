@@ -1,4 +1,5 @@
 using mud;
+using UnityEngine;
 using Xunit;
 
 // A new player's first run: the show battle, the name window and the tutorial.
@@ -84,5 +85,61 @@ public class NewPlayerTests
     int Refusals(string text)
     {
         return System.Text.RegularExpressions.Regex.Matches(game.Do("show UIMessage"), text).Count;
+    }
+
+    // A tap where the guide's hand points (UI units of a 640-high screen), as a phone gives it: a touch and the mouse.
+    void TapGuideHand(TouchPhase phase)
+    {
+        float scale = Screen.height / 640f;
+        Vector3 p = UIGuide.instance.touch_sp.transform.localPosition;
+        Vector3 at = new Vector3(p.x * scale + Screen.width / 2f, (p.y + 320) * scale, 0);
+        Input.SetMousePosition(at);
+        Input.SetMouseButton(0, phase == TouchPhase.Began);
+        Input.SetTouches(new Touch(0, at, phase));
+        game.Host.Frame();
+    }
+
+    [Fact]
+    public void TheTutorialsFirstBattleRunsFromTheHallsGuideToItsEndAndRecordsItsStep()
+    {
+        BackToLogin();
+        game.NewPlayer("newbie03", "Newbie03");
+        // The hall's guide points at the portal; the first tutorial battle starts from the map. (A second
+        // account in one run keeps the first one's hasGotData, so the hall's checks run as on coming home.)
+        ui_info_manager.instance.allDataReady(true);
+        Assert.Equal(10004, ui_info_manager.instance.focusfubenid);
+        Assert.True(UIGuide.instance.arrow.activeSelf);
+        game.Do("call UIHall.button6Click");
+        UIMap.instance.OnSlotClick(0, 10004);
+        Assert.True(game.Until(() => MissionManager.Mission.missionType == MissionType.NOOBSGUIDE), "the tutorial battle");
+        // The player reads the story and each guide step and does what the guide's hand shows:
+        // tap hero 2's slot, then the point it moves to, then the hidden monster it releases.
+        bool shown = false;
+        Assert.True(game.Until(() =>
+        {
+            if (UIMovie.instance.bkslot.bk.enabled)
+                game.Do("click UI Root/UIMovie/bkslot");
+            else if (UIGuide.instance.bkslot.bk.enabled)
+                game.Do("click UI Root/UIGuide/bkslot");
+            else if (UIGuide.instance.touch_sp.enabled)
+            {
+                shown |= UIGuide.instance.sub_type == 1;
+                if (UIGuide.instance.sub_type == 0 && UIGuide.instance.touch_sp.transform.localPosition.y < -200)
+                    game.Do("call UIFight.slotClick 1 0");
+                else
+                {
+                    TapGuideHand(TouchPhase.Began);
+                    TapGuideHand(TouchPhase.Ended);
+                }
+            }
+            return CombatController.GameEnd;
+        }, 60), "the tutorial battle's end");
+        Assert.True(shown, "the hidden monster's step");
+        Assert.True(game.Until(() => ui_info_manager.instance.sys_openList.Contains((int)sys_type.noobs1)), "the step recorded");
+        Assert.True(game.Until(() => UIGameResult.instance.gameObject.activeInHierarchy || MissionManager.Mission.missionType == MissionType.HOME), "the result");
+        if (UIGameResult.instance.gameObject.activeInHierarchy)
+            game.Do("call UIGameResult.backClick");
+        Assert.True(game.Until(() => MissionManager.Mission.missionType == MissionType.HOME), "back home");
+        BackAsPlayer01();
     }
 }
