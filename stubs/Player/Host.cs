@@ -64,6 +64,15 @@ namespace Player
                 uim.filterText = new TextAsset(File.ReadAllBytes(Path.Combine(DataPath, "text", "filterText.txt")));
                 foreach (string shape in Shapes)
                     Shape(shape);
+                // Tabs: the toggles of one list field are one group, as the prefabs set them.
+                int group = 100;
+                foreach (MonoBehaviour screen in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
+                    foreach (FieldInfo f in screen.GetType().GetFields().Where(f => f.FieldType == typeof(List<UIToggle>)))
+                    {
+                        group++;
+                        foreach (UIToggle t in (List<UIToggle>)f.GetValue(screen))
+                            t.group = group;
+                    }
                 SceneBuilder.Create("UCGameMain", typeof(UCGameMain));
                 SceneBuilder.Create("FogUtility", typeof(mud.utility.FogUtility));
                 SceneBuilder.Create("Main", typeof(FiveGameMain));
@@ -103,8 +112,9 @@ namespace Player
             string[] path = words[0].Split('.');
             // The objects that hold the last field: the screen, then each element of each field on the way.
             IEnumerable<object> holders = new object[] { UnityEngine.Object.FindObjectOfType(game.GetType(path[0])) };
+            // A number picks one element of the list before it (T.list.2.field).
             for (int i = 1; i < path.Length - 1; i++)
-                holders = holders.SelectMany(h => Elements(Walk(h, new[] { path[i] }))).ToList();
+                holders = int.TryParse(path[i], out int k) ? holders.Skip(k).Take(1).ToList() : holders.SelectMany(h => Elements(Walk(h, new[] { path[i] }))).ToList();
             string field = path[path.Length - 1];
             foreach (object holder in holders)
             {
@@ -114,6 +124,8 @@ namespace Player
                     MethodInfo m = screen.GetType().GetMethod(words[2]);
                     EventDelegate.Add((List<EventDelegate>)Walk(holder, new[] { field }), () => m.Invoke(screen, null));
                 }
+                else if (words[1] == "=")
+                    holder.GetType().GetField(field).SetValue(holder, ((Component)UnityEngine.Object.FindObjectOfType(game.GetType(words[2]))).gameObject);
                 else if (words[1][0] == '*')
                 {
                     for (int n = ((System.Collections.IList)Walk(holder, new[] { field })).Count; n < int.Parse(words[1].Substring(1)); n++)
