@@ -182,17 +182,22 @@ static class Gen
             for (int s = 0; s < g.steps; s++)
                 guides.items.Add(new GUIDE { id = (int)g.id, text = g.name + ": step " + (s + 1) + ".", modelname = "hero_priest" });
         Table("guide_c", guides);
-        // Achievements 1001, 1002 and 9999 are the ones the home guides check; 2001-2002 are daily tasks.
+        // Daily tasks are ids 1-9 (the task screen's "go" targets), counting today's events of kind = id;
+        // achievements count all events of kind = id / 1000, the next id of a kind following a claimed one
+        // (server Game.Tasks). Achievements 1001, 1002 and 9999 are the ones the home guides check.
         Table("task_prize_c", new TASK_PRIZE_ARRAY { items = {
+            Task(1, "Daily Battles", "Win 3 battles today.", 3, 50, 101, 2),
+            Task(4, "Daily Arena", "Fight once in the arena.", 1, 50, 3, 20),
+            Task(9, "Daily Shopping", "Buy once in a shop today.", 1, 20, 2, 500),
             Task(1001, "First Victory", "Clear Forest Edge.", 1, 100, 2, 1000),
-            Task(1002, "A Team", "Own 3 heroes.", 3, 200, 1, 50),
-            Task(9999, "Seasoned", "Reach team level 10.", 10, 500, 1, 100),
-            Task(2001, "Daily Battles", "Win 3 battles today.", 3, 50, 101, 2),
-            Task(2002, "Daily Arena", "Fight once in the arena.", 1, 50, 3, 20),
+            Task(1002, "Veteran", "Win 3 battles.", 3, 200, 1, 50),
+            Task(9001, "First Purchase", "Buy once in a shop.", 1, 50, 2, 500),
+            Task(9999, "Regular Customer", "Buy 10 times in a shop.", 10, 500, 1, 100),
         } });
         Table("pub_task_c", new PUB_TASK_ARRAY { items = {
             new PUB_TASK { taskid = 1, name = "Escort the Caravan", icon = "pub_task_1", info = "Guard the traders on the road.", donecount = 3, energycount = 10, tasktime = 3600, itemprizes = { 2, 101 }, heros = { 3, 4 }, heroslot = 2, power = 500, powerprob = 40, condprob = 30, unsurpportprob = 10 },
             new PUB_TASK { taskid = 2, name = "Hunt the Wolves", icon = "pub_task_2", info = "Thin out the wolf packs.", donecount = 2, energycount = 15, tasktime = 7200, itemprizes = { 2, 251 }, heros = { 1, 11 }, heroslot = 3, power = 800, powerprob = 40, condprob = 30, unsurpportprob = 10 },
+            new PUB_TASK { taskid = 3, name = "Run an Errand", icon = "pub_task_3", info = "Carry a letter across town.", donecount = 5, energycount = 5, tasktime = 5, itemprizes = { 2 }, heros = { 1 }, heroslot = 1, power = 100, powerprob = 40, condprob = 30, unsurpportprob = 10 },
         } });
         // Error keys: a 2-character prefix, then the code in hex.
         Table("errorcode_c", new ERRORCODE_ARRAY { items = {
@@ -201,6 +206,9 @@ static class Gen
             new ERRORCODE { key = "0x83000002", value = "Not enough gold." },
             new ERRORCODE { key = "0x83000003", value = "Not enough diamonds." },
             new ERRORCODE { key = "0x83000004", value = "Not enough energy." },
+            new ERRORCODE { key = "0x83000005", value = "Not enough items." },
+            new ERRORCODE { key = "0x83000006", value = "Not logged in, or the key is wrong." },
+            new ERRORCODE { key = "0x83000007", value = "That name is taken." },
         } });
         var common = new COMMON_ARRAY();
         foreach (var c in new (string key, int[] values)[] {

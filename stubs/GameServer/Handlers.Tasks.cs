@@ -34,9 +34,9 @@ namespace GameServer
         }
 
         // ---- sign-in: one prize a day of the month (coins, diamonds every seventh day), chests at
-        // 5, 10, 15, 20 and 25 days signed; one free make-up a month, then signup_cost[0] diamonds
+        // 1, 7, 14, 21 and 28 days signed; one free make-up a month, then signup_cost[0] diamonds
 
-        static readonly int[] ChestDays = { 5, 10, 15, 20, 25 };
+        static readonly int[] ChestDays = { 1, 7, 14, 21, 28 };
 
         static List<int[]> SignPrize(int day, bool chest)
         {
