@@ -93,7 +93,7 @@ public class UIChat : MonoBehaviour {
 		}
 	}
 	public void onGotTeamMessage(int channel,chat.gchat message){
-		showText(message.baseinfo.roleid,0,message.baseinfo,message.chatmsg,message.chattime);
+		showText(message.baseinfo.roleid,channel,message.baseinfo,message.chatmsg,message.chattime);
 		ui_info_manager.instance.addTimeListen(scrollReset,0.1f,true,false);
 	}
 	
