@@ -55,6 +55,7 @@ static class Gen
             Hero(5, "Mage", 2, 5, new[] { 1006, 1003, 1004, 1005, 1002 }, 1),
             Hero(10, "Priest", 2, 10, new[] { 1006, 1004, 1003, 1005, 1002 }, 1),
             Hero(11, "Berserker", 0, 11, new[] { 1006, 1005, 1003, 1004, 1001 }, 2),
+            Hero(12, "Paladin", 0, 12, new[] { 1006, 1004, 1005, 1003, 1001 }, 1), // 4, 10, 12: the tutorial's team (UIMap)
         } });
         Table("attr_c", new ATTR_ARRAY { items = {
             Attr(2001, 500, 50, 15, 20, 10, 100, 2, 1, new[] { 1006, 1003, 1005, 1004, 1001 }),
@@ -63,6 +64,7 @@ static class Gen
             Attr(2005, 350, 20, 8, 60, 20, 50, 8, 1, new[] { 1006, 1003, 1004, 1005, 1002 }),
             Attr(2010, 380, 20, 10, 50, 20, 50, 8, 1, new[] { 1006, 1004, 1003, 1005, 1002 }),
             Attr(2011, 600, 60, 20, 10, 10, 100, 2, 1, new[] { 1006, 1005, 1003, 1004, 1001 }),
+            Attr(2012, 650, 45, 25, 20, 15, 50, 2, 1, new[] { 1006, 1004, 1005, 1003, 1001 }),
             Attr(3101, 300, 30, 5, 0, 5, 0, 2, 1, new[] { 1007 }),
             Attr(3102, 200, 35, 3, 0, 5, 0, 8, 1, new[] { 1008 }),
             Attr(3103, 1500, 60, 20, 0, 10, 0, 3, 2, new[] { 1007 }),
@@ -116,6 +118,7 @@ static class Gen
             Item(401, "Rogue Soul Stone", 2, 2, 1, 50, "Summons or stars up the Rogue."), Item(403, "Knight Soul Stone", 2, 2, 1, 50, "Summons or stars up the Knight."),
             Item(404, "Archer Soul Stone", 2, 2, 1, 50, "Summons or stars up the Archer."), Item(405, "Mage Soul Stone", 2, 2, 1, 50, "Summons or stars up the Mage."),
             Item(410, "Priest Soul Stone", 2, 2, 1, 50, "Summons or stars up the Priest."), Item(411, "Berserker Soul Stone", 2, 2, 1, 50, "Summons or stars up the Berserker."),
+            Item(412, "Paladin Soul Stone", 2, 2, 1, 50, "Summons or stars up the Paladin."),
         } });
         // Attribute ids are mud.combat.ModifierType: 5 MHP, 10 PHYSICS, 11 PHYSICSARMOR, 15 PHYSICSCRITICAL, 17 MAGIC, 18 MAGICARMOR.
         Table("equipattr_c", new EQUIPATTR_ARRAY { items = {
@@ -127,14 +130,14 @@ static class Gen
             new COMPOSITION { targetid = 206, items = { Pair(204, 1), Pair(202, 1), Pair(2, 500) } },
         } });
         var stages = new HERO_STAGE_ARRAY();
-        foreach (int h in new[] { 1, 3, 4, 5, 10, 11 })
+        foreach (int h in new[] { 1, 3, 4, 5, 10, 11, 12 })
         {
             stages.items.Add(Stage(h, 201, 202, 203, 204));
             stages.items.Add(Stage(h, 203, 204, 205, 206));
             stages.items.Add(Stage(h, 205, 206, 201, 202));
         }
         Table("hero_stage_c", stages);
-        var runes = new HERO_RUNE_ARRAY(); runes.items.AddRange(new[] { 1, 3, 4, 5, 10, 11 }.Select(h => new HERO_RUNE { id = h }));
+        var runes = new HERO_RUNE_ARRAY(); runes.items.AddRange(new[] { 1, 3, 4, 5, 10, 11, 12 }.Select(h => new HERO_RUNE { id = h }));
         Table("hero_rune_c", runes);
         Table("fuwen_c", new FUWEN_ARRAY { items = {
             Rune(301, "Rune of Might", "Attack +x", 10, 5), Rune(302, "Rune of Stone", "Armor +x", 11, 3),
@@ -164,10 +167,15 @@ static class Gen
             new CHAPTER { id = 2, name = "Chapter 1: The Forest", elite = true, fubenList = { 20101, 20102 } },
         } });
         // Stories for the show battle (0) and the first tutorial battle (10004); '@' splits pages, @p is the player.
+        // The show battle's fight texts: -3 as the boss comes near, -2 at its ultimate (UIFight.textStart).
         Table("story_c", new STORY_ARRAY { items = {
+            new STORY { id = -3, text = "Here comes their chief!@Stand together, heroes.", modelname = "hero_knight" },
+            new STORY { id = -2, text = "Watch out, its great blow!", modelname = "hero_knight" },
             new STORY { id = 0, text = "The goblins are at the gates!@Heroes, drive them back.", modelname = "hero_knight" },
             new STORY { id = 10004, text = "Welcome, @p.@Goblins roam the forest edge. Clear them out.", modelname = "hero_priest" },
         } });
+        // The tutorial battles' guides have the steps UIFight shows (noobs1 2, noobs2 4, noobs3 2, noobs4 1):
+        // a guide ends for good, and is sent as done, only from its last step.
         var guides = new GUIDE_ARRAY();
         foreach (var g in new (sys_type id, string name, int steps)[] {
             (sys_type.altar, "Altar", 5), (sys_type.fuben, "Dungeons", 5), (sys_type.name, "Name", 1), (sys_type.equip, "Equipment", 6),
@@ -175,24 +183,29 @@ static class Gen
             (sys_type.elitefuben, "Elite dungeons", 3), (sys_type.pub, "Tavern", 3), (sys_type.summon, "Summon", 4),
             (sys_type.expedition, "Expedition", 4), (sys_type.fuwen, "Runes", 5), (sys_type.lvlupfuwen, "Rune level", 5),
             (sys_type.mine, "Mine", 1), (sys_type.chengjiu, "Achievements", 2), (sys_type.chengjiu2, "Achievements", 2),
-            (sys_type.fight, "Fight", 7), (sys_type.herofight, "Team", 3), (sys_type.noobs1, "Battle", 3), (sys_type.noobs2, "Battle", 5),
-            (sys_type.noobs3, "Battle", 3), (sys_type.noobs4, "Battle", 2), (sys_type.chengjiu3, "Achievements", 3),
+            (sys_type.fight, "Fight", 7), (sys_type.herofight, "Team", 3), (sys_type.noobs1, "Battle", 2), (sys_type.noobs2, "Battle", 4),
+            (sys_type.noobs3, "Battle", 2), (sys_type.noobs4, "Battle", 1), (sys_type.chengjiu3, "Achievements", 3),
             (sys_type.summon1, "Summon", 4), (sys_type.noobs2_start, "Next dungeon", 1), (sys_type.noobs3_start, "Next dungeon", 1),
             (sys_type.noobs4_start, "Next dungeon", 1) })
             for (int s = 0; s < g.steps; s++)
                 guides.items.Add(new GUIDE { id = (int)g.id, text = g.name + ": step " + (s + 1) + ".", modelname = "hero_priest" });
         Table("guide_c", guides);
-        // Achievements 1001, 1002 and 9999 are the ones the home guides check; 2001-2002 are daily tasks.
+        // Daily tasks are ids 1-9 (the task screen's "go" targets), counting today's events of kind = id;
+        // achievements count all events of kind = id / 1000, the next id of a kind following a claimed one
+        // (server Game.Tasks). Achievements 1001, 1002 and 9999 are the ones the home guides check.
         Table("task_prize_c", new TASK_PRIZE_ARRAY { items = {
+            Task(1, "Daily Battles", "Win 3 battles today.", 3, 50, 101, 2),
+            Task(4, "Daily Arena", "Fight once in the arena.", 1, 50, 3, 20),
+            Task(9, "Daily Shopping", "Buy once in a shop today.", 1, 20, 2, 500),
             Task(1001, "First Victory", "Clear Forest Edge.", 1, 100, 2, 1000),
-            Task(1002, "A Team", "Own 3 heroes.", 3, 200, 1, 50),
-            Task(9999, "Seasoned", "Reach team level 10.", 10, 500, 1, 100),
-            Task(2001, "Daily Battles", "Win 3 battles today.", 3, 50, 101, 2),
-            Task(2002, "Daily Arena", "Fight once in the arena.", 1, 50, 3, 20),
+            Task(1002, "Veteran", "Win 3 battles.", 3, 200, 1, 50),
+            Task(9001, "First Purchase", "Buy once in a shop.", 1, 50, 2, 500),
+            Task(9999, "Regular Customer", "Buy 10 times in a shop.", 10, 500, 1, 100),
         } });
         Table("pub_task_c", new PUB_TASK_ARRAY { items = {
             new PUB_TASK { taskid = 1, name = "Escort the Caravan", icon = "pub_task_1", info = "Guard the traders on the road.", donecount = 3, energycount = 10, tasktime = 3600, itemprizes = { 2, 101 }, heros = { 3, 4 }, heroslot = 2, power = 500, powerprob = 40, condprob = 30, unsurpportprob = 10 },
             new PUB_TASK { taskid = 2, name = "Hunt the Wolves", icon = "pub_task_2", info = "Thin out the wolf packs.", donecount = 2, energycount = 15, tasktime = 7200, itemprizes = { 2, 251 }, heros = { 1, 11 }, heroslot = 3, power = 800, powerprob = 40, condprob = 30, unsurpportprob = 10 },
+            new PUB_TASK { taskid = 3, name = "Run an Errand", icon = "pub_task_3", info = "Carry a letter across town.", donecount = 5, energycount = 5, tasktime = 5, itemprizes = { 2 }, heros = { 1 }, heroslot = 1, power = 100, powerprob = 40, condprob = 30, unsurpportprob = 10 },
         } });
         // Error keys: a 2-character prefix, then the code in hex.
         Table("errorcode_c", new ERRORCODE_ARRAY { items = {
@@ -201,6 +214,9 @@ static class Gen
             new ERRORCODE { key = "0x83000002", value = "Not enough gold." },
             new ERRORCODE { key = "0x83000003", value = "Not enough diamonds." },
             new ERRORCODE { key = "0x83000004", value = "Not enough energy." },
+            new ERRORCODE { key = "0x83000005", value = "Not enough items." },
+            new ERRORCODE { key = "0x83000006", value = "Not logged in, or the key is wrong." },
+            new ERRORCODE { key = "0x83000007", value = "That name is taken." },
         } });
         var common = new COMMON_ARRAY();
         foreach (var c in new (string key, int[] values)[] {
