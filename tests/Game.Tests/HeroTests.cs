@@ -125,18 +125,18 @@ public class HeroTests
     public void AStarUpNeedsTheSoulStonesThenAddsAStar()
     {
         Keeper();
-        Open(3);
-        int star = Hero(3).server.herostar;
+        Open(10);
+        int star = Hero(10).server.herostar;
         game.Do("call UIHeroOp.starUpClick");
         Assert.Contains(ui_info_manager.instance.stringList[100], game.Do("show UIMessage"));
 
         int need = ui_info_manager.instance.getHasHeroSoul(star);
         Home();
-        GiveItem(403, need);
-        Open(3);
+        GiveItem(410, need);
+        Open(10);
         Assert.Equal(need + "/" + need, UIHeroOp.instance.picslabel.text);
         game.Do("call UIHeroOp.starUpClick");
-        Assert.True(game.Until(() => Hero(3).server.herostar == star + 1), "the new star");
+        Assert.True(game.Until(() => Hero(10).server.herostar == star + 1), "the new star");
         Assert.Equal(star + 1, Stars(UIHeroOp.instance.infoslot));
         Assert.Equal("0/" + ui_info_manager.instance.getHasHeroSoul(star + 1), UIHeroOp.instance.picslabel.text);
         game.Do("call UICommWindow.closeClick");
@@ -149,22 +149,21 @@ public class HeroTests
         Keeper();
         foreach (int item in new[] { 201, 202, 203, 204 })
             GiveItem(item, 1);
-        Open(1, 3);
+        Open(12, 3);
         UIHeroOp op = UIHeroOp.instance;
         for (int i = 0; i < 4; i++)
         {
             game.Do("call UIHeroOp.equip_slotList." + i + ".OnClick");
-            Assert.Equal("equipCanClick", op.equip_info.buttonList[0].functionName0);
-            game.Do("call UIHeroOp.equipCanClick");
-            Assert.True(game.Until(() => Hero(1).server.heroitemstatus[i]), "item " + i + " equipped");
+            game.Do("call UIHeroOp.equip_info.buttonList.0.OnClick");
+            Assert.True(game.Until(() => Hero(12).server.heroitemstatus[i]), "item " + i + " equipped");
             Assert.Equal("", op.equip_slotList[i].num.text);
         }
         Assert.Contains("法术强度+20", game.Do("show UIText"));
         Assert.True(op.button_sp[0].gameObject.activeSelf);
 
         game.Do("call UIHeroOp.levelUpClick");
-        Assert.True(game.Until(() => Hero(1).server.herostage == 2), "stage 2");
-        Assert.Equal("[24e000]Rogue[-]", op.infoslot.label.text);
+        Assert.True(game.Until(() => Hero(12).server.herostage == 2), "stage 2");
+        Assert.Equal("[24e000]Paladin[-]", op.infoslot.label.text);
         Assert.Equal("item_205", op.equip_slotList[2].icon.spriteName);
         Assert.Equal("Lv.1", op.skill_slotList[1].bindlabel.text);
         game.Do("call UICommWindow.closeClick");
@@ -176,15 +175,14 @@ public class HeroTests
     {
         Keeper();
         GiveItem(201, 2);
-        Open(1, 5, 2);
+        Open(10, 5, 2);
         UIHeroOp op = UIHeroOp.instance;
         int blades = Count(205), gold = Count(2);
         game.Do("call UIHeroOp.equip_slotList.2.OnClick");
-        Assert.Equal("equipMergeClick", op.equip_info.buttonList[0].functionName0);
-        game.Do("call UIHeroOp.equipMergeClick");
+        game.Do("call UIHeroOp.equip_info.buttonList.0.OnClick");
         Assert.Equal("[8c2100]2 / 2[-]", op.merge_sslot[0].num.text);
 
-        game.Do("call UIHeroOp.equip_mergeClick");
+        game.Do("call UIHeroOp.merge_button.OnClick");
         Assert.True(game.Until(() => op.merge_sslot[0].num.text == "[8c2100][ff0000]0[-] / 2[-]"), "the recipe spent");
         Assert.Equal(blades + 1, Count(205));
         Assert.Equal(gold - 500, Count(2));
@@ -198,16 +196,16 @@ public class HeroTests
     {
         Keeper();
         GiveItem(102, 5);
-        Open(3, 1);
-        int potions = Count(102), exp = Hero(3).server.heroexp;
+        Open(12, 1);
+        int potions = Count(102), exp = Hero(12).server.heroexp;
         game.Do("call UIHeroOp.exp_slotList.1.OnPress True");
         game.Host.Wait(0.5f);
         game.Do("call UIHeroOp.exp_slotList.1.OnPress False");
-        Assert.True(game.Until(() => Hero(3).level > 1), "a level up");
+        Assert.True(game.Until(() => Hero(12).level > 1), "a level up");
         int used = potions - Count(102);
         Assert.InRange(used, 1, potions);
-        Assert.Equal(exp + 300 * used, Hero(3).server.heroexp);
-        Assert.Contains("等级: [ffff00]" + Hero(3).level + "[-]", UIHeroOp.instance.infoslot.num.text);
+        Assert.Equal(exp + 300 * used, Hero(12).server.heroexp);
+        Assert.Contains("等级: [ffff00]" + Hero(12).level + "[-]", UIHeroOp.instance.infoslot.num.text);
         Assert.True(game.Until(() => game.Do("show UIMessage").Contains(ui_info_manager.instance.stringList[158])), "the item used");
         Home();
     }
@@ -249,18 +247,17 @@ public class HeroTests
         UIFuwen fw = UIFuwen.instance;
         Assert.True(op.buttonList[3].enabled);
         game.Do("call UIHeroOp.fuwenslot.0.OnClick");
-        game.Do("call UIFuwen.fuwen_learnClick UIFuwen.allfuwenslot.0.buttonList.0");
+        game.Do("call UIFuwen.allfuwenslot.0.buttonList.0.OnClick");
         Assert.True(game.Until(() => op.fuwenslot[0].label.text == "Rune of Might Lv.1"), "the rune on");
 
         int gold = Count(2);
         game.Do("call UIHeroOp.fuwenslot.0.OnClick");
-        game.Do("call UIFuwen.fuwen_learnClick UIFuwen.allfuwenslot.1.buttonList.0");
+        game.Do("call UIFuwen.allfuwenslot.1.buttonList.0.OnClick");
         Assert.True(game.Until(() => op.fuwenslot[0].label.text == "Rune of Stone Lv.1"), "the runes swapped");
         Assert.Equal(gold - 1000, Count(2));
 
         game.Do("call UIHeroOp.fuwenslot.0.OnClick");
-        Assert.Equal("fuwen_lvlupClick", fw.allfuwenslot[1].buttonList[0].functionName0);
-        game.Do("call UIFuwen.fuwen_lvlupClick UIFuwen.allfuwenslot.1.buttonList.0");
+        game.Do("call UIFuwen.allfuwenslot.1.buttonList.0.OnClick");
         int stone = fw.slotList.FindIndex(s => (int)s.dataID == 251 && s.gameObject.activeSelf);
         game.Do("call UIFuwen.slotList." + stone + ".OnPress True");
         game.Do("call UIFuwen.slotList." + stone + ".OnPress False");
@@ -288,7 +285,7 @@ public class HeroTests
     public void TheAltarsChestsOpenOnceAndTenTimesAndANewHeroComesHome()
     {
         As("altar01", "Altarist");
-        int heroes = ui_info_manager.instance.hero_InfoList.Count, home = HomeManager.getDisPlayHeroCount();
+        int heroes = ui_info_manager.instance.hero_InfoList.Count;
         game.Do("call UIHall.button4Click");
         UIAltar altar = UIAltar.instance;
         Assert.True(game.Until(() => altar.slotList[0].label.text == ui_info_manager.instance.stringList[35]), "a free draw");
@@ -308,8 +305,11 @@ public class HeroTests
             Assert.Equal(10, altar.objList.Count(s => s.gameObject.activeSelf));
             game.Do("call UIAltar.hero_button1Click");
         }
-        int found = ui_info_manager.instance.hero_InfoList.Count - heroes;
-        Assert.True(game.Until(() => HomeManager.getDisPlayHeroCount() == home + found), "the new heroes at home");
+        foreach (int type in ui_info_manager.instance.hero_InfoList.Keys.Skip(heroes))
+        {
+            string model = ConfigManager.hero_dict[type].modelname;
+            Assert.True(game.Until(() => HomeManager.home.Cast<UnityEngine.Transform>().Any(t => t.name.StartsWith(model))), model + " at home");
+        }
         Assert.Contains("label: " + ConfigManager.hero_dict[ui_info_manager.instance.hero_InfoList.Keys.Last()].name, game.Do("show UIAltar"));
         while (altar.showindow.activeSelf)
         {

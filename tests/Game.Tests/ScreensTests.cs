@@ -282,7 +282,7 @@ public class ScreensTests : IDisposable
         game.Do("type UImain.testInput item/101/5");
         game.Do("call UImain.sys_subClick");
         Assert.True(game.Until(() => Count(101) == potions + 5), "the console's items");
-        Assert.Contains("操作成功", game.Do("show UIMessage"));
+        Assert.True(Shows("UIMessage", "操作成功"), "the console's answer");
         game.Do("type UImain.testInput hero/4/10/1/1");
         game.Do("call UImain.sys_subClick");
         Assert.True(game.Until(() => ui_info_manager.instance.hero_InfoList[4].level == 10), "the console's hero level");
