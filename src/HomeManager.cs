@@ -990,6 +990,10 @@ public class HomeManager : MonoBehaviour {
                 {
                     yield return instance.StartCoroutine(ResourceUtility.Preload("Shadow"));
                 }
+                if (!ResourceUtility.ContainsKey(modelname))
+                {
+                    yield return instance.StartCoroutine(ResourceUtility.Preload(modelname));
+                }
                 Transform tf = ResourceUtility.Spawn(modelname);
                 NGUITools.SetLayer(tf.gameObject, LayerMask.NameToLayer("Units"));
 

@@ -153,9 +153,9 @@ static class Gen
             Fuben(10005, "Forest Path", "mon_noobs", 1, 0, new[] { 2, 101 }, -180, 40),
             Fuben(10006, "Old Bridge", "mon_noobs", 1, 0, new[] { 2, 201 }, -60, -40),
             Fuben(10007, "Goblin Camp", "mon_noobs", 1, 0, new[] { 2, 202 }, 60, 40),
-            Fuben(10101, "Dark Woods", "mon_10101", 1, 6, new[] { 2, 101, 201, 203 }, 180, -40),
+            Fuben(10101, "Dark Woods", "mon_10101", 1, 3, new[] { 2, 101, 201, 203 }, 180, -40),
             Fuben(10102, "Ogre Den", "mon_10102", 2, 6, new[] { 2, 102, 204, 403 }, 300, 40),
-            Fuben(20101, "Dark Woods (Elite)", "mon_20101", 12, 12, new[] { 2, 205, 404 }, -120, 0),
+            Fuben(20101, "Dark Woods (Elite)", "mon_20101", 1, 3, new[] { 2, 205, 404 }, -120, 0),
             Fuben(20102, "Ogre Den (Elite)", "mon_20102", 12, 12, new[] { 2, 206, 405 }, 120, 0),
             Fuben(30101, "Hidden Grove", "mon_30101", 1, 0, new[] { 2, 251 }, 0, 0),
         } });
@@ -342,8 +342,9 @@ static class Gen
 
     // ---------------------------------------------------------------- placements
     // Heroes start at z -15 facing +z (angle 0); monsters stand ahead facing -z; the march follows
-    // the waypoints. Starts are (angle, x, z).
-    record Mon(int id, int tid, int level, float x, float z, bool boss = false);
+    // the waypoints. Starts are (angle, x, z). A monster's drop (appearid) is the buf_setting id of
+    // the potion it leaves where it dies.
+    record Mon(int id, int tid, int level, float x, float z, bool boss = false, int drop = 0);
 
     static readonly float[][] oneStart = { new[] { 0f, 0f, -15f } };
     static readonly float[][] way = { new[] { 0f, 0f, 0f }, new[] { 0f, 0f, 15f } };
@@ -354,9 +355,9 @@ static class Gen
         Mon[] den = { new Mon(1, 101, 2, -3, 5), new Mon(2, 102, 2, 3, 5), new Mon(3, 103, 3, 0, 12, true) };
         Placement("mon_10101", 10101, 0, oneStart, woods, way);
         Placement("mon_10102", 10102, 0, oneStart, den, way);
-        Placement("mon_20101", 20101, 1, oneStart, woods.Select(m => m with { level = 5 }).ToArray(), way);
+        Placement("mon_20101", 20101, 1, oneStart, woods.Select(m => m with { level = 5 }).Append(new Mon(4, 103, 1, 0, 14, true)).ToArray(), way);
         Placement("mon_20102", 20102, 1, oneStart, den.Select(m => m with { level = 6 }).ToArray(), way);
-        Placement("mon_30101", 30101, 0, oneStart, new[] { new Mon(1, 102, 2, -2, 8), new Mon(2, 102, 2, 2, 8) }, way);
+        Placement("mon_30101", 30101, 0, oneStart, new[] { new Mon(1, 102, 2, -2, 8, drop: 1), new Mon(2, 102, 2, 2, 8, drop: 1) }, way);
         // Show battle: placement ids 19-23 are the heroes (monster 50019-50023).
         Placement("mon_show", 0, 0, oneStart, new[] {
             new Mon(19, 50019, 10, -4, -12), new Mon(20, 50020, 10, -2, -12), new Mon(21, 50021, 10, 0, -10),
@@ -384,7 +385,7 @@ static class Gen
             w.Write(mons.Length);
             foreach (var m in mons)
             {
-                w.Write(0); w.Write(m.id); w.Write(m.tid); w.Write(m.level); w.Write(0); w.Write(0); // role_type, id, tid, level, groupid, appearid
+                w.Write(0); w.Write(m.id); w.Write(m.tid); w.Write(m.level); w.Write(0); w.Write(m.drop); // role_type, id, tid, level, groupid, appearid
                 w.Write(m.boss); w.Write(!m.boss); w.Write(false);                                   // boss, common, elite
                 w.Write(m.x); w.Write(m.z); w.Write(180f); w.Write(false); w.Write(0);              // x, z, angle, fresh, path points
             }

@@ -841,11 +841,11 @@ namespace mud
         // buf effect
         private void CreateBufEffect(IAgent agent)
         {
-			// Only agents with a positive BuffID leave a "yaoshui" effect at the spot where they
+			// Only agents with a positive BuffID leave a potion effect at the spot where they
 			// died, recorded in bufEffectList.
 			if (agent.BuffID > 0) 
 			{
-				Transform effect = ResourceUtility.Spawn("yaoshui");
+				Transform effect = ResourceUtility.Spawn(FooteffectManager.FX_redbottle);
 				effect.position = agent.Position;
 				BufEffectInfo bf_info = new BufEffectInfo ();
 				bf_info.bufID = agent.BuffID;

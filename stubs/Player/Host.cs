@@ -67,8 +67,8 @@ namespace Player
         }
 
         // The parts of the prefabs that are not art: every prefab can be animated; a path node (meshed
-        // with the path nodes already in the scene), the ground that taps and heights hit, and the
-        // home's buildings.
+        // with the path nodes already in the scene), the ground that taps and heights hit, the map's
+        // chapter pictures (an atlas of one sprite) and the home's buildings.
         static void Prefab(GameObject g)
         {
             g.AddComponent<Animation>();
@@ -83,6 +83,8 @@ namespace Player
                 g.layer = LayerMask.NameToLayer("Terrain");
                 g.AddComponent<BoxCollider>().size = new Vector3(1, 0, 1);
             }
+            else if (g.name.StartsWith("UI_TB_Map_"))
+                g.AddComponent<UIAtlas>().spriteList.Add(g.name);
             else if (g.name.StartsWith("Home_"))
             {
                 g.tag = "Home";
@@ -235,7 +237,8 @@ namespace Player
             return (Component)o ?? throw new ArgumentException("no " + typeName + " in the scene");
         }
 
-        // Type.field or Type.field.field...: the value of a member of the scene's instance of Type.
+        // Type.field or Type.field.field... (a number indexes a list): the value of a member of the
+        // scene's instance of Type.
         static object Member(string path)
         {
             string[] names = path.Split('.');
@@ -246,6 +249,12 @@ namespace Player
         {
             foreach (string name in names)
             {
+                int i;
+                if (o is System.Collections.IList list && int.TryParse(name, out i))
+                {
+                    o = list[i];
+                    continue;
+                }
                 Type t = o.GetType();
                 FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 o = f != null ? f.GetValue(o) : t.GetProperty(name).GetValue(o);
@@ -259,17 +268,28 @@ namespace Player
             object o = dot > target.IndexOf('.') ? Member(target.Substring(0, dot)) : Instance(target.Substring(0, dot));
             string name = target.Substring(dot + 1);
             string[] a = args.Length == 0 ? new string[0] : args.Split(' ');
-            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(x => x.Name == name && x.GetParameters().Count(p => !p.IsOptional) <= a.Length && x.GetParameters().Length >= a.Length)
                 ?? throw new ArgumentException("no method " + target + " taking " + a.Length + " arguments");
             ParameterInfo[] ps = m.GetParameters();
             object[] values = new object[ps.Length];
             for (int i = 0; i < ps.Length; i++)
-                values[i] = i < a.Length ? Convert.ChangeType(a[i], ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : ps[i].DefaultValue;
+                values[i] = i >= a.Length ? ps[i].DefaultValue : Arg(a[i], ps[i].ParameterType);
             object r = m.Invoke(o, values);
             if (r is System.Collections.IEnumerator e)
                 ((MonoBehaviour)o).StartCoroutine(e);
             return r == null || r is System.Collections.IEnumerator ? "" : r.ToString();
+        }
+
+        // A command's argument: an enum member by name, a number where any object is taken (a slot's data id).
+        static object Arg(string a, Type t)
+        {
+            int n;
+            if (t.IsEnum)
+                return Enum.Parse(t, a);
+            if (t == typeof(object) && int.TryParse(a, out n))
+                return n;
+            return Convert.ChangeType(a, t, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         // An object by its path from a root, e.g. "UI Root/UIHall/buttonList".
@@ -278,7 +298,7 @@ namespace Player
             return GameObject.Find(path);
         }
 
-        // What the player sees of a screen: its active labels, sprites and bars, by path under it.
+        // What the player sees of a screen: its active labels, sprites, textures and bars, by path under it.
         public static string Show(string typeName)
         {
             Component c = Instance(typeName);
@@ -286,7 +306,8 @@ namespace Player
             sb.AppendLine(typeName + (c.gameObject.activeInHierarchy ? "" : " (hidden)"));
             foreach (UIWidget w in c.GetComponentsInChildren<UIWidget>(false))
             {
-                string text = w is UILabel l ? l.text : w is UISprite s && !string.IsNullOrEmpty(s.spriteName) ? "[" + s.spriteName + "]" : null;
+                string text = w is UILabel l ? l.text : w is UISprite s && !string.IsNullOrEmpty(s.spriteName) ? "[" + s.spriteName + "]"
+                    : w is UITexture x && x.mainTexture != null ? "[" + x.mainTexture.name + "]" : null;
                 if (string.IsNullOrEmpty(text) || !w.enabled)
                     continue;
                 sb.AppendLine("  " + PathUnder(w.transform, c.transform) + ": " + text);

@@ -45,5 +45,9 @@ public class LoginTests
         game.Do("type UILogin.UIInputPassword wrongpass");
         game.Do("call UILogin.loginBtnOnClick");
         Assert.True(game.Until(() => game.Do("show UIMessage").Contains("用户密码错误")), "the wrong password message");
+        // Back to the hall for the next test.
+        game.Do("type UILogin.UIInputPassword secretplayer01");
+        game.Do("call UILogin.loginBtnOnClick");
+        Assert.True(game.Until(() => game.InHall && !UILogin.instance.gameObject.activeInHierarchy), "the hall");
     }
 }
