@@ -38,6 +38,7 @@ namespace Player
             "UIFight.labelList *2",
             "UIFuwen.labelList *3",
             "UIGameResult.labelList *3",
+            "UIGameResult.starList *3",
             "UIHeroOp.buttonList *4",
             "UIHeroOp.button_sp *2",
             "UIHeroOp.pageList *5",
