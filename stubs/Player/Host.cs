@@ -141,7 +141,10 @@ namespace Player
                         foreach (string child in words.Skip(2))
                         {
                             string[] nc = child.Split(':');
-                            SceneBuilder.Child(parent, nc[0], nc.Skip(1).Select(ComponentType).ToArray());
+                            if (nc[0] == ".")
+                                foreach (Type t in nc.Skip(1).Select(ComponentType)) parent.gameObject.AddComponent(t);
+                            else
+                                SceneBuilder.Child(parent, nc[0], nc.Skip(1).Select(ComponentType).ToArray());
                         }
                     }
                 }
@@ -203,7 +206,8 @@ namespace Player
 
         // One command a line: call T.method [args], type T.field text, set T.field value, key name
         // (pressed for a frame), click path, wait seconds, show T, add T, quit. A number in a path
-        // indexes a list. Returns what the command prints.
+        // indexes a list; a call's argument for an object (a button...) is such a path. Returns what
+        // the command prints.
         public string Do(string line)
         {
             string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -316,10 +320,13 @@ namespace Player
             return r == null || r is System.Collections.IEnumerator ? "" : r.ToString();
         }
 
-        // A command's argument: an enum member by name, a number where any object is taken (a slot's data id).
+        // A command's argument: an enum member by name, a number where any object is taken (a slot's data
+        // id), a member path where a scene object is taken.
         static object Arg(string a, Type t)
         {
             int n;
+            if (typeof(UnityEngine.Object).IsAssignableFrom(t))
+                return Member(a);
             if (t.IsEnum)
                 return Enum.Parse(t, a);
             if (t == typeof(object) && int.TryParse(a, out n))

@@ -5,16 +5,17 @@ namespace Player
     {
         // What the screens' prefabs hold beyond their serialized fields, as their code reads it:
         // "T.field *n" - the list holds n elements; "T.field > name:Component ..." - each element (or
-        // the object) has these children; "T.field.list -> method" - the inspector binds T's method to
-        // that EventDelegate list; "T.field = T2" - the inspector sets that GameObject field to screen T2's
-        // object. A path through a list field means each of its elements, or the one numbered next
-        // (T.list.2.field).
+        // the object) has these children ("." names the element itself, for its own components);
+        // "T.field.list -> method" - the inspector binds T's method to that EventDelegate list;
+        // "T.field = T2" - the inspector sets that GameObject field to screen T2's object. A path
+        // through a list field means each of its elements, or the one numbered next (T.list.2.field).
         static readonly string[] Shapes =
         {
             "UIAchieve.copyobj.buttonList.eventReceiver = UIAchieve",
             "UIAchieve.objList.buttonList.eventReceiver = UIAchieve",
             "UIAllName.namebar > name:UILabel hp:UIProgressBar ani:UIAnimation",
             "UIAltar.buttonList *4",
+            "UIAltar.objList > .:TweenScale",
             "UIAltar.windowLabels *3",
             "UIAltar.windowSprites *2",
             "UIArena.buttonList *3",
@@ -29,6 +30,7 @@ namespace Player
             "UIChat.buttonList *2",
             "UIChat.buttonList.0.onChange -> button0Click",
             "UIChat.buttonList.1.onChange -> button1Click",
+            "UICommWindow.tsTweens *3",
             "UICommWindow.windowList *3",
             "UIExpedition.info_gridList *4",
             "UIExpedition.info_headList *3",
