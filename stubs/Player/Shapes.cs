@@ -41,6 +41,7 @@ namespace Player
             "UIFuwen.allfuwenslot.buttonList.eventReceiver = UIFuwen",
             "UIFuwen.labelList *3",
             "UIGameResult.labelList *3",
+            "UIGameResult.starList *3",
             "UIHeroOp.buttonList *4",
             "UIHeroOp.button_sp *2",
             "UIHeroOp.equip_info.buttonList.eventReceiver = UIHeroOp",
