@@ -114,7 +114,11 @@ namespace Player
                 }
                 else if (words[1][0] == '*')
                 {
-                    for (int n = ((System.Collections.IList)Walk(holder, new[] { field })).Count; n < int.Parse(words[1].Substring(1)); n++)
+                    System.Collections.IList list = (System.Collections.IList)Walk(holder, new[] { field });
+                    int count = int.Parse(words[1].Substring(1));
+                    for (; list.Count > count; list.RemoveAt(count))
+                        UnityEngine.Object.DestroyImmediate(list[count] is Component c ? c.gameObject : (UnityEngine.Object)list[count]);
+                    for (int n = list.Count; n < count; n++)
                         SceneBuilder.Add((Component)holder, field);
                 }
                 else

@@ -4,9 +4,10 @@ namespace Player
     public partial class Host
     {
         // What the screens' prefabs hold beyond their serialized fields, as their code reads it:
-        // "T.field *n" - the list holds n elements; "T.field > name:Component ..." - each element (or
-        // the object) has these children; "T.field.list -> method" - the inspector binds T's method to
-        // that EventDelegate list. A path through a list field means each of its elements.
+        // "T.field *n" - the list holds n elements (*0: none, the screen's Awake fills it); "T.field >
+        // name:Component ..." - each element (or the object) has these children; "T.field.list -> method"
+        // - the inspector binds T's method to that EventDelegate list. A path through a list field means
+        // each of its elements.
         static readonly string[] Shapes =
         {
             "UIAllName.namebar > name:UILabel hp:UIProgressBar ani:UIAnimation",
@@ -22,8 +23,10 @@ namespace Player
             "UIExpedition.info_gridList *4",
             "UIExpedition.info_headList *3",
             "UIExpedition.info_slotList > hp:UISlider",
-            "UIFight.heroList *2",
+            "UIFight.head_spList0 *0",
+            "UIFight.head_spList2 *0",
             "UIFight.heroList > p_sp1 p_sp3:UIAnimation hp_bar:UISlider xp_bar:UISlider",
+            "UIFight.hp_list *0",
             "UIFight.labelList *2",
             "UIFuwen.labelList *3",
             "UIGameResult.labelList *3",

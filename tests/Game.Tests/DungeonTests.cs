@@ -104,6 +104,9 @@ public class DungeonTests
         Assert.All(monsters, m => Assert.True(m.Dead));
         Assert.Contains(heroes, h => (h.Position - starts[heroes.IndexOf(h)]).magnitude > 1);
         Assert.Contains(heroes, h => h.Attributes.HP < h.Attributes.MHP.Total);
+        // Each hero's slot on UIFight shows its HP.
+        Assert.All(heroes, h => Assert.Equal(h.Attributes.HP / h.Attributes.MHP.Total,
+            UIFight.instance.heroList[heroes.IndexOf(h)].GetComponentsInChildren<UISlider>(true).First(b => b.name == "hp_bar").value, 2));
         int deaths = heroes.Count(h => h.Dead);
         Assert.Equal(deaths == 0 ? 3 : deaths == 1 ? 2 : 1, Stars());
         Assert.Equal(Stars(), ui_info_manager.instance.getFubenInfo(10101).result);
