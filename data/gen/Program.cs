@@ -143,7 +143,8 @@ static class Gen
 
         // Normal chapter: tutorial 10004-10007, then 10101-10102; elite: 20101-20102; hidden 30101;
         // show battle 0, arena 10001, expedition 10002, mine 10003. Placement teamtype = fubentype
-        // the missions look up: 1 for elite, 0 for the rest.
+        // the missions look up: 1 for elite, 0 for the rest. The elite stages need level 1 (the map's
+        // elite tab opens at level 12; UIMap.setTargetInfo reaches them before).
         Table("fuben_c", new FUBEN_ARRAY { items = {
             Fuben(0, "Prologue", "mon_show", 0, 0, new int[0], 0, 0),
             Fuben(10001, "Arena", "mon_pvp", 0, 0, new int[0], 0, 0),
@@ -156,7 +157,7 @@ static class Gen
             Fuben(10101, "Dark Woods", "mon_10101", 1, 3, new[] { 2, 101, 201, 203 }, 180, -40),
             Fuben(10102, "Ogre Den", "mon_10102", 2, 6, new[] { 2, 102, 204, 403 }, 300, 40),
             Fuben(20101, "Dark Woods (Elite)", "mon_20101", 1, 3, new[] { 2, 205, 404 }, -120, 0),
-            Fuben(20102, "Ogre Den (Elite)", "mon_20102", 12, 12, new[] { 2, 206, 405 }, 120, 0),
+            Fuben(20102, "Ogre Den (Elite)", "mon_20102", 1, 3, new[] { 2, 206, 405 }, 120, 0),
             Fuben(30101, "Hidden Grove", "mon_30101", 1, 0, new[] { 2, 251 }, 0, 0),
         } });
         Table("chapter_c", new CHAPTER_ARRAY { items = {

@@ -23,6 +23,7 @@ namespace Player
             "UIExpedition.info_gridList *4",
             "UIExpedition.info_headList *3",
             "UIExpedition.info_slotList > hp:UISlider",
+            "UIFight.autoAttack.onChange -> auto_Click",
             "UIFight.head_spList0 *0",
             "UIFight.head_spList2 *0",
             "UIFight.heroList > p_sp1 p_sp3:UIAnimation hp_bar:UISlider xp_bar:UISlider",

@@ -135,7 +135,7 @@ public class DungeonTests
     }
 
     [Fact]
-    public void ThePlayerCastsAnUltimateSpeedsUpAndLeaves()
+    public void ThePlayerCastsAnUltimateSwitchesAutoBattleAndSpeedAndLeaves()
     {
         PastTheTutorial();
         int vit = UImain.instance.vit;
@@ -148,6 +148,10 @@ public class DungeonTests
         float ep = hero.Attributes.EP;
         game.Do("call UIFight.skill_click 0");
         Assert.True(game.Until(() => hero.Attributes.EP < ep), "the ultimate cast");
+        // With auto-battle on, another hero casts its ultimate by itself.
+        game.Do("click UI Root/UIFight/autoAttack");
+        Assert.True(game.Until(() => MissionManager.Mission.Sentinels.Agents.Any(a => a != hero && a.Skills.CurrentSkillType == SkillType.ULTIMATE)), "an ultimate on auto");
+        game.Do("click UI Root/UIFight/autoAttack");
 
         game.Do("call UIFight.speedClick");
         Assert.Contains("speed_sp: [x2]", game.Do("show UIFight"));
