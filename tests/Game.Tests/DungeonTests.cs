@@ -104,6 +104,9 @@ public class DungeonTests
         Assert.All(monsters, m => Assert.True(m.Dead));
         Assert.Contains(heroes, h => (h.Position - starts[heroes.IndexOf(h)]).magnitude > 1);
         Assert.Contains(heroes, h => h.Attributes.HP < h.Attributes.MHP.Total);
+        // Each hero's slot on UIFight shows its HP.
+        Assert.All(heroes, h => Assert.Equal(h.Attributes.HP / h.Attributes.MHP.Total,
+            UIFight.instance.heroList[heroes.IndexOf(h)].GetComponentsInChildren<UISlider>(true).First(b => b.name == "hp_bar").value, 2));
         int deaths = heroes.Count(h => h.Dead);
         Assert.Equal(deaths == 0 ? 3 : deaths == 1 ? 2 : 1, Stars());
         Assert.Equal(Stars(), ui_info_manager.instance.getFubenInfo(10101).result);
@@ -132,7 +135,7 @@ public class DungeonTests
     }
 
     [Fact]
-    public void ThePlayerCastsAnUltimateSpeedsUpAndLeaves()
+    public void ThePlayerCastsAnUltimateSwitchesAutoBattleAndSpeedAndLeaves()
     {
         PastTheTutorial();
         int vit = UImain.instance.vit;
@@ -145,6 +148,10 @@ public class DungeonTests
         float ep = hero.Attributes.EP;
         game.Do("call UIFight.skill_click 0");
         Assert.True(game.Until(() => hero.Attributes.EP < ep), "the ultimate cast");
+        // With auto-battle on, another hero casts its ultimate by itself.
+        game.Do("click UI Root/UIFight/autoAttack");
+        Assert.True(game.Until(() => MissionManager.Mission.Sentinels.Agents.Any(a => a != hero && a.Skills.CurrentSkillType == SkillType.ULTIMATE)), "an ultimate on auto");
+        game.Do("click UI Root/UIFight/autoAttack");
 
         game.Do("call UIFight.speedClick");
         Assert.Contains("speed_sp: [x2]", game.Do("show UIFight"));
