@@ -245,7 +245,7 @@ public class UIMine : MonoBehaviour
 			slot.onClick=enemy_robClick;
 			slot.transform.localPosition=new Vector3(-200+150*i,0-100*(i%2),0);
 			slot.label.text=ui_info_manager.instance.stringList[82]+list[i].minecount.ToString();
-			slot.col.spriteName=(list[i].minetype==0)?"icon_35":"s000";
+			slot.col.spriteName=(list[i].minetype==1)?"icon_35":"s000";
 		}
 		
 		notifyObj(list.Count,false,0,enemy_mineList);
@@ -317,8 +317,8 @@ public class UIMine : MonoBehaviour
 		
 		mine.endrobberyreq req=new mine.endrobberyreq();
 		req.roleid=GameInfo.id;
-		req.broleid=focus_enemyid;
-		req.mineid=0;
+		req.broleid=player_info.roleid;
+		req.mineid=searchList[focus_enemyid].mineid;
 		int tmp = 0 ;
 		bool found = false ;
 		foreach( common.gherohp info in  herocurstat )

@@ -386,10 +386,11 @@ static class Gen
             new Mon(2, 50021, 1, 0, -13), new Mon(3, 50020, 1, -2, -15), new Mon(4, 50022, 1, 2, -15),
             new Mon(0, 101, 1, 0, 6), new Mon(1, 101, 1, -3, 6), new Mon(5, 102, 1, 3, 8),
             new Mon(8, 101, 1, -3, 12), new Mon(10, 103, 1, 0, 14, true) }, way);
-        // Arena and expedition: start 0 own team, start 1 the opponent; the mine adds start 2, the cart.
-        float[][] pvp = { new[] { 0f, 0f, -12f }, new[] { 180f, 0f, 12f } };
+        // Arena and expedition: start 0 own team, start 1 the opponent, in sight of each other (view
+        // range 20) even one hero a side; the mine adds start 2, the cart.
+        float[][] pvp = { new[] { 0f, 0f, -8f }, new[] { 180f, 0f, 8f } };
         Placement("mon_pvp", 10001, 0, pvp, new Mon[0], new[] { new[] { 0f, 0f, 0f } });
-        Placement("mon_mine", 10003, 0, pvp.Append(new[] { 180f, 0f, 18f }).ToArray(), new Mon[0], new[] { new[] { 0f, 0f, 0f } });
+        Placement("mon_mine", 10003, 0, pvp.Append(new[] { 180f, 0f, 14f }).ToArray(), new Mon[0], new[] { new[] { 0f, 0f, 0f } });
     }
 
     static void Placement(string name, int id, int teamtype, float[][] starts, Mon[] mons, float[][] ways)

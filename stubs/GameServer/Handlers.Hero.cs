@@ -129,7 +129,8 @@ namespace GameServer
 
         settingherosresp SettingHeros(Session s, Role r, settingherosreq q)
         {
-            if (q.heros.Count == 0 || q.heros.Any(t => !r.Heroes.ContainsKey(t))) return Fail<settingherosresp>(EBad);
+            // 0 is a place the player emptied
+            if (q.heros.All(t => t == 0) || q.heros.Any(t => t != 0 && !r.Heroes.ContainsKey(t))) return Fail<settingherosresp>(EBad);
             r.ArenaTeam = q.heros.ToList();
             return new settingherosresp();
         }

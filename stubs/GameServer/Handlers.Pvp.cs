@@ -128,6 +128,9 @@ namespace GameServer
         // for timetype hours; yield an hour: gold 100 per hero level, exp one potion per hero.
         // A search costs coins (mine_searchbasecost + searches * mine_searchcost), a robbery one
         // bread (energy 2) and wins a fifth of the mine when the cart (hero 241) falls.
+        // GAME_MINE_HOUR: the seconds of a mine's hour (3600).
+
+        static int MineHour { get { return int.Parse(Environment.GetEnvironmentVariable("GAME_MINE_HOUR") ?? "3600"); } }
 
         static gmineinfo MineInfo(int id, Mine m)
         {
@@ -153,7 +156,7 @@ namespace GameServer
                 if (q.mineid < 0 || q.mineid > 3 || r.Mines.ContainsKey(q.mineid) || q.minetype < 1 || q.minetype > 2 || q.timetype < 1 || q.timetype > 3
                     || q.heros.Count == 0 || q.heros.Any(h => !r.Heroes.ContainsKey(h) || busy.Contains(h)))
                     return Fail<mineoperateresp>(EBad);
-                m = r.Mines[q.mineid] = new Mine { Type = q.minetype, TimeType = q.timetype, End = Now + q.timetype * 3600, Heroes = q.heros.ToList() };
+                m = r.Mines[q.mineid] = new Mine { Type = q.minetype, TimeType = q.timetype, End = Now + q.timetype * MineHour, Heroes = q.heros.ToList() };
                 m.Effect = q.minetype == 1 ? q.heros.Sum(h => 100 * cfg.HeroLevel(r.Heroes[h].Exp)) : q.heros.Count;
                 m.Count = m.Effect * q.timetype;
                 resp.mineinfo = MineInfo(q.mineid, m);
@@ -228,11 +231,11 @@ namespace GameServer
             return resp;
         }
 
-        // the target is the one the robbery started on, whatever broleid and mineid the end names
+        // the end names the role and mine the robbery started on
         endrobberyresp EndRobbery(Session s, Role r, endrobberyreq q)
         {
             Target t = r.MineTarget;
-            if (t == null || !t.Robbing) return Fail<endrobberyresp>(EBad);
+            if (t == null || !t.Robbing || t.RoleId != q.broleid || t.MineId != q.mineid) return Fail<endrobberyresp>(EBad);
             r.MineTarget = null;
             bool won = q.minecarinfo != null && q.minecarinfo.curhp <= 0;
             int n = won ? t.Count / 5 : 0;
@@ -250,7 +253,7 @@ namespace GameServer
             return new endrobberyresp { roleid = r.Id, broleid = t.RoleId, mineid = t.MineId, result = won ? 1 : 0, minecount = n, minecarinfo = q.minecarinfo };
         }
 
-        // ---- expedition: fifteen stages of three computer-held opponents each, hit points kept
+        // ---- expedition: fifteen stages of three computer-held opponents each, hit points and energy kept
         // between fights (-1 full); one run a day; a won stage gives 100 * stage expedition tokens (4)
 
         const int Stages = 15;
@@ -260,9 +263,16 @@ namespace GameServer
             int seed = r.Id * 7919 + Today * 131 + r.ExpBarrier * 10 + i, level = Math.Max(1, Level(r) - 2 + r.ExpBarrier / 3 + i);
             gexpeditionopponent o = new gexpeditionopponent { roleinfo = NpcBase(r.ExpBarrier * 10 + i + 1, level), bufid = cfg.Buffs.Count == 0 ? 0 : cfg.Buffs[seed % cfg.Buffs.Count] };
             o.heros.AddRange(Team(seed, level));
-            while (r.ExpOppHps.Count <= i) r.ExpOppHps.Add(new Dictionary<int, int>());
-            o.herohps.AddRange(o.heros.Select(h => new gherohp { herotype = h.herotype, hp = r.ExpOppHps[i].ContainsKey(h.herotype) ? r.ExpOppHps[i][h.herotype] : -1 }));
+            while (r.ExpOppHps.Count <= i) r.ExpOppHps.Add(new Dictionary<int, int[]>());
+            o.herohps.AddRange(o.heros.Select(h => Hp(h.herotype, r.ExpOppHps[i])));
             return o;
+        }
+
+        // hit points and energy kept by hero type; a hero not kept comes in full (hp -1)
+        static gherohp Hp(int type, Dictionary<int, int[]> kept)
+        {
+            int[] v;
+            return kept.TryGetValue(type, out v) ? new gherohp { herotype = type, hp = v[0], energy = v[1] } : new gherohp { herotype = type, hp = -1 };
         }
 
         // operatetype 0 shows the run, 1 starts a new one
@@ -277,7 +287,7 @@ namespace GameServer
                 r.ExpOppHps.Clear();
             }
             expeditionresp resp = new expeditionresp { roleid = r.Id, operatetype = q.operatetype, expeditioncount = r.ExpResets, barrier = r.ExpBarrier, gold = 100 * r.ExpBarrier, maxbarrier = Stages };
-            resp.herohps.AddRange(r.ExpHps.Select(h => new gherohp { herotype = h.Key, hp = h.Value }));
+            resp.herohps.AddRange(r.ExpHps.Keys.Select(t => Hp(t, r.ExpHps)));
             if (r.ExpBarrier >= 1 && r.ExpBarrier <= Stages)
                 for (int i = 0; i < 3; i++) resp.opponents.Add(ExpOpponent(r, i));
             return resp;
@@ -291,7 +301,7 @@ namespace GameServer
 
         startexpeditionresp StartExpedition(Session s, Role r, startexpeditionreq q)
         {
-            if (ExpIndex(r, q.opponentroleid) < 0 || q.heros.Count == 0 || q.heros.Any(h => !r.Heroes.ContainsKey(h) || Get(r.ExpHps, h) == 0 && r.ExpHps.ContainsKey(h)))
+            if (ExpIndex(r, q.opponentroleid) < 0 || q.heros.Count == 0 || q.heros.Any(h => !r.Heroes.ContainsKey(h) || r.ExpHps.ContainsKey(h) && r.ExpHps[h][0] == 0))
                 return Fail<startexpeditionresp>(EBad);
             r.ExpKey = rnd.Next(1, int.MaxValue);
             startexpeditionresp resp = new startexpeditionresp { roleid = r.Id, opponentroleid = q.opponentroleid, key = r.ExpKey };
@@ -305,7 +315,7 @@ namespace GameServer
             int i = ExpIndex(r, q.opponentroleid);
             if (i < 0 || q.key != r.ExpKey || r.ExpKey == 0) return Fail<endexpeditionresp>(EBad);
             r.ExpKey = 0;
-            foreach (gherohp h in q.herohps) r.ExpHps[h.herotype] = Math.Max(0, h.hp);
+            foreach (gherohp h in q.herohps) r.ExpHps[h.herotype] = new[] { Math.Max(0, h.hp), h.energy };
             bool won = !q.istimeout && !q.isinterrupted && q.opponentherohps.Count > 0 && q.opponentherohps.All(h => h.hp <= 0);
             endexpeditionresp resp = new endexpeditionresp { roleid = r.Id, opponentroleid = q.opponentroleid, isinterrupted = q.isinterrupted, bSuccess = won };
             resp.herohps.AddRange(q.herohps);
@@ -317,8 +327,8 @@ namespace GameServer
             }
             else
             {
-                while (r.ExpOppHps.Count <= i) r.ExpOppHps.Add(new Dictionary<int, int>());
-                foreach (gherohp h in q.opponentherohps) r.ExpOppHps[i][h.herotype] = Math.Max(0, h.hp);
+                while (r.ExpOppHps.Count <= i) r.ExpOppHps.Add(new Dictionary<int, int[]>());
+                foreach (gherohp h in q.opponentherohps) r.ExpOppHps[i][h.herotype] = new[] { Math.Max(0, h.hp), h.energy };
             }
             Progress(s, r, 7);
             return resp;

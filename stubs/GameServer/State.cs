@@ -54,8 +54,9 @@ namespace GameServer
         public Target MineTarget;
         public List<MineLog> MineLogs = new List<MineLog>();
         public int ExpBarrier, ExpResets, ExpKey;
-        public Dictionary<int, int> ExpHps = new Dictionary<int, int>();
-        public List<Dictionary<int, int>> ExpOppHps = new List<Dictionary<int, int>>();
+        // by hero type: {hit points, energy}
+        public Dictionary<int, int[]> ExpHps = new Dictionary<int, int[]>();
+        public List<Dictionary<int, int[]>> ExpOppHps = new List<Dictionary<int, int[]>>();
     }
 
     class Hero

@@ -127,7 +127,10 @@ namespace Player
                     EventDelegate.Add((List<EventDelegate>)Walk(holder, new[] { field }), () => m.Invoke(screen, null));
                 }
                 else if (words[1] == "=")
-                    holder.GetType().GetField(field).SetValue(holder, ((Component)UnityEngine.Object.FindObjectOfType(game.GetType(words[2]))).gameObject);
+                {
+                    FieldInfo f = holder.GetType().GetField(field);
+                    f.SetValue(holder, f.FieldType == typeof(string) ? words[2] : ((Component)UnityEngine.Object.FindObjectOfType(game.GetType(words[2]))).gameObject);
+                }
                 else if (words[1][0] == '*')
                 {
                     System.Collections.IList list = (System.Collections.IList)Walk(holder, new[] { field });

@@ -8,7 +8,7 @@ namespace Player
         // name:Component ..." - each element (or the object) has these children ("." names the element
         // itself, for its own components); "T.field.list -> method" - the inspector binds T's method to
         // that EventDelegate list; "T.field = T2" - the inspector sets that GameObject field to screen
-        // T2's object. A path through a list field means each of its elements.
+        // T2's object (a string field to the text T2). A path through a list field means each of its elements.
         static readonly string[] Shapes =
         {
             "UIAchieve.copyobj.buttonList.eventReceiver = UIAchieve",
@@ -19,6 +19,7 @@ namespace Player
             "UIAltar.windowLabels *3",
             "UIAltar.windowSprites *2",
             "UIArena.buttonList *3",
+            "UIArena.fightList.buttonList.eventReceiver = UIArena",
             "UIArena.labelList *3",
             "UIArena.teamgrid *3",
             "UIBag.buttonList *5",
@@ -58,6 +59,8 @@ namespace Player
             "UIHud.namebar > name:UILabel dialog:UILabel:TypewriterEffect:TweenScale bk:UISprite frame:UISprite warning:UISprite",
             "UIMap.buttonList *2",
             "UIMap.objList *4",
+            "UIMine.history_slotList.buttonList.eventReceiver = UIMine",
+            "UIMine.history_slotList.buttonList.functionName0 = breadClick",
             "UIMine.labelList *3",
             "UIMine.title_List *3",
             "UIMovie.textlabel.onFinished -> textEndCall",
@@ -75,7 +78,9 @@ namespace Player
             "UITask.copyobj.buttonList.eventReceiver = UITask",
             "UITask.objList.buttonList.eventReceiver = UITask",
             "UITeam.teamgrid *3",
+            "UITeamShort.player_heroList > hp:UISlider",
             "UITeamShort.teamgrid *3",
+            "UITeamShort.total_teamList > hp:UISlider",
             "UIText.slotList *2",
             "UImain.q_setList *2",
             "UImain.q_setList.0.onChange -> q_button0Click",

@@ -122,13 +122,11 @@ namespace UnityEngine
         public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
         public Component[] GetComponents(Type type) { return components.Where(type.IsInstanceOfType).ToArray(); }
         public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
+        // A scene-built object is given the component only when neither it nor its children hold one.
         public Component GetComponentInChildren(Type type)
         {
             if (!activeInHierarchy) return null;
-            var c = GetComponent(type);
-            if (c != null) return c;
-            foreach (var ch in tr.children) { c = ch.go.GetComponentInChildren(type); if (c != null) return c; }
-            return null;
+            return GetComponentsInChildren<Component>(false).FirstOrDefault(type.IsInstanceOfType) ?? (sceneBuilt ? SceneBuilder.Supply(this, type) : null);
         }
         public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
