@@ -28,8 +28,8 @@ public class DungeonTests
         get { return game.InHall && MissionManager.Mission.missionType == MissionType.HOME && MissionManager.Mission.missionState == MissionState.UPDATE; }
     }
 
-    // The tutorial's guide battles come first on the map; each is won at once, as the fixture ends
-    // the show battle, so that the first chapter's dungeons open.
+    // The tutorial's guide battles come first on the map; each is won as soon as it starts (as the
+    // fixture ends the show battle), so that the first chapter's dungeons open.
     void PastTheTutorial()
     {
         game.Hall();
@@ -38,12 +38,13 @@ public class DungeonTests
         {
             game.Do("call UIHall.button6Click");
             game.Do("call UIMap.OnSlotClick 0 " + uim.focusfubenid);
-            Assert.True(game.Until(() => MissionManager.Mission is NoobsGuide && CombatManager.Enable), "a guide battle");
-            for (int i = 0; i < 20 && !Shown(UIFight.instance); i++)
+            Assert.True(game.Until(() =>
             {
-                game.Do("click UI Root/UIMovie/bkslot");
-                game.Host.Wait(0.2f);
-            }
+                if (UIMovie.instance.bkslot.bk.enabled)
+                    game.Do("click UI Root/UIMovie/bkslot");
+                return MissionManager.Mission is NoobsGuide && CombatController.GameStart;
+            }), "a guide battle");
+            game.Do("call UIFight.complete");
             game.Do("call UIFight.endBattle WIN 0 true");
             Assert.True(game.Until(() => Shown(UIGameResult.instance)), "its result");
             game.Do("call UIGameResult.gameend");
