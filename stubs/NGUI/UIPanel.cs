@@ -95,11 +95,7 @@ public class SpringPanel : MonoBehaviour
 	}
 }
 
-public class SpringPosition : MonoBehaviour
-{
-	public Vector3 target;
-	public float strength = 10f;
-}
+public class SpringPosition : MonoBehaviour { }
 
 public class UICenterOnChild : MonoBehaviour
 {

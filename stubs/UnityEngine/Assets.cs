@@ -14,10 +14,9 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
     }
 
-    public sealed class WWW : IDisposable
+    public sealed class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly string requestUrl;
@@ -58,7 +57,6 @@ namespace UnityEngine
             done = true;
         }
 
-        public string url { get { return requestUrl; } }
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : 0f; } }
         public string error { get { return done ? err : null; } }
@@ -72,9 +70,6 @@ namespace UnityEngine
                 return bundle ?? (bundle = new AssetBundle(Path.GetFileNameWithoutExtension(requestUrl.Split('?')[0])));
             }
         }
-        public void Dispose() { }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
     }
 
     public sealed class AssetBundle : Object
@@ -83,8 +78,6 @@ namespace UnityEngine
         Object main;
         internal AssetBundle(string assetName) { this.assetName = assetName; name = assetName; }
         public Object mainAsset { get { return main ?? (main = GameObject.Asset(assetName)); } }
-        public Object Load(string n) { return GameObject.Asset(n); }
-        public Object Load(string n, Type type) { return GameObject.Asset(n); }
         public void Unload(bool unloadAllLoadedObjects) { if (unloadAllLoadedObjects && main != null) main.destroyed = true; main = null; }
     }
 
@@ -101,13 +94,9 @@ namespace UnityEngine
 
     public static class Resources
     {
-        internal static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
-        /// <summary>Host hook: what Resources.Load(name) gives (e.g. a TextAsset).</summary>
-        public static void Register(string name, Object asset) { registered[name] = asset; }
         public static Object Load(string path)
         {
-            Object o;
-            return registered.TryGetValue(path, out o) ? o : GameObject.Asset(path.Substring(path.LastIndexOf('/') + 1));
+            return GameObject.Asset(path.Substring(path.LastIndexOf('/') + 1));
         }
         public static Object Load(string path, Type type)
         {
@@ -116,7 +105,6 @@ namespace UnityEngine
         }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-        public static void UnloadAsset(Object o) { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -155,16 +143,9 @@ namespace UnityEngine
         }
         // Unity's data folder holds StreamingAssets.
         public static string dataPath { get { return Path.GetDirectoryName(streamingAssetsPath).Replace('\\', '/'); } }
-        public static string temporaryCachePath { get { return Dir(Path.Combine(persistentDataPath, "cache")); } }
         public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string version { get { return "1.0"; } }
         public static void Quit() { EngineHost.quitRequested = true; }
-        public static void OpenURL(string url) { }
     }
 
     // Kept as key=value lines (escaped) in <persistentDataPath>/PlayerPrefs.txt; written on every change.
@@ -197,7 +178,6 @@ namespace UnityEngine
         public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
         public static void DeleteAll() { Prefs.Clear(); Save(); }
         public static void SetInt(string key, int value) { Set(key, "i" + value); }
-        public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, "s" + value); }
         static string Get(string key, char kind)
         {
@@ -206,12 +186,6 @@ namespace UnityEngine
         }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { var v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            var v = Get(key, 'f');
-            return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture);
-        }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
     }

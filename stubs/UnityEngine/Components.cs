@@ -42,23 +42,17 @@ namespace UnityEngine
     public sealed class AnimationState : TrackedReference
     {
         public string name;
-        public float length = 1f, speed = 1f, time, weight = 1f;
+        public float length = 1f, speed = 1f, time;
         public bool enabled;
-        public int layer;
         public WrapMode wrapMode;
-        public AnimationClip clip;
-        public float normalizedTime { get { return length == 0f ? 0f : time / length; } set { time = value * length; } }
     }
 
     public class AnimationClip : Object
     {
-        public float length = 1f;
-        public float frameRate = 30f;
-        public WrapMode wrapMode;
     }
 
     // Legacy animation: one state per clip name, made on demand; IsPlaying holds for length/speed seconds.
-    public sealed class Animation : Behaviour, IEnumerable
+    public sealed class Animation : Behaviour
     {
         [NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         [NonSerialized] AnimationState current;
@@ -66,7 +60,6 @@ namespace UnityEngine
         public bool playAutomatically = true;
         public WrapMode wrapMode;
         public AnimationClip clip;
-        public bool animatePhysics;
 
         public AnimationState this[string name]
         {
@@ -77,7 +70,6 @@ namespace UnityEngine
                 return s;
             }
         }
-        public bool isPlaying { get { return current != null && IsPlaying(current.name); } }
         public bool IsPlaying(string name)
         {
             if (current == null || current.name != name || !enabled) return false;
@@ -101,87 +93,44 @@ namespace UnityEngine
         public void CrossFade(string name, float fadeLength) { Play(name); }
         public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name, mode); }
         public AnimationState CrossFadeQueued(string name) { return CrossFadeQueued(name, 0.3f, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-        public AnimationState CrossFadeQueued(string name, float fadeLength) { return CrossFadeQueued(name, fadeLength, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-        public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode queue) { return CrossFadeQueued(name, fadeLength, queue, PlayMode.StopSameLayer); }
         public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode queue, PlayMode mode)
         {
             if (queue == QueueMode.PlayNow || current == null || !IsPlaying(current.name)) Play(name, mode);
             else { float left = current.length / Mathf.Max(Mathf.Abs(current.speed), 1e-5f) - (Time.time - started); Play(name, mode); started += left; }
             return current;
         }
-        public AnimationState PlayQueued(string name) { return CrossFadeQueued(name, 0f); }
-        public AnimationState PlayQueued(string name, QueueMode queue) { return CrossFadeQueued(name, 0f, queue); }
-        public void Blend(string name) { this[name].enabled = true; }
-        public void Blend(string name, float targetWeight, float fadeLength) { this[name].weight = targetWeight; }
         public void Stop() { if (current != null) current.enabled = false; current = null; }
-        public void Stop(string name) { if (current != null && current.name == name) Stop(); }
-        public void Rewind() { started = Time.time; }
-        public void Rewind(string name) { if (current != null && current.name == name) started = Time.time; }
-        public void Sample() { }
-        public AnimationClip GetClip(string name) { return new AnimationClip { name = name, length = this[name].length }; }
-        public void AddClip(AnimationClip c, string newName) { this[newName].length = c != null ? c.length : 1f; }
-        public void RemoveClip(string name) { states.Remove(name); }
-        public int GetClipCount() { return states.Count; }
-        public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
     }
 
     public class AudioClip : Object
     {
         public float length { get; set; } = 1f;
-        public int samples { get { return (int)(length * frequency); } }
-        public int frequency { get { return 44100; } }
-        public int channels { get { return 2; } }
     }
 
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f, pitch = 1f, time, minDistance = 1f, maxDistance = 500f, panStereo, spatialBlend;
-        public bool mute, loop, playOnAwake = true, ignoreListenerPause, bypassEffects;
-        public int priority = 128;
+        public float volume = 1f, pitch = 1f;
+        public bool mute, loop;
         [NonSerialized] bool playing;
         [NonSerialized] float startedAt;
-        public bool isPlaying
-        {
-            get { return playing && (loop || clip == null || Time.time - startedAt < clip.length / Mathf.Max(Mathf.Abs(pitch), 1e-5f)); }
-        }
         public void Play() { playing = true; startedAt = Time.time; }
-        public void Play(ulong delay) { Play(); }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
     }
 
     public sealed class ParticleSystem : Component
     {
         [NonSerialized] bool playing;
-        public float startDelay, startLifetime = 5f, startSpeed = 5f, startSize = 1f, startRotation, playbackSpeed = 1f, duration = 5f, time, emissionRate = 10f, gravityModifier;
-        public Color startColor = Color.white;
-        public bool loop = true, playOnAwake = true, enableEmission = true;
-        public int particleCount { get { return 0; } }
-        public bool isPlaying { get { return playing; } }
-        public bool isStopped { get { return !playing; } }
-        public bool isPaused { get { return false; } }
-        public void Play() { Play(true); }
         public void Play(bool withChildren) { playing = true; if (withChildren) ForChildren(p => p.playing = true); }
         public void Stop() { Stop(true); }
         public void Stop(bool withChildren) { playing = false; if (withChildren) ForChildren(p => p.playing = false); }
-        public void Pause() { playing = false; }
-        public void Pause(bool withChildren) { Stop(withChildren); }
-        public void Clear() { }
         public void Clear(bool withChildren) { }
-        public void Simulate(float t) { }
-        public void Emit(int count) { }
-        public bool IsAlive() { return playing; }
-        public bool IsAlive(bool withChildren) { return playing; }
         void ForChildren(Action<ParticleSystem> a) { foreach (var p in GetComponentsInChildren<ParticleSystem>(true)) a(p); }
     }
 
     public class Shader : Object
     {
-        public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
     public class Material : Object
@@ -189,19 +138,10 @@ namespace UnityEngine
         [NonSerialized] Dictionary<string, object> props = new Dictionary<string, object>();
         public Shader shader;
         public int renderQueue = 2000;
-        public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
         public Material(Material source) { if (source != null) { props = new Dictionary<string, object>(source.props); shader = source.shader; renderQueue = source.renderQueue; name = source.name; } }
         public Material(Shader shader) { this.shader = shader; }
         public Material() { }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public void SetColor(string n, Color c) { props[n] = c; }
-        public Color GetColor(string n) { object v; return props.TryGetValue(n, out v) && v is Color c ? c : Color.white; }
-        public void SetFloat(string n, float f) { props[n] = f; }
-        public float GetFloat(string n) { object v; return props.TryGetValue(n, out v) && v is float f ? f : 0f; }
-        public void SetTexture(string n, Texture t) { props[n] = t; }
-        public Texture GetTexture(string n) { object v; return props.TryGetValue(n, out v) ? v as Texture : null; }
-        public bool HasProperty(string n) { return true; }
     }
 
     public class Texture : Object
@@ -220,25 +160,20 @@ namespace UnityEngine
     }
     public class Mesh : Object
     {
-        public Vector3[] vertices = new Vector3[0];
-        public int[] triangles = new int[0];
     }
 
     public class Renderer : Component
     {
         [NonSerialized] Material mat;
         public Material sharedMaterial;
-        public bool enabled = true, castShadows = true, receiveShadows = true;
-        public int lightmapIndex = -1, sortingOrder, sortingLayerID;
+        public bool enabled = true;
+        public int lightmapIndex = -1;
         public Vector4 lightmapTilingOffset;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public Material material
         {
             get { return mat ?? (mat = sharedMaterial != null ? new Material(sharedMaterial) : new Material()); }
             set { mat = value; sharedMaterial = value; }
         }
-        public Material[] materials { get { return new[] { material }; } set { material = value != null && value.Length > 0 ? value[0] : null; } }
-        public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value != null && value.Length > 0 ? value[0] : null; } }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
@@ -248,13 +183,9 @@ namespace UnityEngine
     // A simple perspective (or orthographic) camera model over Screen's size.
     public sealed class Camera : Behaviour
     {
-        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
+        public float fieldOfView = 60f, nearClipPlane = 0.3f, orthographicSize = 5f;
         public bool orthographic;
-        public int cullingMask = -1;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public RenderTexture targetTexture;
         public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
         public float aspect { get { return (float)pixelWidth / Mathf.Max(1, pixelHeight); } }
         public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
@@ -270,11 +201,6 @@ namespace UnityEngine
                         foreach (var c in g.components) if (c is Camera cam && cam.enabled && !cam.destroyed) return cam;
                 return null;
             }
-        }
-        public static Camera current { get { return main; } }
-        public static Camera[] allCameras
-        {
-            get { return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>()).Where(c => c.enabled).ToArray(); }
         }
 
         float Tan { get { return Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
@@ -293,8 +219,6 @@ namespace UnityEngine
         }
         public Vector3 WorldToScreenPoint(Vector3 p) { var v = WorldToViewportPoint(p); return new Vector3(pixelRect.x + v.x * pixelWidth, pixelRect.y + v.y * pixelHeight, v.z); }
         public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3((p.x - pixelRect.x) / pixelWidth, (p.y - pixelRect.y) / pixelHeight, p.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 p) { return new Vector3(pixelRect.x + p.x * pixelWidth, pixelRect.y + p.y * pixelHeight, p.z); }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(ScreenToViewportPoint(p)); }
         public Ray ViewportPointToRay(Vector3 p)
         {
             var near = ViewportToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
@@ -302,12 +226,11 @@ namespace UnityEngine
             return new Ray(near, far - near);
         }
         public Ray ScreenPointToRay(Vector3 p) { return ViewportPointToRay(ScreenToViewportPoint(p)); }
-        public void Render() { }
     }
 
     public class Collider : Component
     {
-        public bool enabled = true, isTrigger;
+        public bool enabled = true;
         // Ray test in world space; false when the collider does not hit.
         internal virtual bool Hit(Ray ray, float max, out float dist, out Vector3 normal) { dist = 0f; normal = Vector3.up; return false; }
     }
@@ -346,17 +269,12 @@ namespace UnityEngine
         internal float d;
         internal Collider c;
         public Vector3 point { get { return p; } set { p = value; } }
-        public Vector3 normal { get { return n; } set { n = value; } }
-        public float distance { get { return d; } set { d = value; } }
         public Collider collider { get { return c; } }
-        public Transform transform { get { return c != null ? c.transform : null; } }
     }
 
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-        public const int IgnoreRaycastLayer = 4;
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = new RaycastHit();
@@ -377,10 +295,6 @@ namespace UnityEngine
             }
             return got;
         }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit h; return Raycast(ray, out h, maxDistance, layerMask);
-        }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
@@ -393,9 +307,7 @@ namespace UnityEngine
 
     public sealed class Projector : Behaviour
     {
-        public float orthographicSize = 10f, fieldOfView = 60f, nearClipPlane = 0.1f, farClipPlane = 100f, aspectRatio = 1f;
-        public bool orthographic;
-        public int ignoreLayers;
+        public float orthographicSize = 10f;
         [NonSerialized] Material mat;
         public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
     }
@@ -405,24 +317,13 @@ namespace UnityEngine
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static float dpi { get; set; } = 160f;
-        public static bool fullScreen { get; set; }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 
     public struct Touch
     {
-        public Touch(int fingerId, Vector2 position, TouchPhase phase) : this(fingerId, position, Vector2.zero, phase) { }
-        public Touch(int fingerId, Vector2 position, Vector2 deltaPosition, TouchPhase phase)
-        {
-            this.fingerId = fingerId; this.position = position; this.deltaPosition = deltaPosition; this.phase = phase; tapCount = 1; deltaTime = 0f;
-        }
-        public int fingerId { get; }
+        public Touch(int fingerId, Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
         public Vector2 position { get; }
-        public Vector2 deltaPosition { get; }
         public TouchPhase phase { get; }
-        public int tapCount { get; }
-        public float deltaTime { get; }
     }
 
     // The host sets the input; each change takes effect with the next EngineHost.Frame.
@@ -432,7 +333,6 @@ namespace UnityEngine
         static readonly bool[] buttons = new bool[3], buttonsPending = new bool[3], buttonsPrev = new bool[3];
         static Vector3 mouse, mousePending;
         static Touch[] touchList = new Touch[0], touchesPending = new Touch[0];
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>(), axesPending = new Dictionary<string, float>();
 
         /// <summary>Host: mouse position in pixels from the next frame on.</summary>
         public static void SetMousePosition(Vector3 position) { mousePending = position; }
@@ -443,8 +343,6 @@ namespace UnityEngine
         public static void SetKey(KeyCode key, bool down) { SetKey(Name(key), down); }
         /// <summary>Host: the touches of the next frame only.</summary>
         public static void SetTouches(params Touch[] touches) { touchesPending = touches ?? new Touch[0]; }
-        /// <summary>Host: an axis value (e.g. "Mouse ScrollWheel") for the next frame only.</summary>
-        public static void SetAxis(string axis, float value) { axesPending[axis] = value; }
 
         internal static void BeginFrame()
         {
@@ -454,9 +352,6 @@ namespace UnityEngine
             Array.Copy(buttonsPending, buttons, 3);
             mouse = mousePending;
             touchList = touchesPending; touchesPending = new Touch[0];
-            axes.Clear();
-            foreach (var kv in axesPending) axes[kv.Key] = kv.Value;
-            axesPending.Clear();
         }
         internal static void Reset()
         {
@@ -464,7 +359,6 @@ namespace UnityEngine
             Array.Clear(buttons, 0, 3); Array.Clear(buttonsPending, 0, 3); Array.Clear(buttonsPrev, 0, 3);
             mouse = mousePending = Vector3.zero;
             touchList = touchesPending = new Touch[0];
-            axes.Clear(); axesPending.Clear();
         }
 
         static string Name(KeyCode k)
@@ -493,36 +387,21 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
         public static bool GetKeyUp(string name) { name = name.ToLowerInvariant(); return !keys.Contains(name) && keysPrev.Contains(name); }
         public static bool GetKeyUp(KeyCode key) { return GetKeyUp(Name(key)); }
-        public static bool anyKey { get { return keys.Count > 0 || buttons.Any(b => b); } }
-        public static bool anyKeyDown { get { return keys.Except(keysPrev).Any() || Enumerable.Range(0, 3).Any(GetMouseButtonDown); } }
-        public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
+        public static float GetAxis(string axisName) { return 0f; } // the host gives no axis input
         public static int touchCount { get { return touchList.Length; } }
-        public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
         public static Touch GetTouch(int index) { return touchList[index]; }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported { get { return true; } }
     }
 
     public static class Gizmos
     {
         public static Color color { get; set; } = Color.white;
         public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawRay(Vector3 from, Vector3 direction) { }
     }
 
     public static class GUI
     {
-        public static Color color { get; set; } = Color.white;
         public static bool Button(Rect position, string text) { return false; }
         public static void Label(Rect position, string text) { }
-        public static void Box(Rect position, string text) { }
-        public static string TextField(Rect position, string text) { return text; }
-        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical) { return scrollPosition; }
         public static void EndScrollView() { }
     }
@@ -542,7 +421,6 @@ namespace UnityEngine
 
     public static class StaticBatchingUtility
     {
-        public static void Combine(GameObject staticBatchRoot) { }
         public static void Combine(GameObject[] gos, GameObject staticBatchRoot) { }
     }
 }

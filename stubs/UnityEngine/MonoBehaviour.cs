@@ -26,12 +26,6 @@ namespace UnityEngine
             EngineHost.Step(co);
             return co;
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) EngineHost.Stop(routine); }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var co in EngineHost.coroutines.ToArray()) if (co.routine == routine) EngineHost.Stop(co);
-        }
-        public void StopAllCoroutines() { EngineHost.StopAll(this); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -54,8 +48,6 @@ namespace UnityEngine
     }
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
     }
 
     // Finds and calls the engine messages (Awake, Start, Update, ...) by name, private ones too.
@@ -218,12 +210,6 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        /// <summary>Runs frames of dt until seconds of unscaled time have passed.</summary>
-        public static void RunFor(float seconds, float dt = 1f / 30f)
-        {
-            for (float t = 0; t < seconds - 1e-4f; t += dt) Frame(dt);
-        }
-
         /// <summary>Runs frames of dt until done() holds or timeoutRealSeconds of wall-clock time pass;
         /// sleeps 1 ms between frames so replies from other threads can arrive.</summary>
         public static bool RunUntil(Func<bool> done, float timeoutRealSeconds, float dt = 1f / 30f)
@@ -255,7 +241,6 @@ namespace UnityEngine
             Time.timeScale = 1f;
             Input.Reset();
             Screen.width = 1280; Screen.height = 720;
-            Resources.registered.Clear();
             PlayerPrefs.Unload();
             Random.InitState(0);
             RenderSettings.Reset();
@@ -361,11 +346,8 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float deltaTime { get; private set; } = 1f / 30f;
         public static float unscaledDeltaTime { get; private set; } = 1f / 30f;
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static float realtimeSinceStartup { get { return Interlocked.Read(ref micros) / 1e6f; } }
 
         internal static void Advance(float dt)
@@ -383,15 +365,9 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random(0);
         static int seedValue;
-        public static int seed { get { return seedValue; } set { InitState(value); } }
         public static void InitState(int s) { seedValue = s; rng = new System.Random(s); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-        public static float value { get { return (float)rng.NextDouble(); } }
-        public static Vector2 insideUnitCircle
-        {
-            get { float a = Range(0f, Mathf.PI * 2f), r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r); }
-        }
     }
 
     public static class Debug
@@ -404,16 +380,6 @@ namespace UnityEngine
             if (echo) Console.Error.WriteLine(kind + (message == null ? "Null" : message.ToString()));
         }
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
-        public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogException(Exception exception) { EngineHost.Report(exception); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
     }
 }

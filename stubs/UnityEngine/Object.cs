@@ -37,7 +37,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return o is Object x ? this == x : o == null && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
@@ -46,7 +45,6 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj != null) EngineHost.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
         public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static Object[] FindObjectsOfType(Type type)
         {
@@ -101,7 +99,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeFlag; } }
         public bool activeInHierarchy { get { return inScene && !destroyed && activeFlag && (tr.parentT == null || tr.parentT.go.activeInHierarchy); } }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {
@@ -110,7 +107,6 @@ namespace UnityEngine
             activeFlag = value;
             Life.Propagate(this, was);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public Component GetComponent(Type type)
         {
@@ -119,8 +115,6 @@ namespace UnityEngine
         }
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
         public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
-        public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
-        public Component[] GetComponents(Type type) { return components.Where(type.IsInstanceOfType).ToArray(); }
         public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
         // A scene-built object is given the component only when neither it nor its children hold one.
         public Component GetComponentInChildren(Type type)
@@ -159,9 +153,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool got = false;
@@ -171,9 +162,6 @@ namespace UnityEngine
             if (!got && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
             SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
@@ -195,8 +183,6 @@ namespace UnityEngine
             }
             return all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) { return all.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return all.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
         public Animation animation { get { return GetComponent<Animation>(); } }
@@ -204,7 +190,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
     }
 
     public class Component : Object
@@ -214,27 +199,18 @@ namespace UnityEngine
         public Transform transform { get { return go == null ? null : go.transform; } }
         public override string name { get { return go == null ? base.name : go.name; } set { if (go == null) base.name = value; else go.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
-        public bool CompareTag(string t) { return go.tag == t; }
 
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-        public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() where T : Component { return go.GetComponentInParent<T>(); }
 
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { go.BroadcastMessage(methodName, parameter, options); }
 
         public Animation animation { get { return go.animation; } }
         public AudioSource audio { get { return go.audio; } }
         public Renderer renderer { get { return go.renderer; } }
         public Collider collider { get { return go.collider; } }
-        public ParticleSystem particleSystem { get { return go.particleSystem; } }
-        public Camera camera { get { return go.camera; } }
     }
 
     public class Behaviour : Component
@@ -251,7 +227,6 @@ namespace UnityEngine
                 if (mb != null && mb.awoken && !destroyed) Life.SetLive(mb, value && go.activeInHierarchy);
             }
         }
-        public bool isActiveAndEnabled { get { return enabledFlag && go != null && go.activeInHierarchy; } }
     }
 
     public class Transform : Component, IEnumerable
@@ -280,7 +255,6 @@ namespace UnityEngine
         public Vector3 lossyScale { get { return parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -295,10 +269,8 @@ namespace UnityEngine
         }
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentT) return;
@@ -315,12 +287,10 @@ namespace UnityEngine
             }
             Life.Propagate(go, was);
         }
-        public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
+        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.parent = null; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Transform Find(string name)
         {
@@ -340,8 +310,6 @@ namespace UnityEngine
             if (space == Space.Self) lr = lr * Quaternion.AngleAxis(angle, axis);
             else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
         }
-        public void Rotate(Vector3 eulers) { lr = lr * Quaternion.Euler(eulers); }
-        public void Translate(Vector3 t) { position += rotation * t; }
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
         public void LookAt(Transform target) { LookAt(target.position); }
     }

@@ -66,7 +66,6 @@ namespace UnityEngine
         }
 
         /// <summary>Fills c's unset serialized Object fields as Create does, then wakes the new objects.</summary>
-        public static void Fill(Component c) { Scene(() => Fill(c, new Stack<Type>())); }
 
         /// <summary>Runs build (which may call Create, new GameObject, AddComponent...) with the life cycle held
         /// back, then runs Awake and OnEnable for every component created meanwhile, as after a scene load.</summary>
