@@ -852,7 +852,7 @@ namespace mud
 
                     riskyPos = target.Position + dir * 22;
 
-                    int num = target.PathFinder.getTriangleNum(riskyPos);
+                    int num = target.PathFinder.getTriangleNum(new Vector2(riskyPos.x, riskyPos.z));
                     if (num >= 0)
                     {
                         break;
