@@ -115,7 +115,6 @@ namespace GameServer
                 resp.btrrigerhiddenfuben |= Won(r);
             }
             Progress(s, r, 1, q.times);
-            Flush(s); // the tickets left before the reply: UITeam.swapPrize shows them at once
             return resp;
         }
 

@@ -43,7 +43,6 @@ namespace GameServer
             if (q.type != 1) return Fail<buyspecialitemresp>(EBad);
             if (!Take(s, r, new[] { 1, cfg.C("sweep_cost", 0, 50) })) return Fail<buyspecialitemresp>(ELack);
             Give(s, r, 50, cfg.C("sweep_count", 0, 10));
-            Flush(s); // the tickets before the reply: UITeam.reFreash shows them at once
             return new buyspecialitemresp();
         }
 

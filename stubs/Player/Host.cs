@@ -113,7 +113,8 @@ namespace Player
             string[] words = shape.Split(' ');
             string[] path = words[0].Split('.');
             // The objects that hold the last field: the screen, then each element of each field on the way.
-            IEnumerable<object> holders = new object[] { UnityEngine.Object.FindObjectOfType(game.GetType(path[0])) };
+            object screen = UnityEngine.Object.FindObjectOfType(game.GetType(path[0]));
+            IEnumerable<object> holders = new object[] { screen };
             // A number picks one element of the list before it (T.list.2.field).
             for (int i = 1; i < path.Length - 1; i++)
                 holders = int.TryParse(path[i], out int k) ? holders.Skip(k).Take(1).ToList() : holders.SelectMany(h => Elements(Walk(h, new[] { path[i] }))).ToList();
@@ -122,7 +123,6 @@ namespace Player
             {
                 if (words[1] == "->")
                 {
-                    object screen = UnityEngine.Object.FindObjectOfType(game.GetType(path[0]));
                     MethodInfo m = screen.GetType().GetMethod(words[2]);
                     EventDelegate.Add((List<EventDelegate>)Walk(holder, new[] { field }), () => m.Invoke(screen, null));
                 }
@@ -234,7 +234,7 @@ namespace Player
                     }
                 case "click":
                     {
-                        GameObject go = Find(arg + (rest.Length > 0 ? " " + rest : ""));
+                        GameObject go = GameObject.Find(arg + (rest.Length > 0 ? " " + rest : ""));
                         if (go == null)
                             return "no object " + arg;
                         UICamera.Click(go);
@@ -339,12 +339,6 @@ namespace Player
             if (t == typeof(object) && int.TryParse(a, out n))
                 return n;
             return Convert.ChangeType(a, t, System.Globalization.CultureInfo.InvariantCulture);
-        }
-
-        // An object by its path from a root, e.g. "UI Root/UIHall/buttonList".
-        public static GameObject Find(string path)
-        {
-            return GameObject.Find(path);
         }
 
         // What the player sees of a screen: its active labels, sprites, textures and bars, by path under it.

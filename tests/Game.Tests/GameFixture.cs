@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -7,6 +8,7 @@ using Xunit;
 public class GameFixture : IDisposable
 {
     public readonly Player.Host Host = new Player.Host();
+    readonly HashSet<string> made = new HashSet<string>();   // the accounts registered so far
 
     public GameFixture()
     {
@@ -61,6 +63,7 @@ public class GameFixture : IDisposable
     // A new account from the login screen into the show battle, its story clicked through.
     public void Register(string account)
     {
+        made.Add(account);
         Do("call UILogin.signBtnOnClick");
         Do("type UILogin.d_name " + account);
         Do("type UILogin.d_pass secret" + account);
@@ -73,6 +76,33 @@ public class GameFixture : IDisposable
             Do("click UI Root/UIMovie/bkslot");
             Host.Wait(0.2f);
         }
+    }
+
+    // Brings the account's role to the hall from the hall or the name window: registered the first
+    // time, logged in after.
+    public void As(string account, string name)
+    {
+        if (InHall && ui_info_manager.instance.base_info.name == name)
+            return;
+        BackToLogin();
+        if (!made.Contains(account))
+            NewPlayer(account, name);
+        else
+        {
+            Do("type UILogin.UIInputUserName " + account);
+            Do("type UILogin.UIInputPassword secret" + account);
+            Do("call UILogin.loginBtnOnClick");
+        }
+        Assert.True(Until(() => InHall && ui_info_manager.instance.base_info.name == name), name + " in the hall");
+    }
+
+    // Back to the login screen's login window (the sign-up window stays open after a registration
+    // until the player closes it).
+    public void BackToLogin()
+    {
+        ui_info_manager.instance.backToLogin();
+        Assert.True(Until(() => UILogin.instance.gameObject.activeInHierarchy), "back at the login screen");
+        Do("call UILogin.signCloseClick");
     }
 
     // Logs the player in to the hall once, for the tests that start there.

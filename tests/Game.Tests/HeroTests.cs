@@ -9,31 +9,16 @@ using Xunit;
 public class HeroTests
 {
     readonly GameFixture game;
-    static readonly HashSet<string> made = new HashSet<string>();
 
     public HeroTests(GameFixture game)
     {
         this.game = game;
     }
 
-    // Brings the account's role to the hall: registered the first time, logged in after.
     void As(string account, string name)
     {
         game.Hall();
-        if (ui_info_manager.instance.base_info.name == name)
-            return;
-        ui_info_manager.instance.backToLogin();
-        Assert.True(game.Until(() => UILogin.instance.gameObject.activeInHierarchy), "the login screen");
-        if (made.Add(account))
-            game.NewPlayer(account, name);
-        else
-        {
-            game.Do("call UILogin.signCloseClick");
-            game.Do("type UILogin.UIInputUserName " + account);
-            game.Do("type UILogin.UIInputPassword secret" + account);
-            game.Do("call UILogin.loginBtnOnClick");
-        }
-        Assert.True(game.Until(() => game.InHall && ui_info_manager.instance.base_info.name == name), name + " in the hall");
+        game.As(account, name);
     }
 
     void Keeper()

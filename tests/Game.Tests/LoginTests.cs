@@ -16,9 +16,7 @@ public class LoginTests
     void BackToLogin()
     {
         game.Hall();
-        ui_info_manager.instance.backToLogin();
-        Assert.True(game.Until(() => UILogin.instance.gameObject.activeInHierarchy), "back at the login screen");
-        game.Do("call UILogin.signCloseClick");
+        game.BackToLogin();
     }
 
     [Fact]

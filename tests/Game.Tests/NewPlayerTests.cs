@@ -17,21 +17,13 @@ public class NewPlayerTests
     void BackToLogin()
     {
         game.Hall();
-        ui_info_manager.instance.backToLogin();
-        Assert.True(game.Until(() => UILogin.instance.gameObject.activeInHierarchy), "back at the login screen");
-        game.Do("call UILogin.signCloseClick");
+        game.BackToLogin();
     }
 
     // Back to the hall as player01, for the tests that follow.
     void BackAsPlayer01()
     {
-        ui_info_manager.instance.backToLogin();
-        Assert.True(game.Until(() => UILogin.instance.gameObject.activeInHierarchy), "back at the login screen");
-        game.Do("call UILogin.signCloseClick");
-        game.Do("type UILogin.UIInputUserName player01");
-        game.Do("type UILogin.UIInputPassword secretplayer01");
-        game.Do("call UILogin.loginBtnOnClick");
-        Assert.True(game.Until(() => game.InHall && UImain.instance.namelabel.text == "Hero01"), "the hall as player01");
+        game.As("player01", "Hero01");
     }
 
     // Runs the game until done holds, clicking through the story pages that come up meanwhile.

@@ -10,7 +10,6 @@ using Xunit;
 public class PvpTests : IDisposable
 {
     readonly GameFixture game;
-    static readonly HashSet<string> made = new HashSet<string>();
 
     public PvpTests(GameFixture game)
     {
@@ -22,31 +21,12 @@ public class PvpTests : IDisposable
 
     public void Dispose()
     {
-        LogIn("player01", "Hero01");
-    }
-
-    // Brings the account's role to the hall: registered the first time, logged in after.
-    void LogIn(string account, string name)
-    {
-        if (ui_info_manager.instance.base_info.name == name)
-            return;
-        ui_info_manager.instance.backToLogin();
-        Assert.True(game.Until(() => UILogin.instance.gameObject.activeInHierarchy), "the login screen");
-        if (account != "player01" && made.Add(account))
-            game.NewPlayer(account, name);
-        else
-        {
-            game.Do("call UILogin.signCloseClick");
-            game.Do("type UILogin.UIInputUserName " + account);
-            game.Do("type UILogin.UIInputPassword secret" + account);
-            game.Do("call UILogin.loginBtnOnClick");
-        }
-        Assert.True(game.Until(() => game.InHall && ui_info_manager.instance.base_info.name == name), name + " in the hall");
+        game.As("player01", "Hero01");
     }
 
     void As(string account, string name)
     {
-        LogIn(account, name);
+        game.As(account, name);
         if (ui_info_manager.instance.base_info.level >= 30)
             return;
         game.Host.Server.SetPlayerExp(account, 87000);

@@ -16,39 +16,17 @@ using Xunit;
 public class ScreensTests : IDisposable
 {
     readonly GameFixture game;
-    static bool registered;
 
     public ScreensTests(GameFixture game)
     {
         this.game = game;
         game.Hall();
-        LogIn("screens01", "Screener");
+        game.As("screens01", "Screener");
     }
 
     public void Dispose()
     {
-        LogIn("player01", "Hero01");
-    }
-
-    void LogIn(string account, string name)
-    {
-        if (UImain.instance.namelabel.text == name)
-            return;
-        ui_info_manager.instance.backToLogin();
-        Assert.True(game.Until(() => UILogin.instance.gameObject.activeInHierarchy), "back at the login screen");
-        game.Do("call UILogin.signCloseClick");
-        if (account == "screens01" && !registered)
-        {
-            registered = true;
-            game.NewPlayer(account, name);
-        }
-        else
-        {
-            game.Do("type UILogin.UIInputUserName " + account);
-            game.Do("type UILogin.UIInputPassword secret" + account);
-            game.Do("call UILogin.loginBtnOnClick");
-        }
-        Assert.True(game.Until(() => game.InHall && UImain.instance.namelabel.text == name), "the hall as " + name);
+        game.As("player01", "Hero01");
     }
 
     // A tap on a tab, a list row or a button.
