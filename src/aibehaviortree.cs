@@ -6,7 +6,7 @@ using mud.combat.agent;
 
 /// <summary>
 /// Each agent's AI: evaluates and ticks its own tree over m_InputData every frame. Shape:
-/// root{ dead[is_dead], patrol[is_patrol], target[has_target]{ attack[in range]{ useskill[can_useskill] }, move }, idle }.
+/// root{ dead[is_dead], patrol[is_patrol], target[has_target]{ attack[in range]{ useskill[can_useskill], turn }, move }, idle }.
 /// </summary>
 public class aibehaviortree : MonoBehaviour
 {
@@ -45,6 +45,7 @@ public class aibehaviortree : MonoBehaviour
         BevNode target = BevNodeFactory.oCreatePrioritySelectorNode(m_Root, "target").SetNodePrecondition(new has_target());
         BevNode attack = BevNodeFactory.oCreatePrioritySelectorNode(target, "attack").SetNodePrecondition(inrange);
         BevNodeFactory.oCreateTeminalNode<Nod_UseSkill>(attack, "useskill").SetNodePrecondition(new can_useskill());
+        BevNodeFactory.oCreateTeminalNode<Nod_Turn>(attack, "turn");
         BevNodeFactory.oCreateTeminalNode<Nod_Move>(target, "move");
         BevNodeFactory.oCreateTeminalNode<Nod_Idle>(m_Root, "idle");
     }
@@ -99,14 +100,32 @@ public class aibehaviortree : MonoBehaviour
     }
 
     /// <summary>
-    /// A dead agent still runs the tree, so Nod_Dead switches the AI off even when it was paused.
+    /// A dead agent still runs the tree, so Nod_Dead switches the AI off even when it was paused. A
+    /// held game (timeScale 0) holds every tree, as it holds the fight's update lists.
     /// </summary>
     void Update()
     {
         IAgent agent = m_InputData.agent;
-        if (agent == null || (!agent.Dead && (!bEnableAi || needStop)))
+        if (agent == null || mud.Time.deltaTime == 0f || (!agent.Dead && (!bEnableAi || needStop)))
             return;
         if (m_Root.Evaluate(m_InputData))
             m_Root.Tick(m_InputData, m_OutputData);
+    }
+}
+
+/// <summary>
+/// A skill is chosen and in reach but the unit does not face where can_useskill looks (the target
+/// for a DIRECTION skill, else targetPos): it turns toward it as agent_move turns a walking unit.
+/// </summary>
+public class Nod_Turn : BevNodeTerminal
+{
+    public Nod_Turn(BevNode _o_ParentNode) : base(_o_ParentNode, null) { }
+    public override BevRunningStatus _DoExecute(BevInputData input, BevOutputData output)
+    {
+        Vector3 to = (input.sType == SkillTipsType.DIRECTION && input.targetAgent != null ? input.targetAgent.Position : input.targetPos) - input.agent.Position;
+        to.y = 0f;
+        if (to != Vector3.zero)
+            input.agent.transform.rotation = Quaternion.Lerp(input.agent.transform.rotation, Quaternion.LookRotation(to), mud.Time.deltaTime * GameDefine.hero_rotate_speed);
+        return BevRunningStatus.k_BRS_Finish;
     }
 }

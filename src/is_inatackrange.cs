@@ -124,7 +124,7 @@ public class is_inatackrange : BevNodePrecondition
                         return false;
                     if (!IsInAttackRange(skill, attacker, attackee, direction))
                     {
-                        return false;
+                        return Approach(input, attackee);
 					}
                 }
                 input.currentSkill = skill;
@@ -192,6 +192,21 @@ public class is_inatackrange : BevNodePrecondition
                 }
                 return true;
             }
+            return Approach(input, attackee);
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The target is out of the chosen skill's reach: a standing unit walks at it (Nod_Move), as the
+    /// teammate branch walks at a mate, until the reach check passes.
+    /// </summary>
+    private bool Approach(BevInputData input, IAgent attackee)
+    {
+        if (!input.agent.ADOController.Moving)
+        {
+            input.targetPos = attackee.Position;
+            input.needFindPath = true;
         }
         return false;
     }

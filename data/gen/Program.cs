@@ -80,6 +80,8 @@ static class Gen
             new MONSTER { tid = 101, name = "Goblin", attrid = 3101, energy = 300, modelname = "monster_goblin", skill = { 1007 } },
             new MONSTER { tid = 102, name = "Goblin Archer", attrid = 3102, energy = 300, modelname = "monster_goblin_archer", skill = { 1008 } },
             new MONSTER { tid = 103, name = "Ogre", attrid = 3103, energy = 300, modelname = "monster_ogre", skill = { 1007 } },
+            // The show battle's boss: the Ogre with an ultimate, the HP tier that brings up its -2 text.
+            new MONSTER { tid = 104, name = "Ogre", attrid = 3103, energy = 300, modelname = "monster_ogre", skill = { 1007, 1006 } },
             new MONSTER { tid = 241, name = "Minecart", attrid = 3241, modelname = "minecart", skill = { 1007 } },
             new MONSTER { tid = 50019, name = "Mage", attrid = 2005, energy = 500, modelname = "hero_mage", skill = { 1006, 1003, 1004, 1005, 1002 } },
             new MONSTER { tid = 50020, name = "Archer", attrid = 2004, energy = 500, modelname = "hero_archer", skill = { 1006, 1003, 1005, 1004, 1002 } },
@@ -361,7 +363,7 @@ static class Gen
     // Heroes start at z -15 facing +z (angle 0); monsters stand ahead facing -z; the march follows
     // the waypoints. Starts are (angle, x, z). A monster's drop (appearid) is the buf_setting id of
     // the potion it leaves where it dies.
-    record Mon(int id, int tid, int level, float x, float z, bool boss = false, int drop = 0);
+    record Mon(int id, int tid, int level, float x, float z, bool boss = false, int drop = 0, int group = 0);
 
     static readonly float[][] oneStart = { new[] { 0f, 0f, -15f } };
     static readonly float[][] way = { new[] { 0f, 0f, 0f }, new[] { 0f, 0f, 15f } };
@@ -375,11 +377,12 @@ static class Gen
         Placement("mon_20101", 20101, 1, oneStart, woods.Select(m => m with { level = 5 }).Append(new Mon(4, 103, 1, 0, 14, true)).ToArray(), way);
         Placement("mon_20102", 20102, 1, oneStart, den.Select(m => m with { level = 6 }).ToArray(), way);
         Placement("mon_30101", 30101, 0, oneStart, new[] { new Mon(1, 102, 2, -2, 8, drop: 1), new Mon(2, 102, 2, 2, 8, drop: 1) }, way);
-        // Show battle: placement ids 19-23 are the heroes (monster 50019-50023).
+        // Show battle: placement ids 19-23 are the heroes (monster 50019-50023). The boss is a group of its
+        // own, so the goblins' call for support leaves it its staged entrance (has_target).
         Placement("mon_show", 0, 0, oneStart, new[] {
             new Mon(19, 50019, 10, -4, -12), new Mon(20, 50020, 10, -2, -12), new Mon(21, 50021, 10, 0, -10),
             new Mon(22, 50022, 10, 2, -12), new Mon(23, 50023, 10, 4, -12),
-            new Mon(1, 101, 5, -3, 5), new Mon(2, 101, 5, 3, 5), new Mon(3, 102, 5, 0, 8), new Mon(4, 103, 6, 0, 12, true) }, way);
+            new Mon(1, 101, 5, -3, 5), new Mon(2, 101, 5, 3, 5), new Mon(3, 102, 5, 0, 8), new Mon(4, 104, 6, 0, 12, true, group: 1) }, way);
         // Tutorial 10004-10007: ids 2, 3, 4 are the heroes; by guide level 0-3 NoobsGuide holds back
         // id 0, ids 0-1, id 10, ids 8-10 until the guide shows them.
         Placement("mon_noobs", 10004, 0, oneStart, new[] {
@@ -403,7 +406,7 @@ static class Gen
             w.Write(mons.Length);
             foreach (var m in mons)
             {
-                w.Write(0); w.Write(m.id); w.Write(m.tid); w.Write(m.level); w.Write(0); w.Write(m.drop); // role_type, id, tid, level, groupid, appearid
+                w.Write(0); w.Write(m.id); w.Write(m.tid); w.Write(m.level); w.Write(m.group); w.Write(m.drop); // role_type, id, tid, level, groupid, appearid
                 w.Write(m.boss); w.Write(!m.boss); w.Write(false);                                   // boss, common, elite
                 w.Write(m.x); w.Write(m.z); w.Write(180f); w.Write(false); w.Write(0);              // x, z, angle, fresh, path points
             }

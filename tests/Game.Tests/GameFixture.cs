@@ -32,7 +32,8 @@ public class GameFixture : IDisposable
         return Host.Do(command);
     }
 
-    public bool Until(Func<bool> done, float timeout = 30f)
+    // The frames run ahead of the wall clock, but the fights' timers run on it.
+    public bool Until(Func<bool> done, float timeout = 120f)
     {
         return Host.RunUntil(done, timeout);
     }
@@ -53,6 +54,8 @@ public class GameFixture : IDisposable
             Do("click UI Root/UIMovie/bkslot");
             Host.Wait(0.2f);
         }
+        // A staged entrance of the boss, once begun, holds the battle's controls until it is over.
+        Assert.True(Until(() => mud.CombatController.CanMoveCamera), "the boss's entrance over");
         Do("call UIFight.endBattleShow");
         Assert.True(Until(() => UIHall.instance.createWindow.activeInHierarchy), "the name window");
         Do("type UIHall.nameput " + name);

@@ -27,14 +27,14 @@ public class NewPlayerTests
     }
 
     // Runs the game until done holds, clicking through the story pages that come up meanwhile.
-    bool UntilReading(System.Func<bool> done)
+    bool UntilReading(System.Func<bool> done, float timeout)
     {
         return game.Until(() =>
         {
             if (UIMovie.instance.bkslot.bk.enabled)
                 game.Do("click UI Root/UIMovie/bkslot");
             return done();
-        }, 60);
+        }, timeout);
     }
 
     [Fact]
@@ -43,8 +43,10 @@ public class NewPlayerTests
         BackToLogin();
         game.Register("newbie01");
         Assert.Equal(MissionType.BATTLESHOW, MissionManager.Mission.missionType);
-        // The fight ends by itself (the story the boss's approach brings up is read on the way).
-        Assert.True(UntilReading(() => UIHall.instance.createWindow.activeInHierarchy), "the name window after the fight");
+        // The fight ends by itself, by the fight and not by its time limit, on the fight's real-time clock
+        // (the stories the boss's approach and its ultimate bring up are read on the way).
+        Assert.True(UntilReading(() => CombatController.GameEnd, 150), "the fight's end");
+        Assert.True(UntilReading(() => UIHall.instance.createWindow.activeInHierarchy, 30), "the name window after the fight");
         Assert.Equal(MissionType.HOME, MissionManager.Mission.missionType);
         game.Do("type UIHall.nameput Newbie01");
         game.Do("call UIHall.createClick");
@@ -125,7 +127,7 @@ public class NewPlayerTests
                 }
             }
             return CombatController.GameEnd;
-        }, 60), "the tutorial battle's end");
+        }, 240), "the tutorial battle's end");
         Assert.True(shown, "the hidden monster's step");
         Assert.True(game.Until(() => ui_info_manager.instance.sys_openList.Contains((int)sys_type.noobs1)), "the step recorded");
         Assert.True(game.Until(() => UIGameResult.instance.gameObject.activeInHierarchy || MissionManager.Mission.missionType == MissionType.HOME), "the result");

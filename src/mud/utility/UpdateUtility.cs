@@ -6,7 +6,8 @@ namespace mud.utility
     /// <summary>
     /// Callback lists by UpdateCallBackType. The first Push creates a GameObject carrying this
     /// component, whose Update runs the lists in enum order: RENDER, PHYSICS and UPDATE every
-    /// frame, the logic and heartbeat lists once per interval of real time.
+    /// frame, the logic and heartbeat lists once per interval of real time. A held game (timeScale 0)
+    /// runs none of them, so the fight holds with it.
     /// </summary>
     public class UpdateUtility : MonoBehaviour
     {
@@ -42,6 +43,10 @@ namespace mud.utility
 
         void Update()
         {
+            if (Time.deltaTime == 0f)
+            {
+                return;
+            }
             float now = Time.realtimeSinceStartup;
             for (int i = 0; i < callbacks.Length; i++)
             {
