@@ -79,13 +79,16 @@ namespace Player
             });
         }
 
-        // The parts of the prefabs that are not art: every prefab can be animated; a path node (meshed
-        // with the path nodes already in the scene), the ground that taps and heights hit, the map's
-        // chapter pictures (an atlas of one sprite) and the home's buildings.
+        // The parts of the prefabs that are not art: every prefab can be animated; a sound (SFX_) plays
+        // through its AudioSource; a path node (meshed with the path nodes already in the scene), the
+        // ground that taps and heights hit, the map's chapter pictures (an atlas of one sprite) and the
+        // home's buildings.
         static void Prefab(GameObject g)
         {
             g.AddComponent<Animation>();
-            if (g.name == "PathNode")
+            if (g.name.StartsWith("SFX_"))
+                g.AddComponent<AudioSource>();
+            else if (g.name == "PathNode")
             {
                 g.tag = "PathNode";
                 g.AddComponent<PathNode>();
