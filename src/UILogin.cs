@@ -151,12 +151,12 @@ public class UILogin : MonoBehaviour
 			if (idx >= (slotid + 1) * ser_num) {
 				break;
 			}
-			UIcommSlot go = notifyObj(idx,true,o.id,server_srList);
+			UIcommSlot go = notifyObj(idx - slotid*ser_num,true,o.id,server_srList);
 			go.label.text = o.name;
 			go.dataID = o;
 			idx++;
 		}
-		notifyObj(idx,false,0,server_srList);
+		notifyObj(idx - slotid*ser_num,false,0,server_srList);
 	}
 
 	public void serverChoose(int idx , object dataid) {

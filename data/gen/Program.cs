@@ -259,7 +259,10 @@ static class Gen
         } });
         Table("announcement_c", new ANNOUNCEMENT_ARRAY { items = { new ANNOUNCEMENT { tid = 1, str = "Welcome! This is a local test server." } } });
         Table("auth_c", new AUTH_ARRAY { items = { new AUTH { id = 1, ip = "127.0.0.1", port = httpPort } } });
-        Table("server_c", new SERVER_ARRAY { items = { new SERVER { id = 1, name = "Local", zoneid = 1 } } });
+        // Ten servers: the login screen lists them in groups of eight.
+        var servers = new SERVER_ARRAY();
+        servers.items.AddRange(Enumerable.Range(1, 10).Select(i => new SERVER { id = i, name = "Srv" + i, zoneid = 1 }));
+        Table("server_c", servers);
         Table("zone_c", new ZONE_ARRAY { items = { new ZONE { id = 1, name = "Local", gate_table = { new ZONE.gateinfo { ip = "127.0.0.1", port = gatePort } } } } });
         Table("inpurchase_ios_c", new INPURCHASE_IOS_ARRAY());
     }

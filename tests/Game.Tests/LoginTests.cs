@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Logging in, as the player does it on the login screen, against the server stand-in.
@@ -33,6 +34,23 @@ public class LoginTests
         Assert.Contains("mylevel: 1", hall);
         Assert.Contains("vitlabel: [00ff00]61[-]/61", hall);
         Assert.Contains("moneylabel1: 20000", hall);
+    }
+
+    // Ten servers, eight a group: the second group shows its own two from the first slot on.
+    [Fact]
+    public void APlayerPicksAServerOfTheSecondGroupAndLogsInToIt()
+    {
+        BackToLogin();
+        game.Do("call UILogin.onSelectAreaClick");
+        game.Do("call UILogin.server_groupList.1.OnClick");
+        Assert.Equal(new[] { "Srv9", "Srv10" }, UILogin.instance.server_srList.Where(s => s.gameObject.activeSelf).Select(s => s.label.text));
+        game.Do("call UILogin.server_srList.0.OnClick");
+        Assert.Equal("Srv9", UILogin.instance.chooseLabel.text);
+        game.Do("type UILogin.UIInputUserName player01");
+        game.Do("type UILogin.UIInputPassword secretplayer01");
+        game.Do("call UILogin.loginBtnOnClick");
+        Assert.True(game.Until(() => game.InHall), "the hall");
+        Assert.Equal(9, GameInfo.serverid);
     }
 
     [Fact]
