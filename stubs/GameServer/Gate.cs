@@ -74,15 +74,18 @@ namespace GameServer
         public void Stop()
         {
             listener.Stop();
+            Session[] online;
             lock (game)
             {
-                foreach (Session s in game.Online.ToArray())
-                {
+                online = game.Online.ToArray();
+                foreach (Session s in online)
                     s.Send(8199, new login.serverofflinenoti { serverid = s.ServerId });
-                    s.Close();
-                }
                 game.Save();
             }
+            // A moment for the clients to read the notice before the connections close.
+            Thread.Sleep(1000);
+            foreach (Session s in online)
+                s.Close();
         }
 
         void Accept()

@@ -26,13 +26,14 @@ namespace GameServer
             return resp;
         }
 
-        // One connection per account: an older one is told (multilogin) and closed.
+        // One connection per account: an older one is told (multilogin) and logged out; its client
+        // reads the notice and closes the connection itself.
         void Attach(Session s, Account a)
         {
             foreach (Session o in Online.Where(o => o != s && o.Acc == a).ToList())
             {
                 o.Send(8201, new multiloginnoti { roleid = a.Role == null ? 0 : a.Role.Id });
-                o.Close();
+                o.Acc = null;
                 Online.Remove(o);
             }
             s.Acc = a;
@@ -41,7 +42,8 @@ namespace GameServer
 
         reconnectgameresp Reconnect(Session s, Role _, reconnectgamereq q)
         {
-            Account a = store.Accounts.Values.FirstOrDefault(x => x.Role != null && x.Role.Id == (int)q.roleID && x.Key != 0);
+            // A role that a later login holds is not taken back by the connection it replaced.
+            Account a = store.Accounts.Values.FirstOrDefault(x => x.Role != null && x.Role.Id == (int)q.roleID && x.Key != 0 && !Online.Any(o => o.Acc == x));
             if (a == null) return Fail<reconnectgameresp>(EDenied);
             Attach(s, a);
             return new reconnectgameresp();

@@ -53,6 +53,29 @@ public class LoginTests
         Assert.Equal(9, GameInfo.serverid);
     }
 
+    // The same account logs in at the gate from a second device: the first player is told and goes to
+    // the login screen.
+    [Fact]
+    public void ASecondLoginOfTheAccountShowsTheFirstPlayerTheMultiLoginBox()
+    {
+        game.Hall();
+        Assert.True(game.Until(() => !UILogin.instance.gameObject.activeInHierarchy), "the login answered");
+        using (System.Net.Sockets.TcpClient other = new System.Net.Sockets.TcpClient(GameInfo.gate_server_ip, GameInfo.gate_server_port))
+        {
+            System.IO.MemoryStream body = new System.IO.MemoryStream();
+            ProtoBuf.Serializer.Serialize(body, new login.loginreq { uin = (uint)GameInfo.uin, privateKey = (ulong)GameInfo.privatekey });
+            byte[] frame = new byte[13 + body.Length];
+            int offset = 1;
+            new CSHead { length = 12 + (int)body.Length, messageid = 4097, serverid = (short)GameInfo.serverid }.Encode(ref frame, ref offset);
+            body.ToArray().CopyTo(frame, offset);
+            other.GetStream().Write(frame, 0, frame.Length);
+            Assert.True(game.Until(() => game.Do("show UIClickBox").Contains(ui_info_manager.instance.stringList[19])), "the multi-login box");
+        }
+        game.Do("call UIClickBox.okClick");
+        Assert.True(game.Until(() => UILogin.instance.gameObject.activeInHierarchy), "the login screen");
+        game.As("player01", "Hero01");
+    }
+
     [Fact]
     public void AWrongPasswordShowsTheServersAnswer()
     {
