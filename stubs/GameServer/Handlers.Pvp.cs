@@ -58,7 +58,8 @@ namespace GameServer
             return resp;
         }
 
-        // operatetype 0 starts a fight, 1 ends it with its result; a won fight takes the higher rank
+        // operatetype 0 starts a fight, 1 ends it with its result; a won fight takes the higher rank;
+        // both sides log the ranks the fight was fought at
         arenaattackresp ArenaAttack(Session s, Role r, arenaattackreq q)
         {
             arenaattackresp resp = new arenaattackresp { roleid = r.Id, opponentroleid = q.opponentroleid, opponentrank = q.opponentrank, operatetype = q.operatetype, result = q.result };
@@ -84,9 +85,9 @@ namespace GameServer
                     r.ArenaRank = b.Rank;
                     r.ArenaBest = Math.Min(r.ArenaBest, r.ArenaRank);
                 }
-                Log(r, new ArenaLog { RoleId = opp.baseinfo.roleid, Name = opp.baseinfo.name, Level = opp.baseinfo.level, Rank = r.ArenaRank, OppRank = b.Rank, Win = q.result, Attacker = true, Time = Now });
+                Log(r, new ArenaLog { RoleId = opp.baseinfo.roleid, Name = opp.baseinfo.name, Level = opp.baseinfo.level, Rank = before, OppRank = b.Rank, Win = q.result, Attacker = true, Time = Now });
                 if (o != null)
-                    Log(o, new ArenaLog { RoleId = r.Id, Name = r.Name, Level = Level(r), Rank = o.ArenaRank, OppRank = before, Win = !q.result, Time = Now });
+                    Log(o, new ArenaLog { RoleId = r.Id, Name = r.Name, Level = Level(r), Rank = b.Rank, OppRank = before, Win = !q.result, Time = Now });
                 Progress(s, r, 4);
             }
             resp.arenainfo = ArenaState(r);
