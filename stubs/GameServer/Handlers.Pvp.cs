@@ -43,18 +43,20 @@ namespace GameServer
             return g;
         }
 
-        // three ranks above the role's, further apart the lower it stands
-        static List<int> OpponentRanks(int rank)
+        // three ranks drawn anew from the 6 * step above the role's, further apart the lower it stands
+        List<int> OpponentRanks(int rank)
         {
             if (rank <= 4) return new[] { 1, 2, 3, 4 }.Where(x => x != rank).Take(3).ToList();
-            int step = Math.Max(1, rank / 20);
-            return new[] { 1, 2, 3 }.Select(k => Math.Max(1, rank - k * step)).Distinct().ToList();
+            int step = Math.Max(1, rank / 20), top = Math.Max(1, rank - 6 * step);
+            return Enumerable.Range(top, rank - top).OrderBy(x => rnd.Next()).Take(3).OrderByDescending(x => x).ToList();
         }
 
+        // the ranks offered are the ones a fight may start on
         refreshopponentresp RefreshOpponent(Session s, Role r, refreshopponentreq q)
         {
             refreshopponentresp resp = new refreshopponentresp { roleid = r.Id };
-            resp.opponents.AddRange(OpponentRanks(r.ArenaRank).Select(Opponent));
+            r.ArenaOffer = OpponentRanks(r.ArenaRank);
+            resp.opponents.AddRange(r.ArenaOffer.Select(Opponent));
             return resp;
         }
 
@@ -65,7 +67,7 @@ namespace GameServer
             arenaattackresp resp = new arenaattackresp { roleid = r.Id, opponentroleid = q.opponentroleid, opponentrank = q.opponentrank, operatetype = q.operatetype, result = q.result };
             if (q.operatetype == 0)
             {
-                if (!OpponentRanks(r.ArenaRank).Contains(q.opponentrank) || Opponent(q.opponentrank).baseinfo.roleid != q.opponentroleid) return Fail<arenaattackresp>(EBad);
+                if (!r.ArenaOffer.Contains(q.opponentrank) || Opponent(q.opponentrank).baseinfo.roleid != q.opponentroleid) return Fail<arenaattackresp>(EBad);
                 if (r.ArenaAttacks >= cfg.C("arena_info", 0, 5) || r.ArenaCdUntil > Now) return Fail<arenaattackresp>(ELack);
                 r.Battle = new Battle { Opponent = q.opponentroleid, Rank = q.opponentrank };
             }

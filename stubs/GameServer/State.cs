@@ -47,7 +47,7 @@ namespace GameServer
         public int[] BoxFree = { 0, 0, 0 }, BoxNext = { 0, 0, 0 };
         public Dictionary<int, Shop> Shops = new Dictionary<int, Shop>();
         public int ArenaRank, ArenaBest, ArenaAttacks, ArenaBuys, ArenaCdUntil;
-        public List<int> ArenaTeam = new List<int>();
+        public List<int> ArenaTeam = new List<int>(), ArenaOffer = new List<int>();
         public List<ArenaLog> ArenaLogs = new List<ArenaLog>();
         public Dictionary<int, Mine> Mines = new Dictionary<int, Mine>();
         public int MineSearches;
