@@ -67,14 +67,14 @@ namespace GameServer
             arenaattackresp resp = new arenaattackresp { roleid = r.Id, opponentroleid = q.opponentroleid, opponentrank = q.opponentrank, operatetype = q.operatetype, result = q.result };
             if (q.operatetype == 0)
             {
-                if (!r.ArenaOffer.Contains(q.opponentrank) || Opponent(q.opponentrank).baseinfo.roleid != q.opponentroleid) return Fail<arenaattackresp>(EBad);
-                if (r.ArenaAttacks >= cfg.C("arena_info", 0, 5) || r.ArenaCdUntil > Now) return Fail<arenaattackresp>(ELack);
+                if (!r.ArenaOffer.Contains(q.opponentrank) || Opponent(q.opponentrank).baseinfo.roleid != q.opponentroleid) return Fail(EBad, resp);
+                if (r.ArenaAttacks >= cfg.C("arena_info", 0, 5) || r.ArenaCdUntil > Now) return Fail(ELack, resp);
                 r.Battle = new Battle { Opponent = q.opponentroleid, Rank = q.opponentrank };
             }
             else
             {
                 Battle b = r.Battle;
-                if (b == null || b.Rank != q.opponentrank || b.Opponent != q.opponentroleid) return Fail<arenaattackresp>(EBad);
+                if (b == null || b.Rank != q.opponentrank || b.Opponent != q.opponentroleid) return Fail(EBad, resp);
                 r.Battle = null;
                 garenaopponent opp = Opponent(b.Rank);
                 Role o = Roles.FirstOrDefault(x => x.Id == b.Opponent && x.ArenaRank == b.Rank);
