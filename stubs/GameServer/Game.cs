@@ -429,7 +429,8 @@ namespace GameServer
         }
 
         // ---- tasks: daily tasks (id <= 999) count today's events of kind = id; achievements count
-        // all events of kind = id / 1000, one at a time per kind, the next id following a claimed one.
+        // all events of kind = id / 1000, one at a time per kind, the next id following a claimed one;
+        // a count shows no more than its goal.
         // Kinds: 1 dungeon won, 2 equipment or stage, 3 tavern quest, 4 arena fight, 5 summon chest,
         // 6 skill level, 7 expedition fight, 8 mine, 9 shop purchase.
 
@@ -451,7 +452,7 @@ namespace GameServer
 
         static gtaskinfo TaskInfo(int id, int count, int step, bool claimed)
         {
-            return new gtaskinfo { taskid = id, finishcount = count, taskstatus = claimed ? 3 : count >= Math.Max(1, step) ? 2 : 0 };
+            return new gtaskinfo { taskid = id, finishcount = Math.Min(count, Math.Max(1, step)), taskstatus = claimed ? 3 : count >= Math.Max(1, step) ? 2 : 0 };
         }
 
         void Progress(Session s, Role r, int kind, int n = 1)
