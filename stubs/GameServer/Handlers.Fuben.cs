@@ -73,6 +73,8 @@ namespace GameServer
             r.Battle = null;
             endbattleresp resp = new endbattleresp { roleid = r.Id, fubenid = q.fubenid, chaperid = q.chaperid, fubentype = q.fubentype, resultstar = q.resultstar };
             int tili = cfg.Fubens[b.Fuben].tili;
+            // a lost run counts once the stage has a record, as the client's addFubenInfo counts it
+            if (q.resultstar <= 0 && r.Fubens.ContainsKey(b.Fuben)) r.Fubens[b.Fuben].Passes++;
             if (q.resultstar <= 0 || !UseEnergy(s, r, 1, tili)) return resp;
             Fuben rec = Record(r, b.Fuben);
             rec.Passes++;
