@@ -108,7 +108,7 @@ static class Gen
             Item(1, "Diamond", 0, 4, 0, 0, "Buys anything."), Item(2, "Gold", 0, 1, 0, 0, "Coins."),
             Item(3, "Arena Token", 0, 2, 0, 0, "Arena shop money."), Item(4, "Expedition Token", 0, 2, 0, 0, "Expedition shop money."),
             Item(50, "Sweep Ticket", 3, 1, 0, 10, "Clears a dungeon at once."),
-            Item(101, "Small EXP Potion", 3, 1, 1, 50, "Hero EXP +100."), Item(102, "EXP Potion", 3, 2, 1, 100, "Hero EXP +500."),
+            Item(101, "Small EXP Potion", 3, 1, 1, 50, "Hero EXP +60."), Item(102, "EXP Potion", 3, 2, 1, 100, "Hero EXP +500."),
             Item(103, "Large EXP Potion", 3, 3, 1, 200, "Hero EXP +1500."), Item(104, "Huge EXP Potion", 3, 4, 1, 400, "Hero EXP +5000."),
             Item(105, "Vial of Wisdom", 3, 3, 1, 300, "Hero EXP +3000."), Item(106, "Elixir of Wisdom", 3, 4, 1, 800, "Hero EXP +10000."),
             Item(201, "Iron Sword", 1, 1, 1, 100, "An iron sword.", 20), Item(202, "Leather Armor", 1, 1, 1, 100, "Light armor.", 20),
