@@ -43,35 +43,38 @@ namespace GameServer
             return g;
         }
 
-        // three ranks above the role's, further apart the lower it stands
-        static List<int> OpponentRanks(int rank)
+        // three ranks drawn anew from the 6 * step above the role's, further apart the lower it stands
+        List<int> OpponentRanks(int rank)
         {
             if (rank <= 4) return new[] { 1, 2, 3, 4 }.Where(x => x != rank).Take(3).ToList();
-            int step = Math.Max(1, rank / 20);
-            return new[] { 1, 2, 3 }.Select(k => Math.Max(1, rank - k * step)).Distinct().ToList();
+            int step = Math.Max(1, rank / 20), top = Math.Max(1, rank - 6 * step);
+            return Enumerable.Range(top, rank - top).OrderBy(x => rnd.Next()).Take(3).OrderByDescending(x => x).ToList();
         }
 
+        // the ranks offered are the ones a fight may start on
         refreshopponentresp RefreshOpponent(Session s, Role r, refreshopponentreq q)
         {
             refreshopponentresp resp = new refreshopponentresp { roleid = r.Id };
-            resp.opponents.AddRange(OpponentRanks(r.ArenaRank).Select(Opponent));
+            r.ArenaOffer = OpponentRanks(r.ArenaRank);
+            resp.opponents.AddRange(r.ArenaOffer.Select(Opponent));
             return resp;
         }
 
-        // operatetype 0 starts a fight, 1 ends it with its result; a won fight takes the higher rank
+        // operatetype 0 starts a fight, 1 ends it with its result; a won fight takes the higher rank;
+        // both sides log the ranks the fight was fought at
         arenaattackresp ArenaAttack(Session s, Role r, arenaattackreq q)
         {
             arenaattackresp resp = new arenaattackresp { roleid = r.Id, opponentroleid = q.opponentroleid, opponentrank = q.opponentrank, operatetype = q.operatetype, result = q.result };
             if (q.operatetype == 0)
             {
-                if (!OpponentRanks(r.ArenaRank).Contains(q.opponentrank) || Opponent(q.opponentrank).baseinfo.roleid != q.opponentroleid) return Fail<arenaattackresp>(EBad);
-                if (r.ArenaAttacks >= cfg.C("arena_info", 0, 5) || r.ArenaCdUntil > Now) return Fail<arenaattackresp>(ELack);
+                if (!r.ArenaOffer.Contains(q.opponentrank) || Opponent(q.opponentrank).baseinfo.roleid != q.opponentroleid) return Fail(EBad, resp);
+                if (r.ArenaAttacks >= cfg.C("arena_info", 0, 5) || r.ArenaCdUntil > Now) return Fail(ELack, resp);
                 r.Battle = new Battle { Opponent = q.opponentroleid, Rank = q.opponentrank };
             }
             else
             {
                 Battle b = r.Battle;
-                if (b == null || b.Rank != q.opponentrank || b.Opponent != q.opponentroleid) return Fail<arenaattackresp>(EBad);
+                if (b == null || b.Rank != q.opponentrank || b.Opponent != q.opponentroleid) return Fail(EBad, resp);
                 r.Battle = null;
                 garenaopponent opp = Opponent(b.Rank);
                 Role o = Roles.FirstOrDefault(x => x.Id == b.Opponent && x.ArenaRank == b.Rank);
@@ -84,9 +87,9 @@ namespace GameServer
                     r.ArenaRank = b.Rank;
                     r.ArenaBest = Math.Min(r.ArenaBest, r.ArenaRank);
                 }
-                Log(r, new ArenaLog { RoleId = opp.baseinfo.roleid, Name = opp.baseinfo.name, Level = opp.baseinfo.level, Rank = r.ArenaRank, OppRank = b.Rank, Win = q.result, Attacker = true, Time = Now });
+                Log(r, new ArenaLog { RoleId = opp.baseinfo.roleid, Name = opp.baseinfo.name, Level = opp.baseinfo.level, Rank = before, OppRank = b.Rank, Win = q.result, Attacker = true, Time = Now });
                 if (o != null)
-                    Log(o, new ArenaLog { RoleId = r.Id, Name = r.Name, Level = Level(r), Rank = o.ArenaRank, OppRank = before, Win = !q.result, Time = Now });
+                    Log(o, new ArenaLog { RoleId = r.Id, Name = r.Name, Level = Level(r), Rank = b.Rank, OppRank = before, Win = !q.result, Time = Now });
                 Progress(s, r, 4);
             }
             resp.arenainfo = ArenaState(r);
