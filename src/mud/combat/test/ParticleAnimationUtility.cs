@@ -53,7 +53,7 @@ namespace mud.combat.test
 			}
 			if(excute)
 			{
-				 excute = Excute();
+				 excute = !Excute();
 			}
 		}
 		
@@ -125,6 +125,7 @@ namespace mud.combat.test
 		bool OnEnd()
 		{
 			player.animation.CrossFade("idle",0.1f);
+			ChangeState(State.START);
 			return true;
 		}
 
