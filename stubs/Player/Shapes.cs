@@ -16,6 +16,7 @@ namespace Player
             "UIAllName.namebar > name:UILabel hp:UIProgressBar ani:UIAnimation",
             "UIAltar.buttonList *4",
             "UIAltar.objList > .:TweenScale",
+            "UIAltar.slotList *2",
             "UIAltar.windowLabels *3",
             "UIAltar.windowSprites *2",
             "UIArena.buttonList *3",
