@@ -354,7 +354,7 @@ public class UIArena : MonoBehaviour {
 		}
 
 		myrank=info.rank;
-		maxrank=info.rank;
+		maxrank=info.historyrank;
 
 		setNum(info.rank);
 
