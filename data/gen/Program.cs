@@ -416,7 +416,8 @@ static class Gen
     // ---------------------------------------------------------------- scenes
     // Records hold a prefab (or group) name, position, yaw and scale; a record with children is an
     // empty group. Battle01: ground, a Terrain leaf, and three PathNode leaves (one walkable triangle
-    // around the whole field). Home: the buildings Home_*_001a in a ring.
+    // around the whole field). Home: the buildings Home_*_001a in a ring, the castle first, on the
+    // home's forward, where HomeManager.HitHomeBuild looks for it.
     record Node(string name, float x = 0, float z = 0, float yaw = 0, float scale = 1, Node[] kids = null);
 
     static void Scenes()
@@ -424,8 +425,8 @@ static class Gen
         Scene("Battle01", new Node("Battle01", kids: new[] {
             new Node("Terrain", scale: 100),
             new Node("PathNodes", kids: new[] { new Node("PathNode", -80, -60), new Node("PathNode", 80, -60), new Node("PathNode", 0, 100) }) }));
-        string[] builds = { "Home_JingJiChang_001a", "Home_ShangDian_001a", "Home_JiTan_001a", "Home_CuanSongMen_001a",
-            "Home_JinKuang_001a", "Home_CenBao_001a", "Home_JiuGuan_001a", "Home_FuWenTa_001a", "Home_GongHui_001a",
+        string[] builds = { "Home_CenBao_001a", "Home_JingJiChang_001a", "Home_ShangDian_001a", "Home_JiTan_001a",
+            "Home_CuanSongMen_001a", "Home_JinKuang_001a", "Home_JiuGuan_001a", "Home_FuWenTa_001a", "Home_GongHui_001a",
             "Home_YuanZheng_001a", "Home_YouXiang_001a" };
         Scene("Home", new Node("Home", kids: builds.Select((b, i) =>
         {
