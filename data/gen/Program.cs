@@ -248,10 +248,11 @@ static class Gen
             new SPEEK { herotype = 4, text = "Never miss." }, new SPEEK { herotype = 5, text = "Knowledge is power." },
             new SPEEK { herotype = 10, text = "Be healed." }, new SPEEK { herotype = 11, text = "More foes!" },
         } });
+        // A potion's id is the id of the skill it casts (UIFight.buffslotClick).
         Table("buf_setting_c", new BUF_SETTING_ARRAY { items = {
             new BUF_SETTING { bufid = 0, desc = "No blessing.", icon = "buff_none" },
-            new BUF_SETTING { bufid = 1, desc = "Attack up.", icon = "buff_attack", skillid = 1003 },
-            new BUF_SETTING { bufid = 2, desc = "Armor up.", icon = "buff_armor", skillid = 1004 },
+            new BUF_SETTING { bufid = 1003, desc = "Attack up.", icon = "buff_attack", skillid = 1003 },
+            new BUF_SETTING { bufid = 1004, desc = "Armor up.", icon = "buff_armor", skillid = 1004 },
         } });
         Table("arena_prize_c", new ARENA_PRIZE_ARRAY { items = {
             new ARENA_PRIZE { arena_startrank = 1, arena_endrank = 10, items = { APair(1, 100), APair(2, 10000), APair(3, 100) } },
@@ -374,7 +375,7 @@ static class Gen
         Placement("mon_10102", 10102, 0, oneStart, den, way);
         Placement("mon_20101", 20101, 1, oneStart, woods.Select(m => m with { level = 5 }).Append(new Mon(4, 103, 1, 0, 14, true)).ToArray(), way);
         Placement("mon_20102", 20102, 1, oneStart, den.Select(m => m with { level = 6 }).ToArray(), way);
-        Placement("mon_30101", 30101, 0, oneStart, new[] { new Mon(1, 102, 2, -2, 8, drop: 1), new Mon(2, 102, 2, 2, 8, drop: 1) }, way);
+        Placement("mon_30101", 30101, 0, oneStart, new[] { new Mon(1, 102, 2, -2, 8, drop: 1003), new Mon(2, 102, 2, 2, 8, drop: 1003) }, way);
         // Show battle: placement ids 19-23 are the heroes (monster 50019-50023).
         Placement("mon_show", 0, 0, oneStart, new[] {
             new Mon(19, 50019, 10, -4, -12), new Mon(20, 50020, 10, -2, -12), new Mon(21, 50021, 10, 0, -10),
