@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-// The debug tool in the scene, driven by its keys.
+// The debug tool in the scene and the particle tool, driven by their keys.
 [Collection("game")]
 public class DebugToolTests
 {
@@ -31,5 +31,23 @@ public class DebugToolTests
             Console.SetError(err);
         }
         Assert.Matches(@"AccountID=uc(\d+) Uin=\1", log.ToString());
+    }
+
+    // Each press of p plays the clip, shows the particle for its duration and goes back to idle.
+    [Fact]
+    public void EachPressOfPPlaysTheClipAndTheParticleOnce()
+    {
+        game.Do("add ParticleAnimationUtility");
+        game.Do("set ParticleAnimationUtility.clipName attack");
+        game.Do("set ParticleAnimationUtility.duration 0.5");
+        var tool = (mud.combat.test.ParticleAnimationUtility)UnityEngine.Object.FindObjectOfType(typeof(mud.combat.test.ParticleAnimationUtility));
+        tool.particle.SetActive(false);
+        for (int i = 0; i < 2; i++)
+        {
+            game.Do("key p");
+            Assert.True(tool.player.animation.IsPlaying("attack"));
+            Assert.True(game.Until(() => tool.particle.activeSelf), "the particle");
+            Assert.True(game.Until(() => !tool.particle.activeSelf && tool.player.animation.IsPlaying("idle")), "back to idle");
+        }
     }
 }

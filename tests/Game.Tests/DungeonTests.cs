@@ -201,10 +201,10 @@ public class DungeonTests
         game.Do("call UITeam.button3Click");
         Assert.Contains("10", game.Do("show UIClickBox"));
         game.Do("call UIClickBox.okClick");
-        Assert.True(game.Until(() => Tickets() == 10), "ten tickets bought");
+        Assert.True(game.Until(() => Tickets() == 10 && UITeam.instance.base_slot.coollabel.text.EndsWith("10")), "ten tickets bought and shown");
         Assert.Equal(diamonds - 10, ui_info_manager.instance.getItemNum(1));
         game.Do("call UITeam.info_closeClick");
-        game.Do("call UITeam.windowOff");
+        Assert.True(game.Until(() => !Shown(UITeam.instance)), "the team screen closed");
         game.Do("call UIMap.activeOff");
         Assert.True(game.Until(() => AtHome), "home");
     }
@@ -234,7 +234,7 @@ public class DungeonTests
         Assert.Equal(0, ui_info_manager.instance.getFubenInfo(20101).haspasstimes);
         Assert.Equal(diamonds - 50, ui_info_manager.instance.getItemNum(1));
         game.Do("call UITeam.info_closeClick");
-        game.Do("call UITeam.windowOff");
+        Assert.True(game.Until(() => !Shown(UITeam.instance)), "the team screen closed");
         game.Do("call UIGameResult.backClick");
         NormalChapter();
         game.Do("call UIMap.activeOff");

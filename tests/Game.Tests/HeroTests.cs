@@ -201,6 +201,8 @@ public class HeroTests
         Keeper();
         Open(4, 12);
         UIHeroOp op = UIHeroOp.instance;
+        UICamera.Click(op.buttonList[2].gameObject);
+        Assert.True(op.pageList[2].activeSelf && !op.pageList[0].activeSelf, "the skill page");
         int level = Hero(4).server.heroskilllevel[0];
         game.Do("call UIHeroOp.skill_slotList.0.buttonList.0.OnClick");
         Assert.True(game.Until(() => Hero(4).server.heroskilllevel[0] == level + 1), "the skill's next level");
@@ -273,7 +275,7 @@ public class HeroTests
         int heroes = ui_info_manager.instance.hero_InfoList.Count;
         game.Do("call UIHall.button4Click");
         UIAltar altar = UIAltar.instance;
-        Assert.True(game.Until(() => altar.slotList[0].label.text == ui_info_manager.instance.stringList[35]), "a free draw");
+        Assert.True(game.Until(() => altar.slotList.Count(s => s.label.text == ui_info_manager.instance.stringList[35]) == 2), "a free draw on each chest");
         game.Do("call UIAltar.button0Click");
         game.Do("call UIAltar.window0_button0Click");
         Assert.True(game.Until(() => altar.herowindow.activeSelf && altar.objList[0].gameObject.activeSelf), "one draw");
