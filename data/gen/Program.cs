@@ -248,10 +248,11 @@ static class Gen
             new SPEEK { herotype = 4, text = "Never miss." }, new SPEEK { herotype = 5, text = "Knowledge is power." },
             new SPEEK { herotype = 10, text = "Be healed." }, new SPEEK { herotype = 11, text = "More foes!" },
         } });
+        // A potion's id is the id of the skill it casts (UIFight.buffslotClick).
         Table("buf_setting_c", new BUF_SETTING_ARRAY { items = {
             new BUF_SETTING { bufid = 0, desc = "No blessing.", icon = "buff_none" },
-            new BUF_SETTING { bufid = 1, desc = "Attack up.", icon = "buff_attack", skillid = 1003 },
-            new BUF_SETTING { bufid = 2, desc = "Armor up.", icon = "buff_armor", skillid = 1004 },
+            new BUF_SETTING { bufid = 1003, desc = "Attack up.", icon = "buff_attack", skillid = 1003 },
+            new BUF_SETTING { bufid = 1004, desc = "Armor up.", icon = "buff_armor", skillid = 1004 },
         } });
         Table("arena_prize_c", new ARENA_PRIZE_ARRAY { items = {
             new ARENA_PRIZE { arena_startrank = 1, arena_endrank = 10, items = { APair(1, 100), APair(2, 10000), APair(3, 100) } },
@@ -377,7 +378,7 @@ static class Gen
         Placement("mon_10102", 10102, 0, oneStart, den, way);
         Placement("mon_20101", 20101, 1, oneStart, woods.Select(m => m with { level = 5 }).Append(new Mon(4, 103, 1, 0, 14, true)).ToArray(), way);
         Placement("mon_20102", 20102, 1, oneStart, den.Select(m => m with { level = 6 }).ToArray(), way);
-        Placement("mon_30101", 30101, 0, oneStart, new[] { new Mon(1, 102, 2, -2, 8, drop: 1), new Mon(2, 102, 2, 2, 8, drop: 1) }, way);
+        Placement("mon_30101", 30101, 0, oneStart, new[] { new Mon(1, 102, 2, -2, 8, drop: 1003), new Mon(2, 102, 2, 2, 8, drop: 1003) }, way);
         // Show battle: placement ids 19-23 are the heroes (monster 50019-50023).
         Placement("mon_show", 0, 0, oneStart, new[] {
             new Mon(19, 50019, 10, -4, -12), new Mon(20, 50020, 10, -2, -12), new Mon(21, 50021, 10, 0, -10),
@@ -419,7 +420,8 @@ static class Gen
     // ---------------------------------------------------------------- scenes
     // Records hold a prefab (or group) name, position, yaw and scale; a record with children is an
     // empty group. Battle01: ground, a Terrain leaf, and three PathNode leaves (one walkable triangle
-    // around the whole field). Home: the buildings Home_*_001a in a ring.
+    // around the whole field). Home: the buildings Home_*_001a in a ring, the castle first, on the
+    // home's forward, where HomeManager.HitHomeBuild looks for it.
     record Node(string name, float x = 0, float z = 0, float yaw = 0, float scale = 1, Node[] kids = null);
 
     static void Scenes()
@@ -427,8 +429,8 @@ static class Gen
         Scene("Battle01", new Node("Battle01", kids: new[] {
             new Node("Terrain", scale: 100),
             new Node("PathNodes", kids: new[] { new Node("PathNode", -80, -60), new Node("PathNode", 80, -60), new Node("PathNode", 0, 100) }) }));
-        string[] builds = { "Home_JingJiChang_001a", "Home_ShangDian_001a", "Home_JiTan_001a", "Home_CuanSongMen_001a",
-            "Home_JinKuang_001a", "Home_CenBao_001a", "Home_JiuGuan_001a", "Home_FuWenTa_001a", "Home_GongHui_001a",
+        string[] builds = { "Home_CenBao_001a", "Home_JingJiChang_001a", "Home_ShangDian_001a", "Home_JiTan_001a",
+            "Home_CuanSongMen_001a", "Home_JinKuang_001a", "Home_JiuGuan_001a", "Home_FuWenTa_001a", "Home_GongHui_001a",
             "Home_YuanZheng_001a", "Home_YouXiang_001a" };
         Scene("Home", new Node("Home", kids: builds.Select((b, i) =>
         {
