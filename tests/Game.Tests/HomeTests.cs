@@ -19,7 +19,7 @@ public class HomeTests
     public void TheHomeHoldsTheBuildingsAndHeroesAndATapOnThePortalOpensTheMap()
     {
         game.Hall();
-        Assert.True(game.Until(() => MissionManager.Mission.missionType == MissionType.HOME && MissionManager.Mission.missionState == MissionState.UPDATE), "the home");
+        Assert.True(game.Until(() => MissionManager.Mission != null && MissionManager.Mission.missionType == MissionType.HOME && MissionManager.Mission.missionState == MissionState.UPDATE), "the home");
         Assert.Contains(HomeManager.home.GetComponentsInChildren<Transform>(), t => t.name == "Home_CuanSongMen_001a" && t.tag == "Home");
 
         game.Do("call HomeManager.HitHomeBuild Home_CuanSongMen_001a");
