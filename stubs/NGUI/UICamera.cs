@@ -1,6 +1,6 @@
 // Stand-in for NGUI 3.x UICamera (with this project's onPressOff), UIRoot, NGUITools and NGUIMath.
 // There is no pointer here: a host presses a UI object with UICamera.Click, which sends the
-// messages NGUI's event system sends for a tap.
+// messages NGUI's event system sends for a tap, and drags one with Press, Drag and Release.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,6 +51,26 @@ public class UICamera : MonoBehaviour
 		currentTouch.pressed = null;
 		currentTouch.current = null;
 		hoveredObject = null;
+	}
+
+	// Host API: a finger goes down on go, moves by delta pixels at a time, and lifts, as NGUI sends a
+	// drag: onPressOff and OnPress(true); OnDrag(delta) on each move; OnDragEnd and OnPress(false),
+	// and no OnClick. Nothing is found under a finger here, so the touch's current
+	// object stays the one it went down on.
+	public static void Press (GameObject go)
+	{
+		hoveredObject = currentTouch.current = currentTouch.pressed = go;
+		if (onPressOff != null) onPressOff();
+		Notify(go, "OnPress", true);
+	}
+
+	public static void Drag (GameObject go, Vector2 delta) { Notify(go, "OnDrag", delta); }
+
+	public static void Release (GameObject go)
+	{
+		Notify(go, "OnDragEnd", null);
+		Notify(go, "OnPress", false);
+		hoveredObject = currentTouch.current = currentTouch.pressed = null;
 	}
 
 	static void Notify (GameObject go, string funcName, object obj)

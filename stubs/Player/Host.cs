@@ -102,7 +102,10 @@ namespace Player
             {
                 g.tag = "Home";
                 g.layer = LayerMask.NameToLayer("Home");
-                g.AddComponent<BoxCollider>();
+                // as big as a building, so a tap on it reaches over the heroes walking in front
+                BoxCollider box = g.AddComponent<BoxCollider>();
+                box.size = new Vector3(20, 30, 20);
+                box.center = new Vector3(0, 15, 0);
             }
         }
 
@@ -212,9 +215,9 @@ namespace Player
         }
 
         // One command a line: call T.method [args], type T.field text, set T.field value, key name
-        // (pressed for a frame), click path, wait seconds, show T, add T, quit. A number in a path
-        // indexes a list; a call's argument for an object (a button...) is such a path. Returns what
-        // the command prints.
+        // (pressed for a frame), click path, tap/drag/swipe (see Finger), wait seconds, show T, add T,
+        // quit. A number in a path indexes a list; a call's argument for an object (a button...) is such
+        // a path. Returns what the command prints.
         public string Do(string line)
         {
             string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -234,7 +237,7 @@ namespace Player
                     }
                 case "click":
                     {
-                        GameObject go = GameObject.Find(arg + (rest.Length > 0 ? " " + rest : ""));
+                        GameObject go = Object(Target(arg + (rest.Length > 0 ? " " + rest : "")));
                         if (go == null)
                             return "no object " + arg;
                         UICamera.Click(go);
@@ -264,9 +267,90 @@ namespace Player
                     Frame();
                     Input.SetKey(arg, false);
                     return "";
+                case "tap":
+                case "drag":
+                case "swipe":
+                    Finger(parts[0], (arg + " " + rest).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList());
+                    return "";
                 default:
                     return "unknown command " + parts[0];
             }
+        }
+
+        // A finger on the screen, a frame a step, as the engine's touch and mouse: `tap POINT`, `drag PATH
+        // POINT [seconds]` (a UI object, which hears NGUI's drag, to a point), `swipe POINT POINT [seconds]`.
+        // A point is "x y" in pixels from the bottom left, or a path to a UI object or to a Vector3 in the
+        // UI's units (640 high, 0 at the centre), as the guide's hand is placed.
+        void Finger(string kind, List<string> w)
+        {
+            GameObject go = null;
+            List<Vector3> points = new List<Vector3>();
+            float seconds = 0.2f, x, y;
+            if (kind == "drag")
+            {
+                go = Object(Target(w[0]));
+                points.Add(ScreenPoint(go));
+                w.RemoveAt(0);
+            }
+            for (int i = 0; i < w.Count; i++)
+            {
+                if (!Number(w[i], out x))
+                    points.Add(ScreenPoint(Target(w[i])));
+                else if (i + 1 < w.Count && Number(w[i + 1], out y))
+                {
+                    points.Add(new Vector3(x, y, 0f));
+                    i++;
+                }
+                else
+                    seconds = x;
+            }
+            Vector3 a = points[0], b = points[points.Count - 1], last = a;
+            int n = kind == "tap" ? 0 : Math.Max(1, (int)Math.Round(seconds / FrameTime));
+            if (go != null)
+                UICamera.Press(go);
+            for (int i = 0; i <= n + 1; i++)
+            {
+                TouchPhase phase = i == 0 ? TouchPhase.Began : i <= n ? TouchPhase.Moved : TouchPhase.Ended;
+                Vector3 p = Vector3.Lerp(a, b, Math.Min(i, n) / (float)Math.Max(n, 1));
+                Input.SetMousePosition(p);
+                Input.SetMouseButton(0, phase != TouchPhase.Ended);
+                Input.SetTouches(new Touch(0, p, phase));
+                Frame();
+                if (go != null && phase == TouchPhase.Moved)
+                    UICamera.Drag(go, p - last);
+                last = p;
+            }
+            if (go != null)
+                UICamera.Release(go);
+        }
+
+        static bool Number(string s, out float v)
+        {
+            return float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v);
+        }
+
+        // Where an object (its box's middle, or a point in the UI's units) shows on the screen, in pixels:
+        // the main camera draws the world's layers (the project's own: Home, Terrain, Units), NGUI the others.
+        static Vector3 ScreenPoint(object o)
+        {
+            GameObject go = Object(o);
+            if (go != null && go.layer >= LayerMask.NameToLayer("Home"))
+                return Camera.main.WorldToScreenPoint(go.transform.TransformPoint(go.GetComponent("BoxCollider") is BoxCollider box ? box.center : Vector3.zero));
+            Vector3 ui = go != null ? GameObject.Find("UI Root").transform.InverseTransformPoint(go.transform.position) : (Vector3)o;
+            float scale = Screen.height / 640f;
+            return new Vector3(ui.x * scale + Screen.width / 2f, ui.y * scale + Screen.height / 2f, 0f);
+        }
+
+        // An object by its path in the scene (UI Root/UIMovie/bkslot), or a member's value (UIMap.objList.1).
+        static object Target(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            return go != null || path.Contains("/") ? go : Member(path);
+        }
+
+        static GameObject Object(object o)
+        {
+            return o is Component c ? c.gameObject : o as GameObject;
         }
 
         // The scene's instance of a screen or manager (its static `instance`, hidden or not).
@@ -302,7 +386,8 @@ namespace Player
                 Type t = o.GetType();
                 FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 int i;
-                o = f != null ? f.GetValue(o) : !int.TryParse(name, out i) ? t.GetProperty(name).GetValue(o)
+                // A name that is no member of a component names a component beside it (T.field.TweenPosition).
+                o = f != null ? f.GetValue(o) : !int.TryParse(name, out i) ? (t.GetProperty(name) is PropertyInfo p ? p.GetValue(o) : ((Component)o).gameObject.GetComponent(name))
                     : o is System.Collections.IList l ? l[i] : t.GetMethod("get_Item").Invoke(o, new object[] { i });
             }
             return o;
