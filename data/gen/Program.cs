@@ -144,7 +144,7 @@ static class Gen
             Rune(303, "Rune of Life", "HP +x", 5, 50), Rune(304, "Rune of Wisdom", "Magic +x", 17, 5),
         } });
 
-        // Normal chapter: tutorial 10004-10007, then 10101-10102; elite: 20101-20102; hidden 30101;
+        // Normal chapters: the tutorial 10004-10007, then 10101-10102; elite: 20101-20102; hidden 30101;
         // show battle 0, arena 10001, expedition 10002, mine 10003. Placement teamtype = fubentype
         // the missions look up: 1 for elite, 0 for the rest. The elite stages need level 1 (the map's
         // elite tab opens at level 12; UIMap.setTargetInfo reaches them before).
@@ -163,8 +163,11 @@ static class Gen
             Fuben(20102, "Ogre Den (Elite)", "mon_20102", 1, 3, new[] { 2, 206, 405 }, 120, 0),
             Fuben(30101, "Hidden Grove", "mon_30101", 1, 0, new[] { 2, 251 }, 0, 0),
         } });
+        // The tutorial is a chapter of its own: the map's guides point at a chapter's slots, 1-3 for
+        // 10005-10007 and 0 for the dungeon guide's first dungeon after it, 10101 (UIMap.set_sp).
         Table("chapter_c", new CHAPTER_ARRAY { items = {
-            new CHAPTER { id = 1, name = "Chapter 1: The Forest", fubenList = { 10004, 10005, 10006, 10007, 10101, 10102 } },
+            new CHAPTER { id = 0, name = "Prologue: The Forest Edge", fubenList = { 10004, 10005, 10006, 10007 } },
+            new CHAPTER { id = 1, name = "Chapter 1: The Forest", fubenList = { 10101, 10102 } },
             new CHAPTER { id = 2, name = "Chapter 1: The Forest", elite = true, fubenList = { 20101, 20102 } },
         } });
         // Stories for the show battle (0) and the first tutorial battle (10004); '@' splits pages, @p is the player.

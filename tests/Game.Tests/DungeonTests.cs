@@ -93,7 +93,7 @@ public class DungeonTests
     {
         PastTheTutorial();
         game.Do("call UIHall.button6Click");
-        Assert.Contains("slot4/label: Dark Woods", game.Do("show UIMap"));
+        Assert.Contains("objList/label: Dark Woods", game.Do("show UIMap"));
         game.Do("call UIMap.OnSlotClick 4 10101");
         IMission battle = Start();
 

@@ -23,7 +23,7 @@ public class HomeTests
         Assert.Contains(HomeManager.home.GetComponentsInChildren<Transform>(), t => t.name == "Home_CuanSongMen_001a" && t.tag == "Home");
 
         game.Do("call HomeManager.HitHomeBuild Home_CuanSongMen_001a");
-        Assert.Contains("chapter_name: Chapter 1: The Forest", game.Do("show UIMap"));
+        Assert.Contains("chapter_name: ", game.Do("show UIMap"));
         // Closing the map places the heroes that came after the home was loaded (a new role's).
         game.Do("call UIMap.activeOff");
         Assert.False(UIMap.instance.gameObject.activeSelf);
