@@ -39,7 +39,8 @@ static class Gen
 
     // ---------------------------------------------------------------- tables
     // Skills (data/bins/Spells): 1001 melee and 1002 ranged normal attack (GENERAL), 1003 area damage,
-    // 1004 heal, 1005 stun (COMMON), 1006 ultimate (needs energy), 1007/1008 monster melee/ranged attack.
+    // 1004 heal, 1005 stun (COMMON), 1006 ultimate (needs energy; 1009 the Priest's, aimed at an enemy),
+    // 1007/1008 monster melee/ranged attack.
     // hero.skill = [ultimate, common 1, common 2, common 3, normal attack]; the first four are levelled
     // by heroskilllevel, the last is always added. skillseqN is the rotation once N commons are learnt.
     // spellextra ids equal the skill ids: the modifier each skill's buffs read, one value per level.
@@ -53,7 +54,7 @@ static class Gen
             Hero(3, "Knight", 0, 3, new[] { 1006, 1003, 1005, 1004, 1001 }, 3),
             Hero(4, "Archer", 1, 4, new[] { 1006, 1003, 1005, 1004, 1002 }, 1),
             Hero(5, "Mage", 2, 5, new[] { 1006, 1003, 1004, 1005, 1002 }, 1),
-            Hero(10, "Priest", 2, 10, new[] { 1006, 1004, 1003, 1005, 1002 }, 1),
+            Hero(10, "Priest", 2, 10, new[] { 1009, 1004, 1003, 1005, 1002 }, 1),
             Hero(11, "Berserker", 0, 11, new[] { 1006, 1005, 1003, 1004, 1001 }, 2),
             Hero(12, "Paladin", 0, 12, new[] { 1006, 1004, 1005, 1003, 1001 }, 1), // 4, 10, 12: the tutorial's team (UIMap)
         } });
@@ -62,12 +63,13 @@ static class Gen
             Attr(2003, 700, 40, 25, 15, 15, 50, 2, 1, new[] { 1006, 1003, 1005, 1004, 1001 }),
             Attr(2004, 400, 55, 10, 20, 10, 150, 8, 1, new[] { 1006, 1003, 1005, 1004, 1002 }),
             Attr(2005, 350, 20, 8, 60, 20, 50, 8, 1, new[] { 1006, 1003, 1004, 1005, 1002 }),
-            Attr(2010, 380, 20, 10, 50, 20, 50, 8, 1, new[] { 1006, 1004, 1003, 1005, 1002 }),
+            Attr(2010, 380, 20, 10, 50, 20, 50, 8, 1, new[] { 1009, 1004, 1003, 1005, 1002 }),
             Attr(2011, 600, 60, 20, 10, 10, 100, 2, 1, new[] { 1006, 1005, 1003, 1004, 1001 }),
             Attr(2012, 650, 45, 25, 20, 15, 50, 2, 1, new[] { 1006, 1004, 1005, 1003, 1001 }),
             Attr(3101, 300, 30, 5, 0, 5, 0, 2, 1, new[] { 1007 }),
             Attr(3102, 200, 35, 3, 0, 5, 0, 8, 1, new[] { 1008 }),
             Attr(3103, 1500, 60, 20, 0, 10, 0, 3, 2, new[] { 1007 }),
+            Attr(3104, 900, 30, 10, 0, 5, 0, 2, 2, new[] { 1007 }),
             Attr(3241, 1000, 0, 0, 0, 0, 0, 0, 3, new[] { 1007 }),
         } });
         Table("model_c", new MODEL_ARRAY { items = {
@@ -75,23 +77,28 @@ static class Gen
             new MODEL { id = 2, radius = 1f, damageradius = 1.2f, height = 3.5f },
             new MODEL { id = 3, radius = 1f, damageradius = 1.2f, height = 1.5f },
         } });
-        // 50019-50023 are the heroes of the new-player show battle and the tutorial (placement units).
+        // Placement units: 50019-50023 are the heroes of the new-player show battle, 50024-50026 the
+        // tutorial's, the starting heroes as a new role has them (the ultimate and the normal attack).
         Table("monster_c", new MONSTER_ARRAY { items = {
             new MONSTER { tid = 101, name = "Goblin", attrid = 3101, energy = 300, modelname = "monster_goblin", skill = { 1007 } },
             new MONSTER { tid = 102, name = "Goblin Archer", attrid = 3102, energy = 300, modelname = "monster_goblin_archer", skill = { 1008 } },
             new MONSTER { tid = 103, name = "Ogre", attrid = 3103, energy = 300, modelname = "monster_ogre", skill = { 1007 } },
+            new MONSTER { tid = 104, name = "Goblin Chief", attrid = 3104, energy = 300, modelname = "monster_goblin_chief", skill = { 1007 } },
             new MONSTER { tid = 241, name = "Minecart", attrid = 3241, modelname = "minecart", skill = { 1007 } },
             new MONSTER { tid = 50019, name = "Mage", attrid = 2005, energy = 500, modelname = "hero_mage", skill = { 1006, 1003, 1004, 1005, 1002 } },
             new MONSTER { tid = 50020, name = "Archer", attrid = 2004, energy = 500, modelname = "hero_archer", skill = { 1006, 1003, 1005, 1004, 1002 } },
             new MONSTER { tid = 50021, name = "Knight", attrid = 2003, energy = 500, modelname = "hero_knight", skill = { 1006, 1003, 1005, 1004, 1001 } },
             new MONSTER { tid = 50022, name = "Priest", attrid = 2010, energy = 500, modelname = "hero_priest", skill = { 1006, 1004, 1003, 1005, 1002 } },
             new MONSTER { tid = 50023, name = "Berserker", attrid = 2011, energy = 500, modelname = "hero_berserker", skill = { 1006, 1005, 1003, 1004, 1001 } },
+            new MONSTER { tid = 50024, name = "Archer", attrid = 2004, energy = 500, modelname = "hero_archer", skill = { 1006, 1002 } },
+            new MONSTER { tid = 50025, name = "Priest", attrid = 2010, energy = 500, modelname = "hero_priest", skill = { 1009, 1002 } },
+            new MONSTER { tid = 50026, name = "Paladin", attrid = 2012, energy = 500, modelname = "hero_paladin", skill = { 1006, 1001 } },
         } });
         Table("spellextra_c", new SPELLEXTRA_ARRAY { items = {
             Spell(1001, 2101, 2, 1f, 0.05f), Spell(1002, 2101, 2, 1f, 0.05f),
             Spell(1003, 2101, 5, 1.5f, 0.1f), Spell(1004, 4, 6, 2f, 0.1f),
             Spell(1005, 2102, 3, 0.8f, 0.05f), Spell(1006, 2102, 5, 3f, 0.2f),
-            Spell(1007, 2101, 2, 1f, 0.05f), Spell(1008, 2101, 2, 1f, 0.05f),
+            Spell(1007, 2101, 2, 1f, 0.05f), Spell(1008, 2101, 2, 1f, 0.05f), Spell(1009, 2102, 3, 3f, 0.2f),
         } });
 
         var levels = Enumerable.Range(1, 60);
@@ -147,16 +154,17 @@ static class Gen
         // Normal chapters: the tutorial 10004-10007, then 10101-10102; elite: 20101-20102; hidden 30101;
         // show battle 0, arena 10001, expedition 10002, mine 10003. Placement teamtype = fubentype
         // the missions look up: 1 for elite, 0 for the rest. The elite stages need level 1 (the map's
-        // elite tab opens at level 12; UIMap.setTargetInfo reaches them before).
+        // elite tab opens at level 12; UIMap.setTargetInfo reaches them before). The tutorial's dungeons
+        // drop no equipment: one a hero can wear brings the hall's equipment guide before its dungeon guide.
         Table("fuben_c", new FUBEN_ARRAY { items = {
             Fuben(0, "Prologue", "mon_show", 0, 0, new int[0], 0, 0),
             Fuben(10001, "Arena", "mon_pvp", 0, 0, new int[0], 0, 0),
             Fuben(10002, "Expedition", "mon_pvp", 0, 0, new int[0], 0, 0),
             Fuben(10003, "Mine", "mon_mine", 0, 0, new int[0], 0, 0),
-            Fuben(10004, "Forest Edge", "mon_noobs", 1, 0, new[] { 2, 101 }, -300, -40),
-            Fuben(10005, "Forest Path", "mon_noobs", 1, 0, new[] { 2, 101 }, -180, 40),
-            Fuben(10006, "Old Bridge", "mon_noobs", 1, 0, new[] { 2, 201 }, -60, -40),
-            Fuben(10007, "Goblin Camp", "mon_noobs", 1, 0, new[] { 2, 202 }, 60, 40),
+            Fuben(10004, "Forest Edge", "mon_10004", 1, 0, new[] { 2, 101 }, -300, -40),
+            Fuben(10005, "Forest Path", "mon_10005", 1, 0, new[] { 2, 101 }, -180, 40),
+            Fuben(10006, "Old Bridge", "mon_10006", 1, 0, new[] { 2, 101 }, -60, -40),
+            Fuben(10007, "Goblin Camp", "mon_10007", 1, 0, new[] { 2, 101 }, 60, 40),
             Fuben(10101, "Dark Woods", "mon_10101", 1, 3, new[] { 2, 101, 201, 203 }, 180, -40),
             Fuben(10102, "Ogre Den", "mon_10102", 2, 6, new[] { 2, 102, 204, 403 }, 300, 40),
             Fuben(20101, "Dark Woods (Elite)", "mon_20101", 1, 3, new[] { 2, 205, 404 }, -120, 0),
@@ -383,12 +391,23 @@ static class Gen
             new Mon(19, 50019, 10, -4, -12), new Mon(20, 50020, 10, -2, -12), new Mon(21, 50021, 10, 0, -10),
             new Mon(22, 50022, 10, 2, -12), new Mon(23, 50023, 10, 4, -12),
             new Mon(1, 101, 5, -3, 5), new Mon(2, 101, 5, 3, 5), new Mon(3, 102, 5, 0, 8), new Mon(4, 103, 6, 0, 12, true) }, way);
-        // Tutorial 10004-10007: ids 2, 3, 4 are the heroes; by guide level 0-3 NoobsGuide holds back
-        // id 0, ids 0-1, id 10, ids 8-10 until the guide shows them.
-        Placement("mon_noobs", 10004, 0, oneStart, new[] {
-            new Mon(2, 50021, 1, 0, -13), new Mon(3, 50020, 1, -2, -15), new Mon(4, 50022, 1, 2, -15),
-            new Mon(0, 101, 1, 0, 6), new Mon(1, 101, 1, -3, 6), new Mon(5, 102, 1, 3, 8),
-            new Mon(8, 101, 1, -3, 12), new Mon(10, 103, 1, 0, 14, true) }, way);
+        // Tutorial 10004-10007 (guide level 0-3): ids 2, 4, 3 are the heroes in the slots' order, the
+        // starting heroes Archer, Priest and Paladin (4, 10, 12). NoobsGuide holds back id 0, ids 0-1,
+        // ids 10-12, ids 8-10 until the guide shows them; from level 1 the guide goes on when the boss,
+        // the last of the first wave, dies (UIFight.onMonsterDead). In 10005 both waves outlast the
+        // guide's two ultimates and eight seconds of fight each (a Goblin Chief).
+        Mon[] team = { new Mon(2, 50024, 1, -2, -15), new Mon(4, 50025, 1, 2, -15), new Mon(3, 50026, 1, 0, -13) };
+        Placement("mon_10004", 10004, 0, oneStart, team.Concat(new[] {
+            new Mon(1, 101, 1, -3, 6), new Mon(5, 101, 1, 3, 6), new Mon(0, 101, 1, 0, 8) }).ToArray(), way);
+        Placement("mon_10005", 10005, 0, oneStart, team.Concat(new[] {
+            new Mon(5, 101, 1, -3, 6), new Mon(6, 101, 1, 3, 6), new Mon(7, 104, 1, 0, 12, true),
+            new Mon(0, 104, 1, -2, 8), new Mon(1, 101, 1, 2, 8) }).ToArray(), way);
+        Placement("mon_10006", 10006, 0, oneStart, team.Concat(new[] {
+            new Mon(5, 101, 1, -3, 6), new Mon(6, 102, 1, 3, 6), new Mon(7, 101, 1, 0, 12, true),
+            new Mon(10, 101, 1, -3, 8), new Mon(11, 101, 1, 3, 8), new Mon(12, 102, 1, 0, 10) }).ToArray(), way);
+        Placement("mon_10007", 10007, 0, oneStart, team.Concat(new[] {
+            new Mon(5, 101, 1, -3, 6), new Mon(6, 101, 1, 3, 6), new Mon(7, 102, 1, 0, 12, true),
+            new Mon(8, 101, 1, -3, 8), new Mon(9, 102, 1, 3, 8), new Mon(10, 101, 1, 0, 10) }).ToArray(), way);
         // Arena and expedition: start 0 own team, start 1 the opponent, in sight of each other (view
         // range 20) even one hero a side; the mine adds start 2, the cart.
         float[][] pvp = { new[] { 0f, 0f, -8f }, new[] { 180f, 0f, 8f } };

@@ -12,7 +12,7 @@ public class SpellsTests
         while (!File.Exists(Path.Combine(dir, "data/bins/Spells"))) dir = Path.GetDirectoryName(dir);
         XMLSpell spells = new XMLSpell();
         spells.Load(Path.Combine(dir, "data/bins/Spells"));
-        Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005, 1006, 1007, 1008 }, spells.skills.Keys.OrderBy(k => k));
+        Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005, 1006, 1007, 1008, 1009 }, spells.skills.Keys.OrderBy(k => k));
         Assert.Equal(0.5f, spells.skills[1003].casting);
     }
 }
