@@ -1,5 +1,5 @@
+using System.Linq;
 using mud;
-using UnityEngine;
 using Xunit;
 
 // A new player's first run: the show battle, the name window and the tutorial.
@@ -79,59 +79,107 @@ public class NewPlayerTests
         return System.Text.RegularExpressions.Regex.Matches(game.Do("show UIMessage"), text).Count;
     }
 
-    // A tap where the guide's hand points (UI units of a 640-high screen), as a phone gives it: a touch and the mouse.
-    void TapGuideHand(TouchPhase phase)
+    // Plays until the guide's hand shows the given step, reading the story's pages and the guide's texts on the way.
+    void Hand(sys_type guide, int step)
     {
-        float scale = Screen.height / 640f;
-        Vector3 p = UIGuide.instance.touch_sp.transform.localPosition;
-        Vector3 at = new Vector3(p.x * scale + Screen.width / 2f, (p.y + 320) * scale, 0);
-        Input.SetMousePosition(at);
-        Input.SetMouseButton(0, phase == TouchPhase.Began);
-        Input.SetTouches(new Touch(0, at, phase));
-        game.Host.Frame();
-    }
-
-    [Fact]
-    public void TheTutorialsFirstBattleRunsFromTheHallsGuideToItsEndAndRecordsItsStep()
-    {
-        BackToLogin();
-        game.NewPlayer("newbie03", "Newbie03");
-        // The hall's guide points at the portal; the first tutorial battle starts from the map. (A second
-        // account in one run keeps the first one's hasGotData, so the hall's checks run as on coming home.)
-        ui_info_manager.instance.allDataReady(true);
-        Assert.Equal(10004, ui_info_manager.instance.focusfubenid);
-        Assert.True(UIGuide.instance.arrow.activeSelf);
-        game.Do("call UIHall.button6Click");
-        UIMap.instance.OnSlotClick(0, 10004);
-        Assert.True(game.Until(() => MissionManager.Mission.missionType == MissionType.NOOBSGUIDE), "the tutorial battle");
-        // The player reads the story and each guide step and does what the guide's hand shows:
-        // tap hero 2's slot, then the point it moves to, then the hidden monster it releases.
-        bool shown = false;
         Assert.True(game.Until(() =>
         {
             if (UIMovie.instance.bkslot.bk.enabled)
                 game.Do("click UI Root/UIMovie/bkslot");
-            else if (UIGuide.instance.bkslot.bk.enabled)
+            else if (UIGuide.instance.bkslot.icon.enabled)
                 game.Do("click UI Root/UIGuide/bkslot");
-            else if (UIGuide.instance.touch_sp.enabled)
-            {
-                shown |= UIGuide.instance.sub_type == 1;
-                if (UIGuide.instance.sub_type == 0 && UIGuide.instance.touch_sp.transform.localPosition.y < -200)
-                    game.Do("call UIFight.slotClick 1 0");
-                else
-                {
-                    TapGuideHand(TouchPhase.Began);
-                    TapGuideHand(TouchPhase.Ended);
-                }
-            }
-            return CombatController.GameEnd;
-        }, 60), "the tutorial battle's end");
-        Assert.True(shown, "the hidden monster's step");
-        Assert.True(game.Until(() => ui_info_manager.instance.sys_openList.Contains((int)sys_type.noobs1)), "the step recorded");
-        Assert.True(game.Until(() => UIGameResult.instance.gameObject.activeInHierarchy || MissionManager.Mission.missionType == MissionType.HOME), "the result");
-        if (UIGameResult.instance.gameObject.activeInHierarchy)
-            game.Do("call UIGameResult.backClick");
-        Assert.True(game.Until(() => MissionManager.Mission.missionType == MissionType.HOME), "back home");
+            return UIGuide.instance.focus_type == guide && UIGuide.instance.sub_type == step && UIGuide.instance.touch_sp.enabled;
+        }, 60), guide + " step " + step);
+    }
+
+    // The battle fought to its result and back home; its guide is recorded by then.
+    void Won(sys_type guide)
+    {
+        Assert.True(game.Until(() => UIGameResult.instance.gameObject.activeInHierarchy, 120), "the result");
+        Assert.True(UIGameResult.instance.starList.Any(s => s.sp.gameObject.activeInHierarchy), "won");
+        Assert.Contains((int)guide, ui_info_manager.instance.sys_openList);
+        game.Do("call UIGameResult.backClick");
+    }
+
+    // The hall's guide to a finished achievement (the first win, three wins), to its prize.
+    void Achievement(sys_type guide)
+    {
+        Assert.True(game.Until(() => UIGuide.instance.focus_type == guide && UIGuide.instance.bkslot.icon.enabled), guide.ToString());
+        game.Do("click UI Root/UIGuide/bkslot");
+        Assert.True(game.Until(() => UIAchieve.instance.objList[0].buttonList[0].gameObject.activeInHierarchy), "the finished achievement");
+        game.Do("click UIAchieve.objList.0.buttonList.0");
+        Assert.True(game.Until(() => ui_info_manager.instance.sys_openList.Contains((int)guide)), guide + " recorded");
+        game.Do("call UIAchieve.activeOff");
+    }
+
+    // The portal (once the home has turned it to the front), the map and the dungeon where the map's guide points.
+    void FromTheMap(sys_type guide, int slot)
+    {
+        Assert.True(game.Until(() => MissionManager.Mission.missionType == MissionType.HOME && MissionManager.Mission.missionState == MissionState.UPDATE), "home");
+        game.Do("wait 1");
+        game.Do("tap Home/Home_CuanSongMen_001a");
+        Assert.True(UIMap.instance.gameObject.activeInHierarchy, "the map");
+        if (guide != sys_type.none)
+        {
+            Hand(guide, guide == sys_type.fuben ? 1 : 0);
+            Assert.Equal(UIMap.instance.objList[slot].transform.localPosition, UIGuide.instance.touch_sp.transform.localPosition);
+        }
+        game.Do("click UIMap.objList." + slot);
+    }
+
+    // The tutorial as a finger plays it, doing where the guide's hand shows: taps, drags of the heroes'
+    // portraits and a swipe over them; every guide step is recorded, the battles won by the starting heroes.
+    [Fact]
+    public void TheTutorialRunsThroughEveryGuideByTheHostsTapsDragsAndSwipes()
+    {
+        BackToLogin();
+        game.NewPlayer("newbie03", "Newbie03");
+        // (A second account in one run keeps the first one's hasGotData, so the hall's checks run as on coming home.)
+        ui_info_manager.instance.allDataReady(true);
+        FromTheMap(sys_type.none, 0);
+        Hand(sys_type.noobs1, 0);
+        game.Do("click UIFight.heroList.1");
+        game.Do("tap UIGuide.touch_sp");
+        Hand(sys_type.noobs1, 1);
+        game.Do("tap UIGuide.touch_sp");
+        Won(sys_type.noobs1);
+        Achievement(sys_type.chengjiu);
+
+        FromTheMap(sys_type.noobs2_start, 1);
+        Hand(sys_type.noobs2, 0);
+        game.Do("drag UIFight.heroList.0 UIGuide.touch_sp.TweenPosition.to");
+        Hand(sys_type.noobs2, 1);
+        game.Do("drag UIFight.heroList.1 UIGuide.touch_sp.TweenPosition.to");
+        Hand(sys_type.noobs2, 2);
+        game.Do("drag UIFight.heroList.1 UIGuide.touch_sp.TweenPosition.to 1");
+        Hand(sys_type.noobs2, 3);
+        game.Do("drag UIFight.heroList.1 UIGuide.touch_sp.TweenPosition.to 1");
+        Won(sys_type.noobs2);
+
+        FromTheMap(sys_type.noobs3_start, 2);
+        Hand(sys_type.noobs3, 0);
+        game.Do("tap UIGuide.touch_sp");
+        Hand(sys_type.noobs3, 1);
+        game.Do("click UIFight.jihuo_button");
+        Won(sys_type.noobs3);
+        Achievement(sys_type.chengjiu2);
+
+        FromTheMap(sys_type.noobs4_start, 3);
+        Hand(sys_type.noobs4, 0);
+        game.Do("swipe UIGuide.touch_sp.TweenPosition.from UIGuide.touch_sp.TweenPosition.to");
+        Won(sys_type.noobs4);
+
+        // The hall's dungeon guide: the first dungeon after the tutorial, its team and its start.
+        FromTheMap(sys_type.fuben, 0);
+        Assert.Equal(10101, UIMap.instance.objList[0].dataID);
+        Hand(sys_type.fuben, 2);
+        game.Do("click UITeam.total_teamList.0");   // the first tap opens the team's panel
+        for (int i = 0; UIGuide.instance.sub_type == 2; i++)
+            game.Do("click UITeam.total_teamList." + i);
+        Hand(sys_type.fuben, 3);
+        game.Do("call UITeam.button1Click");
+        Won(sys_type.fuben);
+        Assert.Equal(new[] { 24, 16, 31, 25, 32, 26, 17, 33, 27, 2 }, ui_info_manager.instance.sys_openList);
         BackAsPlayer01();
     }
 }
