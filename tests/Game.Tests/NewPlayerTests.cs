@@ -173,7 +173,7 @@ public class NewPlayerTests
         FromTheMap(sys_type.fuben, 0);
         Assert.Equal(10101, UIMap.instance.objList[0].dataID);
         Hand(sys_type.fuben, 2);
-        game.Do("click UITeam.total_teamList.0");   // the first tap opens the team's panel
+        game.Do("wait 1");   // the team's panel opens by itself
         for (int i = 0; UIGuide.instance.sub_type == 2; i++)
             game.Do("click UITeam.total_teamList." + i);
         Hand(sys_type.fuben, 3);
