@@ -28,7 +28,7 @@ public class LoginTests
         game.Do("type UILogin.UIInputPassword secretplayer01");
         game.Do("call UILogin.loginBtnOnClick");
 
-        Assert.True(game.Until(() => game.InHall), "the hall");
+        Assert.True(game.Until(() => game.InHall && !UILogin.instance.gameObject.activeInHierarchy), "the hall");
         string hall = game.Do("show UImain");
         Assert.Contains("namelabel: Hero01", hall);
         Assert.Contains("mylevel: 1", hall);
@@ -49,7 +49,7 @@ public class LoginTests
         game.Do("type UILogin.UIInputUserName player01");
         game.Do("type UILogin.UIInputPassword secretplayer01");
         game.Do("call UILogin.loginBtnOnClick");
-        Assert.True(game.Until(() => game.InHall), "the hall");
+        Assert.True(game.Until(() => game.InHall && !UILogin.instance.gameObject.activeInHierarchy), "the hall");
         Assert.Equal(9, GameInfo.serverid);
     }
 
