@@ -195,9 +195,16 @@ namespace Player
             return f != null && f.FieldType == t && t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly) != null;
         }
 
+        // A frame steps the clocks by the wall time since the last one, as Unity's deltaTime, at most
+        // Unity's maximumDeltaTime (1/3 s), so the client's clock keeps up with the server's however
+        // slowly the frames run.
+        DateTime lastFrame = DateTime.UtcNow;
+
         public void Frame()
         {
-            EngineHost.Frame(FrameTime);
+            DateTime now = DateTime.UtcNow;
+            EngineHost.Frame(Math.Min((float)(now - lastFrame).TotalSeconds, 1f / 3f));
+            lastFrame = now;
         }
 
         // Runs frames at game speed (one frame per FrameTime of real time) for the given seconds.
@@ -319,6 +326,7 @@ namespace Player
                 Input.SetMouseButton(0, phase != TouchPhase.Ended);
                 Input.SetTouches(new Touch(0, p, phase));
                 Frame();
+                Thread.Sleep((int)(FrameTime * 1000)); // a finger's input takes its time on the wall clock
                 if (go != null && phase == TouchPhase.Moved)
                     UICamera.Drag(go, p - last);
                 last = p;

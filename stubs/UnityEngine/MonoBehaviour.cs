@@ -341,14 +341,14 @@ namespace UnityEngine
 
     public static class Time
     {
-        static readonly Stopwatch started = Stopwatch.StartNew(); // wall clock, read from any thread
+        static long micros; // host clock, read from any thread
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float deltaTime { get; private set; } = 1f / 30f;
         public static float unscaledDeltaTime { get; private set; } = 1f / 30f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup { get { return (float)started.Elapsed.TotalSeconds; } }
+        public static float realtimeSinceStartup { get { return Interlocked.Read(ref micros) / 1e6f; } }
 
         internal static void Advance(float dt)
         {
@@ -357,6 +357,7 @@ namespace UnityEngine
             deltaTime = dt * timeScale;
             time += deltaTime;
             unscaledTime += dt;
+            Interlocked.Add(ref micros, (long)Math.Round(dt * 1e6));
         }
     }
 

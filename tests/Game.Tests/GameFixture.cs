@@ -32,8 +32,7 @@ public class GameFixture : IDisposable
         return Host.Do(command);
     }
 
-    // The frames run ahead of the wall clock, but the fights' timers run on it.
-    public bool Until(Func<bool> done, float timeout = 120f)
+    public bool Until(Func<bool> done, float timeout = 30f)
     {
         return Host.RunUntil(done, timeout);
     }

@@ -159,7 +159,7 @@ public class PvpTests : IDisposable
     {
         Occupy();
         int gold = ui_info_manager.instance.getItemNum(2);
-        game.Host.Wait(5f); // the mine's hour (GAME_MINE_HOUR, 2 s in the tests) passes on the client's clock (whole seconds from the login's server time)
+        game.Host.Wait(2.5f); // the mine's hour (GAME_MINE_HOUR, 2 s in the tests) passes
         game.Do("call UIMine.my_mineList.0.OnClick");
         Assert.True(game.Until(() => ui_info_manager.instance.getItemNum(2) == gold + 100), "100 gold an hour for a level 1 hero");
         Close("UIMine");

@@ -218,7 +218,7 @@ public class ScreensTests : IDisposable
             Tap(UITeam.instance.total_teamList[0]);
             game.Do("call UITeam.button1Click");
             Assert.True(game.Until(() => UImain.instance.vit == vit - 5), "the quest's stamina");
-            game.Host.Wait(8); // the 5-second errand, on the client's clock (whole seconds from the login's server time)
+            game.Host.Wait(6);
             Assert.Equal("领取", UIPub.instance.button0.mlabel.text);
             int coins = Count(2);
             game.Do("call UIPub.button0Click");
