@@ -195,15 +195,16 @@ namespace Player
             return f != null && f.FieldType == t && t.GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly) != null;
         }
 
-        // A frame steps the clocks by the wall time since the last one, as Unity's deltaTime, at most
-        // Unity's maximumDeltaTime (1/3 s), so the client's clock keeps up with the server's however
-        // slowly the frames run.
+        // A frame steps the game's clock by the wall time since the last one, at most Unity's
+        // maximumDeltaTime (1/3 s), and realtimeSinceStartup by all of it, as in Unity, so the client's
+        // clock keeps up with the server's however slowly the frames run.
         DateTime lastFrame = DateTime.UtcNow;
 
         public void Frame()
         {
             DateTime now = DateTime.UtcNow;
-            EngineHost.Frame(Math.Min((float)(now - lastFrame).TotalSeconds, 1f / 3f));
+            float real = (float)(now - lastFrame).TotalSeconds;
+            EngineHost.Frame(Math.Min(real, 1f / 3f), real);
             lastFrame = now;
         }
 
@@ -221,7 +222,9 @@ namespace Player
         // Runs frames until done holds or timeout real seconds pass.
         public bool RunUntil(Func<bool> done, float timeout = 20f)
         {
-            return EngineHost.RunUntil(done, timeout, FrameTime);
+            bool reached = EngineHost.RunUntil(done, timeout, FrameTime);
+            lastFrame = DateTime.UtcNow; // its frames stepped the clocks already
+            return reached;
         }
 
         // One command a line: call T.method [args], type T.field text, set T.field value, key name

@@ -177,11 +177,12 @@ namespace UnityEngine
             Console.Error.WriteLine("[engine] script exception: " + e);
         }
 
-        /// <summary>Advances the clock by deltaTime (scaled by Time.timeScale) and runs one frame.</summary>
-        public static void Frame(float deltaTime)
+        /// <summary>Advances the clock by deltaTime (scaled by Time.timeScale) and runs one frame;
+        /// realtimeSinceStartup advances by realTime where the host gives the wall time that passed.</summary>
+        public static void Frame(float deltaTime, float realTime = -1f)
         {
             Input.BeginFrame();
-            Time.Advance(deltaTime);
+            Time.Advance(deltaTime, realTime < 0f ? deltaTime : realTime);
             for (int pass = 0; pass < 8; pass++)
             {
                 bool any = false;
@@ -350,14 +351,14 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return Interlocked.Read(ref micros) / 1e6f; } }
 
-        internal static void Advance(float dt)
+        internal static void Advance(float dt, float real)
         {
             frameCount++;
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
             unscaledTime += dt;
-            Interlocked.Add(ref micros, (long)Math.Round(dt * 1e6));
+            Interlocked.Add(ref micros, (long)Math.Round(real * 1e6));
         }
     }
 
