@@ -328,8 +328,7 @@ namespace Player
                 Input.SetMousePosition(p);
                 Input.SetMouseButton(0, phase != TouchPhase.Ended);
                 Input.SetTouches(new Touch(0, p, phase));
-                Frame();
-                Thread.Sleep((int)(FrameTime * 1000)); // a finger's input takes its time on the wall clock
+                Wait(FrameTime); // a frame a step, a finger's input taking its time on the wall clock
                 if (go != null && phase == TouchPhase.Moved)
                     UICamera.Drag(go, p - last);
                 last = p;

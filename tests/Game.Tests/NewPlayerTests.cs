@@ -43,8 +43,8 @@ public class NewPlayerTests
         BackToLogin();
         game.Register("newbie01");
         Assert.Equal(MissionType.BATTLESHOW, MissionManager.Mission.missionType);
-        // The fight ends by itself, by the fight and not by its time limit, on the fight's real-time clock
-        // (the stories the boss's approach and its ultimate bring up are read on the way).
+        // The fight ends by itself, by the fight and not by its time limit (the stories the boss's
+        // approach and its ultimate bring up are read on the way).
         Assert.True(UntilReading(() => CombatController.GameEnd, 150), "the fight's end");
         Assert.True(UntilReading(() => UIHall.instance.createWindow.activeInHierarchy, 30), "the name window after the fight");
         Assert.Equal(MissionType.HOME, MissionManager.Mission.missionType);
