@@ -188,18 +188,19 @@ static class Gen
             new STORY { id = 0, text = "The goblins are at the gates!@Heroes, drive them back.", modelname = "hero_knight" },
             new STORY { id = 10004, text = "Welcome, @p.@Goblins roam the forest edge. Clear them out.", modelname = "hero_priest" },
         } });
-        // The tutorial battles' guides have the steps UIFight shows (noobs1 2, noobs2 4, noobs3 2, noobs4 1):
+        // The tutorial battles' guides have the steps UIFight shows (noobs1 2, noobs2 4, noobs3 2, noobs4 1),
+        // the hall's guides the steps their screens' finishSub calls reach before the closing endGuide:
         // a guide ends for good, and is sent as done, only from its last step.
         var guides = new GUIDE_ARRAY();
         foreach (var g in new (sys_type id, string name, int steps)[] {
-            (sys_type.altar, "Altar", 5), (sys_type.fuben, "Dungeons", 5), (sys_type.name, "Name", 1), (sys_type.equip, "Equipment", 6),
+            (sys_type.altar, "Altar", 4), (sys_type.fuben, "Dungeons", 5), (sys_type.name, "Name", 1), (sys_type.equip, "Equipment", 5),
             (sys_type.stage, "Rank up", 2), (sys_type.lvlstar, "Star up", 2), (sys_type.lvlskill, "Skills", 5), (sys_type.arena, "Arena", 5),
-            (sys_type.elitefuben, "Elite dungeons", 3), (sys_type.pub, "Tavern", 3), (sys_type.summon, "Summon", 4),
-            (sys_type.expedition, "Expedition", 4), (sys_type.fuwen, "Runes", 5), (sys_type.lvlupfuwen, "Rune level", 5),
+            (sys_type.elitefuben, "Elite dungeons", 3), (sys_type.pub, "Tavern", 4), (sys_type.summon, "Summon", 3),
+            (sys_type.expedition, "Expedition", 3), (sys_type.fuwen, "Runes", 5), (sys_type.lvlupfuwen, "Rune level", 5),
             (sys_type.mine, "Mine", 1), (sys_type.chengjiu, "Achievements", 2), (sys_type.chengjiu2, "Achievements", 2),
-            (sys_type.fight, "Fight", 7), (sys_type.herofight, "Team", 3), (sys_type.noobs1, "Battle", 2), (sys_type.noobs2, "Battle", 4),
-            (sys_type.noobs3, "Battle", 2), (sys_type.noobs4, "Battle", 1), (sys_type.chengjiu3, "Achievements", 3),
-            (sys_type.summon1, "Summon", 4), (sys_type.noobs2_start, "Next dungeon", 1), (sys_type.noobs3_start, "Next dungeon", 1),
+            (sys_type.fight, "Fight", 7), (sys_type.herofight, "Team", 2), (sys_type.noobs1, "Battle", 2), (sys_type.noobs2, "Battle", 4),
+            (sys_type.noobs3, "Battle", 2), (sys_type.noobs4, "Battle", 1), (sys_type.chengjiu3, "Achievements", 2),
+            (sys_type.summon1, "Summon", 3), (sys_type.noobs2_start, "Next dungeon", 1), (sys_type.noobs3_start, "Next dungeon", 1),
             (sys_type.noobs4_start, "Next dungeon", 1) })
             for (int s = 0; s < g.steps; s++)
                 guides.items.Add(new GUIDE { id = (int)g.id, text = g.name + ": step " + (s + 1) + ".", modelname = "hero_priest" });

@@ -99,6 +99,8 @@ public class HeroTests
 
         UICamera.Click(UIHeros.instance.slotList.First(s => (int)s.dataID == 5).gameObject);
         Assert.True(game.Until(() => UIHeroOp.instance.gameObject.activeInHierarchy), "the Mage's page");
+        // the summon guide the stones began ends for good when the roster closes on its last step
+        Assert.True(game.Until(() => ui_info_manager.instance.sys_openList.Contains((int)sys_type.summon)), "the summon guide recorded");
         string page = game.Do("show UIHeroOp");
         Assert.Contains("infoslot/label: [ffffff]Mage[-]", page);
         Assert.Contains("最大血量:350", page);
