@@ -78,7 +78,7 @@ static class Gen
             new MODEL { id = 3, radius = 1f, damageradius = 1.2f, height = 1.5f },
         } });
         // Placement units: 50019-50023 are the heroes of the new-player show battle, 50024-50026 the
-        // tutorial's, the starting heroes as a new role has them (the ultimate and the normal attack).
+        // tutorial's, its team as the altar guide gives it (the ultimate and the normal attack).
         Table("monster_c", new MONSTER_ARRAY { items = {
             new MONSTER { tid = 101, name = "Goblin", attrid = 3101, energy = 300, modelname = "monster_goblin", skill = { 1007 } },
             new MONSTER { tid = 102, name = "Goblin Archer", attrid = 3102, energy = 300, modelname = "monster_goblin_archer", skill = { 1008 } },
@@ -400,7 +400,7 @@ static class Gen
             new Mon(22, 50022, 10, 2, -12), new Mon(23, 50023, 10, 4, -12),
             new Mon(1, 101, 5, -3, 5), new Mon(2, 101, 5, 3, 5), new Mon(3, 102, 5, 0, 8), new Mon(4, 105, 6, 0, 12, true, group: 1) }, way);
         // Tutorial 10004-10007 (guide level 0-3): ids 2, 4, 3 are the heroes in the slots' order, the
-        // starting heroes Archer, Priest and Paladin (4, 10, 12). NoobsGuide holds back id 0, ids 0-1,
+        // tutorial's team Archer, Priest and Paladin (4, 10, 12). NoobsGuide holds back id 0, ids 0-1,
         // ids 10-12, ids 8-10 until the guide shows them; from level 1 the guide goes on when the boss,
         // the last of the first wave, dies (UIFight.onMonsterDead). In 10005 both waves outlast the
         // guide's two ultimates and eight seconds of fight each (a Goblin Chief).

@@ -120,14 +120,16 @@ namespace GameServer
             }
             else if (!Take(s, r, new[] { cur, q.oType == 0 ? price : price * cfg.C("box_discount", 0, 90) / 10 })) return Fail<buyboxinforesp>(ELack);
             buyboxinforesp resp = new buyboxinforesp { type = q.type };
-            var pool = cfg.Heroes.Values.OrderBy(h => h.tid).ToList();
             for (int n = q.oType == 0 ? 1 : 10; n > 0; n--)
             {
+                // a role with fewer than three heroes (the altar guide's draws) draws among the tutorial's team it lacks, and gets one
+                bool few = r.Heroes.Count < 3;
+                var pool = cfg.Heroes.Values.Where(h => !few || TutorialTeam.Contains(h.tid) && !r.Heroes.ContainsKey(h.tid)).OrderBy(h => h.tid).ToList();
                 int w = rnd.Next(Math.Max(1, pool.Sum(h => Math.Max(1, h.Probability))));
                 veldarex.HERO c = pool.FirstOrDefault(h => (w -= Math.Max(1, h.Probability)) < 0);
                 if (c == null)
                     resp.iteminfo.AddRange(Give(s, r, new[] { new[] { 2, 1000 } }));
-                else if (!r.Heroes.ContainsKey(c.tid) && rnd.Next(5) == 0)
+                else if (!r.Heroes.ContainsKey(c.tid) && (few || rnd.Next(5) == 0))
                     resp.hinfo.Add(HeroInfo(r.Heroes[c.tid] = NewHero(c.tid, c.star)));
                 else
                     resp.iteminfo.AddRange(Give(s, r, new[] { new[] { c.soul, q.type == 1 ? 5 : 1 } }));

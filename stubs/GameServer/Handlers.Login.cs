@@ -49,6 +49,9 @@ namespace GameServer
             return new reconnectgameresp();
         }
 
+        // The tutorial's battles field 4, 10 and 12 (UIMap's guide team), each read from the role's heroes (UIFight.initHeros).
+        static readonly int[] TutorialTeam = { 4, 10, 12 };
+
         createroleresp CreateRole(Session s, Role _, createrolereq q)
         {
             Account a = s.Acc;
@@ -56,8 +59,9 @@ namespace GameServer
             if (a.Role != null) return Fail<createroleresp>(EBad);
             if (string.IsNullOrEmpty(q.name) || Roles.Any(x => x.Name == q.name)) return Fail<createroleresp>(ENameTaken);
             Role r = a.Role = new Role { Id = store.NextRoleId++, Name = q.name };
-            // the start: the three heroes the tutorial battles field (4, 10, 12), diamonds (1), coins (2), exp potions (101), sweep tickets (50), full energy
-            foreach (int t in new[] { 4, 10, 12 }) r.Heroes[t] = NewHero(t, cfg.Heroes[t].star);
+            // the start: the first of the tutorial's team, the Archer (the altar guide's two draws bring the
+            // others, BuyBox), diamonds (1), coins (2), exp potions (101), sweep tickets (50), full energy
+            r.Heroes[TutorialTeam[0]] = NewHero(TutorialTeam[0], cfg.Heroes[TutorialTeam[0]].star);
             r.Items = new Dictionary<int, int> { { 1, 500 }, { 2, 20000 }, { 101, 10 }, { 50, 5 } };
             for (int t = 0; t < 3; t++) r.Energy[t] = new Energy { Count = EnergyMax(r, t), Stamp = Now };
             r.ArenaRank = r.ArenaBest = Math.Max(1000, Roles.Max(x => x.ArenaRank)) + 1;

@@ -42,7 +42,8 @@ public class GameFixture : IDisposable
         get { return UImain.instance.gameObject.activeInHierarchy && ui_info_manager.instance.datareadyFlg; }
     }
 
-    // A new account from the login screen to the hall: ends the show battle early, names the role.
+    // A new account from the login screen to the hall: ends the show battle early, names the role and
+    // walks the altar guide.
     public void NewPlayer(string account, string name)
     {
         Register(account);
@@ -59,7 +60,29 @@ public class GameFixture : IDisposable
         Assert.True(Until(() => UIHall.instance.createWindow.activeInHierarchy), "the name window");
         Do("type UIHall.nameput " + name);
         Do("call UIHall.createClick");
-        Assert.True(Until(() => InHall && UImain.instance.namelabel.text == name), "the hall");
+        Assert.True(Until(() => InHall && UImain.instance.namelabel.text == name && ui_info_manager.instance.hero_InfoList.Count == 1), "the hall");
+        // The altar guide the role's one hero opens (a second account in one run keeps the first one's
+        // hasGotData, so the hall's checks run as on coming home); the map waits for three heroes.
+        if (UIGuide.instance.focus_type != sys_type.altar)
+            ui_info_manager.instance.allDataReady(true);
+        Do("call UIHall.button6Click");
+        Assert.Contains(ui_info_manager.instance.stringList[26], Do("show UIMessage"));
+        Assert.True(Until(() => UIAltar.instance.showindow.activeInHierarchy && UIAltar.instance.confirmbutton.gameObject.activeSelf), "the first hero at the altar");
+        Do("call UIAltar.backClick");
+        // A free draw from each chest at the guide's step that points the hand at it, each a hero of the
+        // tutorial's team.
+        for (int chest = 0; chest < 2; chest++)
+        {
+            Assert.Equal(chest + 1, UIGuide.instance.sub_type);
+            Do("call UIAltar.button" + chest + "Click");
+            Do("call UIAltar.window0_button0Click");
+            Assert.True(Until(() => ui_info_manager.instance.hero_InfoList.Count == chest + 2 && UIAltar.instance.confirmbutton.gameObject.activeSelf), "the drawn hero");
+            Do("call UIAltar.backClick");
+            Do("call UIAltar.hero_button0Click");
+        }
+        Do("call UIAltar.activeOff");
+        Assert.True(Until(() => ui_info_manager.instance.sys_openList.Contains((int)sys_type.altar)), "the altar guide recorded");
+        Assert.True(UIHall.instance.topbutton.gameObject.activeSelf);
     }
 
     // A new account from the login screen into the show battle, its story clicked through.

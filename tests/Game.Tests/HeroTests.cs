@@ -277,10 +277,12 @@ public class HeroTests
         int heroes = ui_info_manager.instance.hero_InfoList.Count;
         game.Do("call UIHall.button4Click");
         UIAltar altar = UIAltar.instance;
-        Assert.True(game.Until(() => altar.slotList.Count(s => s.label.text == ui_info_manager.instance.stringList[35]) == 2), "a free draw on each chest");
+        // the altar guide took a free draw of each chest; the coin chest counts down to its next, so this one is paid
+        Assert.True(game.Until(() => altar.slotList[0].num.text.EndsWith(ui_info_manager.instance.stringList[30])), "the coin chest's countdown");
+        int coins = Count(2);
         game.Do("call UIAltar.button0Click");
         game.Do("call UIAltar.window0_button0Click");
-        Assert.True(game.Until(() => altar.herowindow.activeSelf && altar.objList[0].gameObject.activeSelf), "one draw");
+        Assert.True(game.Until(() => altar.herowindow.activeSelf && altar.objList[0].gameObject.activeSelf && Count(2) == coins - 10000), "one draw");
         Assert.Equal("10000", altar.rebuylabel.text);
         game.Do("call UIAltar.hero_button0Click");
 

@@ -130,14 +130,14 @@ public class NewPlayerTests
     }
 
     // The tutorial as a finger plays it, doing where the guide's hand shows: taps, drags of the heroes'
-    // portraits and a swipe over them; every guide step is recorded, the battles won by the starting heroes.
+    // portraits and a swipe over them; every guide step is recorded, the battles won by the heroes the
+    // altar guide (NewPlayer) brought.
     [Fact]
     public void TheTutorialRunsThroughEveryGuideByTheHostsTapsDragsAndSwipes()
     {
         BackToLogin();
         game.NewPlayer("newbie03", "Newbie03");
-        // (A second account in one run keeps the first one's hasGotData, so the hall's checks run as on coming home.)
-        ui_info_manager.instance.allDataReady(true);
+        Assert.Equal(new[] { 4, 10, 12 }, ui_info_manager.instance.hero_InfoList.Keys.OrderBy(t => t));
         FromTheMap(sys_type.none, 0);
         Hand(sys_type.noobs1, 0);
         game.Do("click UIFight.heroList.1");
@@ -181,7 +181,7 @@ public class NewPlayerTests
         Hand(sys_type.fuben, 3);
         game.Do("call UITeam.button1Click");
         Won(sys_type.fuben);
-        Assert.Equal(new[] { 24, 16, 31, 25, 32, 26, 17, 33, 27, 2 }, ui_info_manager.instance.sys_openList);
+        Assert.Equal(new[] { 1, 24, 16, 31, 25, 32, 26, 17, 33, 27, 2 }, ui_info_manager.instance.sys_openList);
         BackAsPlayer01();
     }
 }
