@@ -328,7 +328,8 @@ namespace Player
                 Input.SetMousePosition(p);
                 Input.SetMouseButton(0, phase != TouchPhase.Ended);
                 Input.SetTouches(new Touch(0, p, phase));
-                Wait(FrameTime); // a frame a step, a finger's input taking its time on the wall clock
+                Frame(); // one frame a step (the touch lasts that frame), a finger's input taking its time on the wall clock
+                Thread.Sleep((int)(FrameTime * 1000));
                 if (go != null && phase == TouchPhase.Moved)
                     UICamera.Drag(go, p - last);
                 last = p;
