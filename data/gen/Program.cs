@@ -403,7 +403,8 @@ static class Gen
         // tutorial's team Archer, Priest and Paladin (4, 10, 12). NoobsGuide holds back id 0, ids 0-1,
         // ids 10-12, ids 8-10 until the guide shows them; from level 1 the guide goes on when the boss,
         // the last of the first wave, dies (UIFight.onMonsterDead). In 10005 both waves outlast the
-        // guide's two ultimates and eight seconds of fight each (a Goblin Chief).
+        // guide's two ultimates and eight seconds of fight each (a Goblin Chief); in 10006 the Chief
+        // outlasts the goblin and the archer before it.
         Mon[] team = { new Mon(2, 50024, 1, -2, -15), new Mon(4, 50025, 1, 2, -15), new Mon(3, 50026, 1, 0, -13) };
         Placement("mon_10004", 10004, 0, oneStart, team.Concat(new[] {
             new Mon(1, 101, 1, -3, 6), new Mon(5, 101, 1, 3, 6), new Mon(0, 101, 1, 0, 8) }).ToArray(), way);
@@ -411,7 +412,7 @@ static class Gen
             new Mon(5, 101, 1, -3, 6), new Mon(6, 101, 1, 3, 6), new Mon(7, 104, 1, 0, 12, true),
             new Mon(0, 104, 1, -2, 8), new Mon(1, 101, 1, 2, 8) }).ToArray(), way);
         Placement("mon_10006", 10006, 0, oneStart, team.Concat(new[] {
-            new Mon(5, 101, 1, -3, 6), new Mon(6, 102, 1, 3, 6), new Mon(7, 101, 1, 0, 12, true),
+            new Mon(5, 101, 1, -3, 6), new Mon(6, 102, 1, 3, 6), new Mon(7, 104, 1, 0, 12, true),
             new Mon(10, 101, 1, -3, 8), new Mon(11, 101, 1, 3, 8), new Mon(12, 102, 1, 0, 10) }).ToArray(), way);
         Placement("mon_10007", 10007, 0, oneStart, team.Concat(new[] {
             new Mon(5, 101, 1, -3, 6), new Mon(6, 101, 1, 3, 6), new Mon(7, 102, 1, 0, 12, true),
