@@ -219,7 +219,7 @@ public class AssetBundlesVersion : MonoBehaviour
             yield break;
         }
 
-        FileStream fs = new FileStream(PathBuilder.PersistentDataPathVersion(PathBuilder.AssetbundlesUpdates), FileMode.Create);
+        FileStream fs = new FileStream(PathBuilder.PersistentDataPathVersion(PathBuilder.AssetbundlesUpdates), FileMode.OpenOrCreate);
         if (fs == null)
         {
             yield break;

@@ -224,7 +224,7 @@ public class BinVersion : MonoBehaviour
             yield break;
         }
 
-        FileStream fs = new FileStream(PathBuilder.PersistentDataPathVersion(PathBuilder.BinUpdates), FileMode.Create);
+        FileStream fs = new FileStream(PathBuilder.PersistentDataPathVersion(PathBuilder.BinUpdates), FileMode.OpenOrCreate);
         if (fs == null)
         {
             yield break;
