@@ -11,8 +11,8 @@ public class BevNodeLoop : BevNode
     public BevNodeLoop(BevNode _o_ParentNode, BevNodePrecondition _o_NodePrecondition = null,
 		int _i_LoopCnt = -1) : base(_o_ParentNode, _o_NodePrecondition)
 	{
-		// Always starts as infinite; mi_LoopCount is public and can be set afterwards.
-		mi_LoopCount = kInfiniteLoop;
+		// Starts with the given count; mi_LoopCount is public and can be set afterwards.
+		mi_LoopCount = _i_LoopCnt;
 		mi_CurrentCount = 0;
 	}
 
@@ -65,7 +65,7 @@ public class BevNodeLoop : BevNode
 				{
 					mi_CurrentCount++;
 
-					if(mi_CurrentCount == mi_LoopCount)
+					if(mi_CurrentCount != mi_LoopCount)
 					{
 						e_ChildStatus = BevRunningStatus.k_BRS_Executing;
 					}
