@@ -330,6 +330,7 @@ public class DebugTool : MonoBehaviour {
             {
                 GameObject go = (GameObject)Instantiate(www.assetBundle.mainAsset);
                 GameObject go1 = (GameObject)Instantiate(go);
+                www.assetBundle.Unload(false);
 
                 Resources.UnloadUnusedAssets();
             }
@@ -337,6 +338,8 @@ public class DebugTool : MonoBehaviour {
             {
                 log(string.Format("Error {0}", www.error));
             }
+
+            www.Dispose();
 
             yield return new WaitForSeconds(0.5f);
 

@@ -70,6 +70,7 @@ namespace UnityEngine
                 return bundle ?? (bundle = new AssetBundle(Path.GetFileNameWithoutExtension(requestUrl.Split('?')[0])));
             }
         }
+        public void Dispose() { data = new byte[0]; bundle = null; }
     }
 
     public sealed class AssetBundle : Object
