@@ -59,6 +59,8 @@ public class FiveGameMain : MonoBehaviour
 		else
 		{
 			Debuger.Log(string.Format("Authentication Error! ip={0} error={1}", ip, www.error));
+			UIConnect.instance.setActive(false, false);
+			UIMessage.instance.setText(www.error);
 		}
 	}
 
@@ -84,6 +86,8 @@ public class FiveGameMain : MonoBehaviour
 		else
 		{
 			Debuger.Log(string.Format("Registration Error! ip={0} error={1}", ip, www.error));
+			UIConnect.instance.setActive(false, false);
+			UIMessage.instance.setText(www.error);
 		}
 	}
 	
