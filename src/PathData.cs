@@ -124,8 +124,8 @@ public class PathData
                         
                         // Positions are flattened to the x/z plane; height is stored separately.
                         cp.threePos.Add(new BallNode(new Vector2(go.transform.position.x, go.transform.position.z), pn.id,go.transform.position.y));
-                        cp.threePos.Add(new BallNode(new Vector2(nd.transform.position.x, nd.transform.position.z), pn2.id, go.transform.position.y));
-                        cp.threePos.Add(new BallNode(new Vector2(nd2.transform.position.x, nd2.transform.position.z), pn3.id, go.transform.position.y));
+                        cp.threePos.Add(new BallNode(new Vector2(nd.transform.position.x, nd.transform.position.z), pn2.id, nd.transform.position.y));
+                        cp.threePos.Add(new BallNode(new Vector2(nd2.transform.position.x, nd2.transform.position.z), pn3.id, nd2.transform.position.y));
 
                         // A triangle's id always equals its index in _triangleList, so
                         // TriangleNode.tid also works as a list index.
