@@ -1082,8 +1082,8 @@ public class PathFind
         }
         //计算交点坐标
         float t = area_cda / (area_abd - area_abc);
-        D.x = D.x + (1 - t) * C.x;
-        D.y = D.y + (1 - t) * C.y;
+        D.x = C.x + t * (D.x - C.x);
+        D.y = C.y + t * (D.y - C.y);
         return true;
     }
 
@@ -1100,7 +1100,7 @@ public class PathFind
         // The mesh lies in the XZ plane; y is dropped and written back as 0 in the results.
         Vector2 fpos = new Vector2(start.x, start.z);
         Vector2 tpos = new Vector2(end.x, end.z);
-        Vector2 dir = tpos - fpos;
+        Vector2 dir = (tpos - fpos).normalized;
         float dis = Vector2.Distance(fpos, tpos);
         int fnum = getTriangleNum(fpos);
         int tnum = getTriangleNum(tpos);
@@ -1123,9 +1123,8 @@ public class PathFind
         {
             find(fpos, fnum, tpos, tnum);
             List<TrianglePathNode> tempList = getPath();
-            // getPath never returns null, so any successful lookup returns true even when the path
-            // is empty.
-            if (tempList != null)
+            // An empty path means the search found no route, which counts as failure.
+            if (tempList != null && tempList.Count > 0)
             {
                 int count = tempList.Count;
                 for (int i = 0; i < count; i++)
