@@ -176,7 +176,7 @@ public class PrefabPool
     internal void Preload()
     {
 
-        if (preload || transform == null)
+        if (!preload || transform == null)
             return;
  
 
@@ -215,6 +215,7 @@ public class PrefabPool
         // With 10 copies over 3 frames, frames get 3, 3 and 4.
         int remainder = amount % preloadframes;
         int perframe = amount / preloadframes;
+        List<Transform> preloaded = new List<Transform>();
         for (int i = 0; i < preloadframes; i++)
         {
             int thisframe = perframe;
@@ -224,7 +225,7 @@ public class PrefabPool
             {
                 Transform t = Spawn();
                 if (t != null)
-                    Despawn(t, spawnpool.reparent);
+                    preloaded.Add(t);
                 // Yields after each copy, so one copy is made per frame regardless of the frame
                 // split.
                 yield return null;
@@ -232,6 +233,8 @@ public class PrefabPool
             if (totalcount > preloadamount)
                 break;
         }
+        foreach (Transform p in preloaded)
+            Despawn(p, spawnpool.reparent);
     }
 
     public bool Contains(Transform transform)
