@@ -26,6 +26,7 @@ public class UICutscene : MonoBehaviour {
 	}
 
 	public void end(){
+		text_num = 5;
 		dialog.mLabel.text = string.Empty;
 		top_tp.PlayForward();
 		bottom_tp.PlayForward();
