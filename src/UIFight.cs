@@ -1036,7 +1036,7 @@ public class UIFight : MonoBehaviour
 						IAgent mate=MissionUtility.WeaknessTeammate(self, skill.attackRange);
 						if(mate!=null)
 						{
-							MissionUtility.UseSkill(skill.id, skill.level, skill.skillTarget, self, agent, movePosition);
+							MissionUtility.UseSkill(skill.id, skill.level, skill.skillTarget, self, mate, movePosition);
 						}
 					}
 					else
