@@ -281,6 +281,7 @@ public class UIFuwen : MonoBehaviour
 			}
 		}
 		UIGuide.instance.setTouchPos(sys_type.lvlupfuwen, 1, new Vector3(guidePos.x - 40f, guidePos.y + 130f, 0f));
+		this.notifyObj(index, false, 0, this.allfuwenslot);
 		this.learn_grid.repositionNow = true;
 	}
 
@@ -413,8 +414,8 @@ public class UIFuwen : MonoBehaviour
 		this.maxlevel_Flg = (newLevel >= fuwenConfig.attrs.Count || newLevel >= ui_info_manager.instance.base_info.level);
 		int restExp = 0;
 		// Gem cost is the exp missing in the current level, e.g. 100 - 30 = 70 times rate. It is
-		// zero when maxIndex equals curLevel.
-		if (maxIndex != curLevel)
+		// zero once curLevel reaches the cap.
+		if (curLevel <= maxIndex)
 		{
 			restExp = expList[curLevel - 1] - curExp;
 		}

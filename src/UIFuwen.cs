@@ -293,6 +293,7 @@ public class UIFuwen : MonoBehaviour
 			}
 		}
 		UIGuide.instance.setTouchPos(sys_type.lvlupfuwen, 1, new Vector3(guidePos.x - 40f, guidePos.y + 130f, 0f));
+		this.notifyObj(index, false, 0, this.allfuwenslot);
 		this.learn_grid.repositionNow = true;
 	}
 
