@@ -95,6 +95,7 @@ public class UIHeroOp : MonoBehaviour
     private bool uplevel_flg;
     private bool fullstar;
     private GameObject lastgo;
+    private int model_loadid;
 
     void Awake ()
     {
@@ -1424,12 +1425,17 @@ public class UIHeroOp : MonoBehaviour
     {
         string filename = string.Empty;
         filename += ConfigManager.hero_dict [tid].modelname;
+        int loadid = ++model_loadid;
         if (obj != null) {
             ResourceUtility.Despawn (obj.transform);
+            obj = null;
         }
-        // obj still points at the despawned model until the new one is assigned below; model_drag
-        // may rotate it during the wait.
+        // obj stays empty until the new model is assigned below; a load started later during the
+        // wait takes over from this one.
         yield return StartCoroutine (ResourceUtility.Preload (filename));
+        if (loadid != model_loadid) {
+            yield break;
+        }
         Transform tf = ResourceUtility.Spawn (filename);
         tf.parent = ui_info_manager.instance.ui_rt_cam.transform.parent;
         NGUITools.SetLayer (tf.gameObject, ui_info_manager.instance.ui_rt_cam.gameObject.layer);
