@@ -148,10 +148,11 @@ public class UIHud : MonoBehaviour
 		{
 			hudbarInfo = getNewInfo();
 		}
-		// A uid that already has a bar is reassigned without returning the old bar to the pool.
+		// A uid that already has a bar returns the old bar to the pool before taking the new one.
 		if (namebarList.ContainsKey(uid))
 		{
-			namebarList[uid] = hudbarInfo;
+			cleanNamebar(uid);
+			namebarList.Add(uid, hudbarInfo);
 		}
 		else
 		{
