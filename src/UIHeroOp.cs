@@ -924,14 +924,14 @@ public class UIHeroOp : MonoBehaviour
     }
 
     /// <summary>
-    /// When item 1 is below the fixed cost, the dialog turns into a payment prompt and sends no
-    /// request.
+    /// When item 1 is below this purchase's cost, the dialog turns into a payment prompt and sends
+    /// no request.
     /// </summary>
     public void buyskillclick ()
     {
-        int ebcost = ConfigManager.common_dict ["buy_skill_evenpoint"] [0];
+        List<int> costs = ConfigManager.common_dict ["buy_skill_cost"];
         int havenum = ui_info_manager.instance.getItemNum (1);
-        if (havenum < ebcost) {
+        if (havenum < costs [skill_buytimes]) {
             UIClickBox.instance.onOKClick = ui_info_manager.instance.clickToPay;
             UIClickBox.instance.setText (ui_info_manager.instance.stringList [190]);
             return;

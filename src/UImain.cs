@@ -321,11 +321,11 @@ public class UImain : MonoBehaviour {
 	}
 
 	public void buyvitclick() {
-		int coin = (int)ConfigManager.common_dict ["buy_vit_evenpoint"] [0];
 		int money = ui_info_manager.instance.getItemNum ((int)ITEM.GOLD);
+		List<int> costlist = ConfigManager.common_dict ["buy_vit_cost"];
 		// Without enough gold, the OK button is redirected to the payment flow and no request is
 		// sent.
-		if (money < coin) {
+		if (money < costlist[vit_buytimes]) {
 			UIClickBox.instance.onOKClick = ui_info_manager.instance.clickToPay;
 			UIClickBox.instance.setText (ui_info_manager.instance.stringList [(int)TEXTID.BUYVIT3]);
 			return;
