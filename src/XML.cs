@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 /// <summary>
 /// Builds a scene from an XML layout at Start: a root gameObjects element whose children each hold
 /// a transform and nested child objects.
@@ -10,7 +11,7 @@ public class XML : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // If the file is missing, nothing is built and nothing is logged.
-        string path = Application.dataPath+"/StreamingAssets/testScene.xml";
+        string path = Application.streamingAssetsPath+"/testScene.xml";
         if (File.Exists(path))
         {
             XmlDocument doc = new XmlDocument();
@@ -40,15 +41,15 @@ public class XML : MonoBehaviour {
                                     switch (element2.Name)
                                     {
                                         case "x":
-                                            // float.Parse follows the device's current culture, so
-                                            // the decimal separator in the file must match it.
-                                            position.x = float.Parse(element2.InnerText);
+                                            // Numbers are read with the invariant culture, so the
+                                            // file uses a dot as the decimal separator.
+                                            position.x = float.Parse(element2.InnerText, CultureInfo.InvariantCulture);
                                             break;
                                         case "y":
-                                            position.y = float.Parse(element2.InnerText);
+                                            position.y = float.Parse(element2.InnerText, CultureInfo.InvariantCulture);
                                             break;
                                         case "z":
-                                            position.z = float.Parse(element2.InnerText);
+                                            position.z = float.Parse(element2.InnerText, CultureInfo.InvariantCulture);
                                             break;
                                     }
                                 }
@@ -60,13 +61,13 @@ public class XML : MonoBehaviour {
                                     switch (element2.Name)
                                     {
                                         case "x":
-                                            rotation.x = float.Parse(element2.InnerText);
+                                            rotation.x = float.Parse(element2.InnerText, CultureInfo.InvariantCulture);
                                             break;
                                         case "y":
-                                            rotation.y = float.Parse(element2.InnerText);
+                                            rotation.y = float.Parse(element2.InnerText, CultureInfo.InvariantCulture);
                                             break;
                                         case "z":
-                                            rotation.z = float.Parse(element2.InnerText);
+                                            rotation.z = float.Parse(element2.InnerText, CultureInfo.InvariantCulture);
                                             break;
                                     }
                                 }
@@ -78,24 +79,20 @@ public class XML : MonoBehaviour {
                                     switch (element2.Name)
                                     {
                                         case "x":
-                                            scale.x = float.Parse(element2.InnerText);
+                                            scale.x = float.Parse(element2.InnerText, CultureInfo.InvariantCulture);
                                             break;
                                         case "y":
-                                            scale.y = float.Parse(element2.InnerText);
+                                            scale.y = float.Parse(element2.InnerText, CultureInfo.InvariantCulture);
                                             break;
                                         case "z":
-                                            scale.z = float.Parse(element2.InnerText);
+                                            scale.z = float.Parse(element2.InnerText, CultureInfo.InvariantCulture);
                                             break;
                                     }
                                 }
                             }
                         }
-                        // One GameObject is reused for every top-level element, renamed and moved
-                        // each time, so only the last element's values stay on it.
-                        if (m_ob == null)
-                        {
-                            m_ob = new GameObject();
-                        }
+                        // Each top-level element with a transform gets its own GameObject.
+                        m_ob = new GameObject();
                         m_ob.name = element.GetAttribute("name");
                         m_ob.transform.position = position;
                         // Angles are degrees, applied in Unity's Z, X, Y order.
@@ -148,13 +145,13 @@ public class XML : MonoBehaviour {
                             switch (item3.Name)
                             {
                                 case "x":
-                                    position.x = float.Parse(item3.InnerText);
+                                    position.x = float.Parse(item3.InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case "y":
-                                    position.y = float.Parse(item3.InnerText);
+                                    position.y = float.Parse(item3.InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case "z":
-                                    position.z = float.Parse(item3.InnerText);
+                                    position.z = float.Parse(item3.InnerText, CultureInfo.InvariantCulture);
                                     break;
                             }
                         }
@@ -166,13 +163,13 @@ public class XML : MonoBehaviour {
                             switch (item3.Name)
                             {
                                 case "x":
-                                    euler.x = float.Parse(item3.InnerText);
+                                    euler.x = float.Parse(item3.InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case "y":
-                                    euler.y = float.Parse(item3.InnerText);
+                                    euler.y = float.Parse(item3.InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case "z":
-                                    euler.z = float.Parse(item3.InnerText);
+                                    euler.z = float.Parse(item3.InnerText, CultureInfo.InvariantCulture);
                                     break;
                             }
                         }
@@ -184,13 +181,13 @@ public class XML : MonoBehaviour {
                             switch (item3.Name)
                             {
                                 case "x":
-                                    scale.x = float.Parse(item3.InnerText);
+                                    scale.x = float.Parse(item3.InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case "y":
-                                    scale.y = float.Parse(item3.InnerText);
+                                    scale.y = float.Parse(item3.InnerText, CultureInfo.InvariantCulture);
                                     break;
                                 case "z":
-                                    scale.z = float.Parse(item3.InnerText);
+                                    scale.z = float.Parse(item3.InnerText, CultureInfo.InvariantCulture);
                                     break;
                             }
                         }
@@ -198,15 +195,16 @@ public class XML : MonoBehaviour {
                 }
 
             }
-            // An empty or missing asset marks a grouping node, built as a copy of m_ob and
+            // An empty or missing asset marks a grouping node, built as a new empty object and
             // recursed into; without m_ob the node and its subtree are dropped.
             if (mingzi == string.Empty)//文件夹
             {
                 if (m_ob != null)
                 {
-                    // Instantiate copies m_ob together with whatever children it holds at that
-                    // moment.
-                    GameObject ga = (GameObject)Instantiate(m_ob, position, Quaternion.Euler(euler));
+                    // A fresh empty object, so no children are carried over.
+                    GameObject ga = new GameObject();
+                    ga.transform.position = position;
+                    ga.transform.rotation = Quaternion.Euler(euler);
                     ga.transform.localScale = scale;
                     ga.name = name;
                     if (parent != null)
