@@ -89,7 +89,7 @@ public class is_inatackrange : BevNodePrecondition
 						Vector3 deltaDir = input.targetPos - input.agent.Position;
 						deltaDir.y = 0f;
 		                deltaDir.Normalize();
-						input.targetPos = input.agent.Position + deltaDir * skill.attackRange;
+						input.targetPos = input.agent.Position + deltaDir * (skill.attackRange / 250f);
 					}
                 }
             }
