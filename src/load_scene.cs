@@ -175,7 +175,7 @@ public class load_scene: MonoBehaviour
                     ob.transform.localRotation = new Quaternion(rx, ry, rz, rw);
                     ob.transform.localScale = new Vector3(sx, sy, sz);
                     ob.name = sname;
-                    if (lidx != -1)
+                    if (lidx != -1 && ob.renderer != null)
                     {
                         ob.renderer.lightmapIndex = lidx;
                         ob.renderer.lightmapTilingOffset = new Vector4(lix, liy, liz, liw);
