@@ -146,8 +146,7 @@ namespace mud
 			
 			switch (agent.TeamID) 
 			{
-				// A summon adds to sentinels.Total whichever team it belongs to. Scourge summons
-				// are counted on the sentinel side too.
+				// A summon adds to its own team's Total.
 				case sentinelTeamID:
 					sentinels.OnSpawn (agent);
 					if(agent.Type == RoleType.SUMMON) 
@@ -159,7 +158,7 @@ namespace mud
 					scourges.OnSpawn (agent);
 					if(agent.Type == RoleType.SUMMON) 
 					{
-						sentinels.Total += 1;
+						scourges.Total += 1;
 					}
 					break;
 			}

@@ -204,7 +204,7 @@ namespace mud
                         }
                     }
                     break;
-                // The scourge branch also adds a SUMMON to sentinels.Total, not scourges.Total.
+                // The scourge branch adds a SUMMON to scourges.Total.
                 case scourgeTeamID:
                     {
                         scourges.OnSpawn(agent);
@@ -212,7 +212,7 @@ namespace mud
                         // record
                         if (agent.Type == RoleType.SUMMON)
                         {
-                            sentinels.Total += 1;
+                            scourges.Total += 1;
                         }
                     }
                     break;

@@ -166,9 +166,8 @@ namespace mud
                     break;
                 case Expedition.scourgeTeamID:
                     this.scourges.OnSpawn(agent);
-                    // An enemy summon also increments the sentinels' Total, not the scourges'.
                     if (agent.Type == RoleType.SUMMON) {
-                        this.sentinels.Total += 1;
+                        this.scourges.Total += 1;
                     }
                     break;
             }

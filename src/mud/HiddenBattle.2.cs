@@ -178,8 +178,7 @@ namespace mud
                     scourges.OnSpawn(agent);
                     if (agent.Type == RoleType.SUMMON)
                     {
-                        // A scourge summon raises the sentinel total, not the scourge total.
-                        sentinels.Total += 1;
+                        scourges.Total += 1;
                     }
                     break;
             }

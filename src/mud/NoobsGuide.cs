@@ -239,10 +239,9 @@ namespace mud
 					break;
 				case NoobsGuide.scourgeTeamID:
 					scourges.OnSpawn(agent);
-					// Summons from either team add to sentinels.Total.
 					if (agent.Type == RoleType.SUMMON)
 					{
-						sentinels.Total += 1;
+						scourges.Total += 1;
 					}
 					break;
 			}
