@@ -22,7 +22,7 @@ namespace mud
 	}
 	
 	/// <summary>
-	/// Camp bookkeeping. count is the number of live agents at spawn time and is never lowered. The
+	/// Camp bookkeeping. count is the number of agents spawned, dead or alive, and is never lowered. The
 	/// mission compares Dead with Count to detect a wipe.
 	/// </summary>
 	public class BattleShowCamp : ICamp
@@ -56,6 +56,7 @@ namespace mud
 				this.alives.Add (agent);
 				count ++;
 			} else {
+				count ++;
 				dead ++;
 			}
 		}
