@@ -684,7 +684,7 @@ namespace mud
             {
                 ResetHeroPosition();
             }
-            else if (agent.Type == RoleType.PLAYER && Controlller.Key == agent.Key)
+            else if (agent.Type == RoleType.PLAYER && Controlller != null && Controlller.Key == agent.Key)
             {
                 IAgent teammate = MissionUtility.NearestTeammate(agent);
                 if (teammate != null)
