@@ -265,6 +265,7 @@ namespace mud
 					}
 					else
 					{
+						this.agents.Clear();
 						IDictionary<ulong, IAgent> agentMap = CombatManager.Agents;
 						if(agentMap != null)
 						{
