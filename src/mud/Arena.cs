@@ -187,7 +187,7 @@ namespace mud
                     break;
             }
 
-            // Completion is judged by Dead reaching Count, the number spawned alive.
+            // Completion is judged by Dead reaching Count, the number spawned.
             if (sentinels.Dead == sentinels.Count || scourges.Dead == scourges.Count)
             {
                 OnComplete();

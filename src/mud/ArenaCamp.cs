@@ -29,7 +29,7 @@ namespace mud
 
         /// <summary>
         /// An agent that is already dead when spawned still goes into Agents and counts toward
-        /// Dead, but it is never added to Alives or Count.
+        /// Count and Dead, but it is never added to Alives.
         /// </summary>
         public override void OnSpawn(IAgent agent)
         {
@@ -43,14 +43,14 @@ namespace mud
                 ++count;
             }
             // 死亡人数加1
-			else { ++dead; }
+			else { ++count; ++dead; }
 		}
 
         public override void OnDead(IAgent agent)
         {
             if (agent == null) { return; }
 
-            // This local hides the field count, so only the loop bound shrinks here; the living
+            // This local hides the field count, so only the loop bound shrinks here; the spawned
             // count kept in the field is never lowered.
             int count = alives.Count;
             for (int i = 0; i < count; )

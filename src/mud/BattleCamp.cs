@@ -27,7 +27,7 @@ namespace mud
         // Public
         public override void OnSpawn(IAgent agent)
         {
-            // A dead agent is recorded in Agents and Dead only, never in Alives.
+            // A dead agent is recorded in Agents, Count and Dead, never in Alives.
             if (agent == null) { return; }
 
             agents.Add(agent);
@@ -38,14 +38,14 @@ namespace mud
                 ++count;
             }
             // 死亡人数加1
-			else { ++dead; }
+			else { ++count; ++dead; }
 		}
 
         public override void OnDead(IAgent agent)
         {
             if (agent == null) { return; }
 
-            // This local hides the field count, so the living count kept in the field never goes
+            // This local hides the field count, so the spawned count kept in the field never goes
             // down.
             int count = alives.Count;
             for (int i = 0; i < count; )

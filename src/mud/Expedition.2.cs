@@ -190,8 +190,8 @@ namespace mud
                     break;
             }
 
-            // The fight ends when either side's Dead equals its Count, the number of agents that
-            // spawned alive.
+            // The fight ends when either side's Dead equals its Count, the number of agents
+            // spawned.
             if ((this.sentinels.Dead == this.sentinels.Count) || (this.scourges.Dead == this.scourges.Count)) {
                 this.OnComplete();
             }

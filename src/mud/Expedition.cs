@@ -75,6 +75,7 @@ namespace mud
             }
             else
             {
+                ++count;
                 ++dead;
             }
         }

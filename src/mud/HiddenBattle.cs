@@ -46,13 +46,14 @@ namespace mud
 
             this.agents.Add(agent);
 
-            // An agent that is already dead when it spawns goes straight to dead and never into
-            // alives or count.
+            // An agent that is already dead when it spawns goes straight to dead and count, and
+            // never into alives.
             if (!agent.Dead) {
                 this.alives.Add(agent);
                 this.count++;
             }
             else {
+                this.count++;
                 this.dead++;
             }
         }

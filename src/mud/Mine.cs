@@ -73,6 +73,7 @@ namespace mud
 			}
 			else
 			{
+				++count;
 				++dead;
 			}
 		}

@@ -42,8 +42,8 @@ namespace mud
 				return;
 			}
 
-			// Agents spawned dead are recorded and counted in Dead but never enter alives, so
-			// Count tracks only agents that spawned alive.
+			// Agents spawned dead are recorded and counted in Count and Dead but never enter
+			// alives.
 			agents.Add(agent);
 			if (!agent.Dead)
 			{
@@ -52,6 +52,7 @@ namespace mud
 			}
 			else
 			{
+				++count;
 				++dead;
 			}
 		}
