@@ -887,9 +887,12 @@ namespace mud
 				if(guideLevel == 0)
 				{
 					UIFight.instance.noobs1_2Start(agent);
-					// At guideLevel 0 the hidden monster targets the third living hero, so at
-					// least three heroes must be alive; at level 1 it targets the first.
-					agent.AIController.m_InputData.targetAgent = Sentinels.Alives[2];
+					// At guideLevel 0 the hidden monster targets the third living hero when at
+					// least three heroes are alive; at level 1 it targets the first.
+					if (Sentinels.Alives.Count > 2)
+					{
+						agent.AIController.m_InputData.targetAgent = Sentinels.Alives[2];
+					}
 				}
 				else if(guideLevel == 1)
 				{
