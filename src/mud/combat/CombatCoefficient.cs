@@ -8,7 +8,7 @@ namespace mud.combat
         /// <summary>
         /// 终极技恢复的能量值
         /// </summary>
-        public static readonly float KUltimateRecoveryEnergy = (CombatManager.Agents.Count - 1) * 71;
+        public static float KUltimateRecoveryEnergy { get { return (CombatManager.Agents.Count - 1) * 71; } }
         /// <summary>
         /// 百分比
         /// </summary>
