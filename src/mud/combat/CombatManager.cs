@@ -513,9 +513,9 @@ public class CombatManager
 				default:
 					    return;
 		}
-        // Unlike the other UI handlers, this line does not check that key is registered, so the
-        // Agents lookup throws for an unknown key.
-        UIAllName.instance.damageText(key, text, MissionUtility.IsEnemy(key), Agents[key].gameObject, 0, false, false);
+        // Like the other UI handlers, the text is shown only when key is still registered.
+        if (Agents.ContainsKey(key))
+            UIAllName.instance.damageText(key, text, MissionUtility.IsEnemy(key), Agents[key].gameObject, 0, false, false);
         
     }
     public static void OnPlayMineFeedBack(IAgent agent)
