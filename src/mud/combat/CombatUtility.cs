@@ -31,9 +31,8 @@ namespace mud.combat
             switch(searchType)
             {
                 case SearchType.INVALID: return false;
-                // SELF only asks that an attacker exists; it does not compare the candidate to the
-                // attacker.
-                case SearchType.SELF: return attacker != null;
+                // SELF accepts only the candidate that is the attacker itself.
+                case SearchType.SELF: return attacker != null && agent != null && attacker.Key == agent.Key;
                 case SearchType.ENEMY: 
                     if(target == false && attackee != null)
                     {
