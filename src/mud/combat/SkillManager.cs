@@ -363,9 +363,10 @@ namespace mud.combat
             {
                 this.sequences.Add(sequences[i]);
             }
-            // The rotation index is not reset here, so a shorter sequence could leave it past the
-            // end.
+            // The rotation index is kept, unless a shorter sequence would leave it past the end.
             this.Count = this.sequences.Count;
+            if (this.index >= this.Count)
+                this.index = 0;
         }
 
         public float NextSkillTime
