@@ -79,6 +79,14 @@ namespace mud.combat.agent
                         stateMessage.clipname = AnimationName.GetAnimationName("idle");
                         owner.fsmMessage = stateMessage;
                         owner.fsmMachine.change_state(agent_idle.instance);
+
+                        if (owner.Reincarnate > 0)
+                        {
+                            owner.Reincarnate = 0;
+                            owner.ReincarnateHPPercent = 0f;
+                            owner.AIController.enabled = true;
+                            CombatManager.OnUpdateNamebar(owner.Key, true);
+                        }
                     }
                     break;
                 }
