@@ -189,9 +189,9 @@ namespace mud.combat.buff {
 				triggered = true;
 				this.agent.BeatOff++;
 			}
-			// lastFrameTime is never advanced, so this is time elapsed since the push began, not
-			// time per frame.
+			// lastFrameTime is advanced every tick, so this is the time per frame.
 			deltaTime = (Time.realtimeSinceStartup - lastFrameTime);
+			lastFrameTime = Time.realtimeSinceStartup;
 			if (this.agent.Move(destination, deltaTime, speed, false)) {
 				// Resynchronises the movement controller with the final position so it does not
 				// pull the agent back.
@@ -203,6 +203,8 @@ namespace mud.combat.buff {
 		private bool OnEnd() {
 			if (triggered) {
 				this.agent.BeatOff--;
+			}
+			if (lastFrameTime > 0.0f) {
 				this.agent.AIController.bEnableAi = true;
 			}
 			return true;

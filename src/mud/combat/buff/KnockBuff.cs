@@ -18,6 +18,7 @@ namespace mud.combat.buff {
 
 		private float								timeout;
 		private bool								triggered;
+		private bool								aiDisabled;
 
 		private IAgent								owner;
 		private IAgent								agent;
@@ -138,6 +139,7 @@ namespace mud.combat.buff {
 				timeout = time + Time.realtimeSinceStartup;
 				this.agent.ADOController.Stop();
 				this.agent.AIController.bEnableAi = false;
+				aiDisabled = true;
 			}
 			return false;
 		}
@@ -158,8 +160,10 @@ namespace mud.combat.buff {
 		private bool OnEnd() {
 			if (triggered) {
 				this.agent.Knock--;
-				this.agent.AIController.bEnableAi = true;
 				this.agent.transform.localPosition = Vector3.zero;
+			}
+			if (aiDisabled) {
+				this.agent.AIController.bEnableAi = true;
 			}
 			return true;
 		}
