@@ -39,6 +39,7 @@ namespace mud.combat.buff {
 		// 作用中数据
 		private BlinkState						blinkState;
 		private bool							triggered;
+		private bool							blinking;
 		private float							timeout;
 		private Vector3							direction;
 
@@ -196,9 +197,10 @@ namespace mud.combat.buff {
 			return false;
 		}
 		private bool OnEnd() {
-			if (triggered) {
-				// Paired with the increment in ForwardCast; an end during the first phases skips
-				// this, as triggered is still false.
+			if (blinking) {
+				// Paired with the increment in ForwardCast; an end before that phase has run skips
+				// this, as blinking is still false.
+				blinking = false;
 				owner.Blink --;
 			}
 			return true;
@@ -231,6 +233,7 @@ namespace mud.combat.buff {
 		// 开始提前摇
 		private bool ForwardCast() {
 			owner.Blink ++;
+			blinking = true;
 			// If the target position equals the owner's, the direction is zero and LookRotation
 			// receives a zero vector.
 			direction = position - transform.position;
