@@ -55,9 +55,9 @@ namespace mud.combat.buff
             blinkState = BlinkState.INVALID;
             triggered = false;
             timeout = 0.0f;
-            // The target is transform.forward * 15 used as a world position. position2 records the
+            // The target is 15 units ahead of the current position. position2 records the
             // start point to return to.
-            position1 = transform.forward * 15;
+            position1 = transform.position + transform.forward * 15;
             position2 = transform.position;
         }
 
