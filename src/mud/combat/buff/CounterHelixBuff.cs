@@ -48,6 +48,7 @@ namespace mud.combat.buff
             this.buffID = MyConfig.buffID;
             this.delay = MyConfig.delay;
             this.probability = MyConfig.probability;
+            this.cooldown = MyConfig.cooldown;
             this.interruptTypes = MyConfig.interruptTypes;
             this.spellConfig = MyConfig.spell;
 
