@@ -42,6 +42,7 @@ namespace mud.combat.buff
             this.buffState = BuffState.START;
             this.buffID = cfg.buffID;
             this.delay = cfg.delay;
+            this.duration = cfg.duration;
             this.probability = cfg.probability;
             this.modifierID = cfg.modifier;
             this.interruptTypes = cfg.interruptTypes;
