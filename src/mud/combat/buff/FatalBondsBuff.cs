@@ -163,6 +163,9 @@ namespace mud.combat.buff
                 case EventType.MISSIONCOMPLETE:
                     OnMissionComplete(e);
                     break;
+                case EventType.DAMAGE:
+                    OnDamageEvent(e);
+                    break;
             }
         }
 
@@ -264,6 +267,7 @@ namespace mud.combat.buff
     public class FatalBondsChainManager
     {
         private List<IAgent> fatalBondsChain;
+        private bool sharing;
 
         public FatalBondsChainManager()
         {
@@ -333,7 +337,8 @@ namespace mud.combat.buff
         public void ApplyFatalBondsDamage(IEvent e, float percent)
         {
             DamageEvent @event = (DamageEvent)e;
-            if (@event.miss)
+            // The copies sent below reach the other members' buffs too; they are not shared again.
+            if (@event.miss || sharing)
             {
                 return;
             }
@@ -351,6 +356,7 @@ namespace mud.combat.buff
                 return;
             }
 
+            sharing = true;
             int size = fatalBondsChain.Count;
             for (int i = 0; i < size; i++)
             {
@@ -364,12 +370,13 @@ namespace mud.combat.buff
                     evt.critical = false;
                     evt.miss = false;
                     evt.value = -(int)value;
-                    evt.attacker = attacker.Key;
+                    evt.attacker = @event.attacker;
                     evt.attackee = fatalBondsChain[i].Key;
                     evt.damageType = DamageType.PURE;
                     CombatManager.OnEvent(fatalBondsChain[i].Key, (IEvent)evt);
                 }
             }
+            sharing = false;
         }
     }
 }
