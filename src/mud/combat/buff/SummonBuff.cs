@@ -351,14 +351,14 @@ namespace mud.combat.buff
             }
 
             // Several units are spread evenly over a fixed arc from -60 to +60 degrees. With Count
-            // 3 the angles are -60, 0 and 60. The arc angles do not include spawnDirection, so
-            // they are absolute in world space and not relative to the caster.
+            // 3 the angles are -60, 0 and 60. The arc angles are offset by the yaw of
+            // spawnDirection, so they are relative to the caster.
             float end = 120f / (Count - 1);
             float start = -60f;
 
             for (int i = 0; i < Count; i++)
             {
-                points[i] = spawnPoint + Quaternion.Euler(0f, start, 0f) * Vector3.forward * radius;
+                points[i] = spawnPoint + Quaternion.Euler(0f, spawnDirection.y + start, 0f) * Vector3.forward * radius;
                 start += end;
             }
 
