@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using mud.combat.agent;
 using mud.combat.physics;
 using mud.combat.spell;
@@ -18,6 +19,7 @@ namespace mud.combat.missile
 		private float duration;
 		private float speed;
 		private int penetrateCount;
+		private List<ulong> hits = new List<ulong>();
 		private float angle;
 		private IProjectile[] projectiles;
 		private ILayout layout;
@@ -322,9 +324,23 @@ namespace mud.combat.missile
 				return false;
 			}
 
+			// An entity already hit is passed through, so each penetration hits another one.
+			if (hits.Contains(other.key))
+			{
+				return false;
+			}
+			hits.Add(other.key);
+
 			CombatManager.OnSpell(spell, level, attacker.Key, other.key, transform.position, transform.forward);
 			
-			// The missile ends on the first hit, and Destory runs on the next Excute.
+			// Each hit uses one penetration; the missile keeps flying while some remain.
+			penetrateCount--;
+			if (penetrateCount > 0)
+			{
+				return false;
+			}
+
+			// The missile ends on the last allowed hit, and Destory runs on the next Excute.
 			ChangeState(MissileState.END);
 
 			return true;
