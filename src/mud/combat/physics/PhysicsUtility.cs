@@ -34,9 +34,9 @@ namespace mud.combat.physics
 
 			Polygon polygon = new Polygon();
 			polygon.shapeType = ShapeType.POLYGON;
+			polygon.Position = position;
 			polygon.vertexes = vertexes;
 			polygon.vertexCount = polygon.vertexes.Length;
-			polygon.Position = position;
 			collider.shape = polygon;
 			
 			return collider;
