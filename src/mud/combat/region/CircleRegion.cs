@@ -27,7 +27,7 @@ namespace mud.combat.region
 			// direction is normalized.
 			Vector3 offsetPosition = center + direction * offset;
 			Vector3 delta = position - offsetPosition;
-			center.y = 0;
+			delta.y = 0;
 			return delta.sqrMagnitude <= radius;
 		}
 	}
