@@ -21,7 +21,9 @@ namespace mud.combat.region
 
         public override bool Overlaps(Vector3 center, Vector3 direction, Vector3 position)
         {   
-            // Direction must be unit length so offset and length are distances in world units.
+            // Direction must be unit length on the x-z plane so offset and length are distances in
+            // world units.
+            direction.y = 0;
             direction.Normalize();
             Vector3 start = center + direction * this.offset;
             Vector3 end = center + direction * (this.offset + this.length);
@@ -33,11 +35,13 @@ namespace mud.combat.region
             Vector3 ar = p - a;
             Vector3 ab = b - a;
 
-            // Magnitude of the 2D cross product on the x-z plane; it is zero exactly when p is
-            // collinear with a and b.
+            // Magnitude of the 2D cross product on the x-z plane: the distance of a from the line
+            // through b and p, times the length of b to p. Within 0.001 of the line counts as on
+            // it, so float rounding does not reject a point on the segment.
             float s = Mathf.Abs(ar.x * ab.z - ab.x * ar.z);
+            float dx = ar.x - ab.x, dz = ar.z - ab.z;
 
-            return Mathf.Approximately(s, float.Epsilon);
+            return s <= 0.001f * Mathf.Sqrt(dx * dx + dz * dz);
         }
 
         /// <summary>
