@@ -113,10 +113,11 @@ namespace mud.combat.condition
             else
             {
 	            Vector3 at = agent.Direction;
-	            // This normalizes before zeroing y, unlike the buff layout, so a pitched facing
-	            // gives a shorter horizontal offset.
+	            // Y is dropped and the direction normalized again, as in the buff layout, so a
+	            // pitched facing keeps the full horizontal offset.
 	            at.Normalize();
                 at.y = 0;
+                at.Normalize();
 	            return l.parent.position + at * l.offset ;
 			}
         }

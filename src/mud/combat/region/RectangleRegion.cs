@@ -24,9 +24,10 @@ namespace mud.combat.region
         public override bool Overlaps(Vector3 center, Vector3 direction, Vector3 position)
         {
             direction.Normalize();
-            // Y is dropped after normalizing, so a tilted direction shortens the forward extent; a
-            // direction of (0.6, 0.8, 0) yields only 0.6 units per unit of offset.
+            // Y is dropped and the direction normalized again, so a tilted direction keeps the full
+            // forward extent; a direction of (0.6, 0.8, 0) yields 1 unit per unit of offset.
             direction.y = 0;
+            direction.Normalize();
             Vector3 start = center + direction * this.offset;
             Vector3 end = center + direction * (this.offset + this.height);
             // Rotating about the Y axis by -90 and +90 degrees gives the two sideways unit vectors
