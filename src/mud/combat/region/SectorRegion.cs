@@ -26,6 +26,7 @@ namespace mud.combat.region
 
         public override bool Overlaps(Vector3 center, Vector3 direction, Vector3 position)
         {
+            direction.y = 0;
             direction.Normalize();
             Vector3 o = center + direction * this.offset;
             Vector3 op = position - o;
