@@ -45,6 +45,8 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj != null) EngineHost.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
         public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
+        // The stand-in loads no other scene, so every object already outlives a load.
+        public static void DontDestroyOnLoad(Object target) { }
 
         public static Object[] FindObjectsOfType(Type type)
         {

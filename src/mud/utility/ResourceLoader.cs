@@ -24,6 +24,7 @@ namespace mud.utility
 		{
 			GameObject go = new GameObject("ResourceLoader");
 			go.AddComponent<ResourceLoader>();
+			DontDestroyOnLoad(go);
 
 			resources = new Dictionary<string, WWW>();
 			Signals = new List<SignalObject>();
