@@ -30,12 +30,18 @@ public class UICount : MonoBehaviour
 		this.gameObject.SetActive (flg);
 		if(flg)
 		{
+            UICamera.onPressOff -= offWindow;
             UICamera.onPressOff += offWindow;
 		}
 		else
 		{
             UICamera.onPressOff -= offWindow;
 		}
+	}
+
+	private void OnDestroy()
+	{
+		UICamera.onPressOff -= offWindow;
 	}
 
 	public void offWindow()

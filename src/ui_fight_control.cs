@@ -99,12 +99,18 @@ public class UICommScroll : MonoBehaviour
 		this.gameObject.SetActive(flg);
 		if(flg)
 		{
+            UICamera.onPressOff -= offWindow;
             UICamera.onPressOff += offWindow;
 		}
 		else
 		{
             UICamera.onPressOff -= offWindow;
 		}
+	}
+
+	private void OnDestroy()
+	{
+		UICamera.onPressOff -= offWindow;
 	}
 
 	public void offWindow()
