@@ -76,6 +76,27 @@ public class LoginTests
         game.As("player01", "Hero01");
     }
 
+    // The account server does not answer: the connecting box goes and the error shows, so the player
+    // can log in again.
+    [Fact]
+    public void AnAccountServerThatDoesNotAnswerLeavesTheLoginScreenToTryAgain()
+    {
+        BackToLogin();
+        int port = GameInfo.auth_server_port;
+        System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        closed.Start();
+        GameInfo.auth_server_port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        game.Do("type UILogin.UIInputUserName player01");
+        game.Do("type UILogin.UIInputPassword secretplayer01");
+        game.Do("call UILogin.loginBtnOnClick");
+        Assert.True(game.Until(() => game.Do("show UIMessage").Contains("Connection refused")), "the error");
+        Assert.False(UIConnect.instance.gameObject.activeSelf);
+        GameInfo.auth_server_port = port;
+        game.Do("call UILogin.loginBtnOnClick");
+        Assert.True(game.Until(() => game.InHall && !UILogin.instance.gameObject.activeInHierarchy), "the hall");
+    }
+
     [Fact]
     public void AWrongPasswordShowsTheServersAnswer()
     {
