@@ -242,6 +242,13 @@ public class ScreensTests : IDisposable
         game.Do("call UIClickBox.okClick");
         Assert.True(Shows("UImain", "vitlabel: [00ff00]" + (vit + 120)), "the bought stamina");
         Assert.Equal(diamonds - 50, Count(1));
+
+        // Diamonds for the price, though fewer than the stamina it brings: bought all the same.
+        ui_info_manager.instance.item_InfoList[1].itemcount = 110;
+        vit = UImain.instance.vit;
+        game.Do("call UImain.vitClick");
+        game.Do("call UIClickBox.okClick");
+        Assert.True(Shows("UImain", "vitlabel: [00ff00]" + (vit + 120)), "the stamina bought with 110 diamonds");
     }
 
     [Fact]
