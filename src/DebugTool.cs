@@ -1,4 +1,5 @@
 using System.Collections;
+using LitJson;
 using UnityEngine;
 using mud.combat;
 using mud.combat.agent;

@@ -1,7 +1,7 @@
 using System.Text;
 using System.Collections;
 using UnityEngine;
-using Jsons;
+using LitJson;
 
 public class FiveGameMain : MonoBehaviour
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LitJson;
 
 
 public static class MessageRegister 

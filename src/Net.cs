@@ -2,7 +2,7 @@ using System.Collections;
 using System.Net.Sockets;
 using UnityEngine;
 
-using Jsons;
+using LitJson;
 using SimpleJSON;
 
 public class Net : MonoBehaviour

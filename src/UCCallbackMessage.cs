@@ -1,4 +1,5 @@
 using UnityEngine;
+using LitJson;
 
 /// <summary>
 /// Receives the SDK's callbacks, which it sends to the object carrying UCGameSdk. A successful
