@@ -292,7 +292,7 @@ public class UImain : MonoBehaviour {
 	// 购买体力
 	public void vitClick() {
 		List<int> costlist = ConfigManager.common_dict ["buy_vit_cost"];
-		int coin = (int)ConfigManager.common_dict ["buy_vit_evenpoint"] [0];
+		int coin = ConfigManager.common_dict ["buy_vit_evenpoint"] [0];
 		// The number of purchases made today indexes the cost list, so once it reaches the list
 		// length there are no purchases left.
 		if (vit_buytimes >= costlist.Count) {
@@ -309,7 +309,7 @@ public class UImain : MonoBehaviour {
 
 	public void noVitToBuy() {
 		List<int> costlist = ConfigManager.common_dict ["buy_vit_cost"];
-		int coin = (int)ConfigManager.common_dict ["buy_vit_evenpoint"] [0];
+		int coin = ConfigManager.common_dict ["buy_vit_evenpoint"] [0];
 		if (vit_buytimes >= costlist.Count) {
 			UIMessage.instance.setText((int)TEXTID.GETVIT1);
 			return;

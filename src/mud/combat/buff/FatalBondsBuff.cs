@@ -373,7 +373,7 @@ namespace mud.combat.buff
                     evt.attacker = @event.attacker;
                     evt.attackee = fatalBondsChain[i].Key;
                     evt.damageType = DamageType.PURE;
-                    CombatManager.OnEvent(fatalBondsChain[i].Key, (IEvent)evt);
+                    CombatManager.OnEvent(fatalBondsChain[i].Key, evt);
                 }
             }
             sharing = false;
