@@ -201,8 +201,8 @@ public class UIMap : MonoBehaviour
 			hiddenList[i].setSlotEnable(i < hiddenlist.Count && hiddenlist[i].passcount == 0);
 			hiddenList[i].col.enabled = i >= hiddenlist.Count;
 		}
-		// The 1 s listener is added on every call with positive time. Repeated calls while a
-		// countdown is running would each add another tick.
+		// The 1 s listener is added on every call with positive time. A countdown already running
+		// is only restarted (needrev), so repeated calls keep a single tick.
 		if (hidden_time > 0)
 		{
 			ui_info_manager.instance.addTimeListen(updateTime, 1f, true, true, null);
