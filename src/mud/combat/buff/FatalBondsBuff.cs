@@ -343,7 +343,6 @@ namespace mud.combat.buff
                 return;
             }
             float value = Mathf.Abs(@event.value);
-            IAgent attacker = CombatManager.GetAgent(@event.attacker);
             IAgent attackee = CombatManager.GetAgent(@event.attackee);
             if (attackee != null && !attackee.Dead)
             {
