@@ -1877,23 +1877,8 @@ public class ui_info_manager : MonoBehaviour
             veldarex.ATTR info = ConfigManager.attr_dict[monster.attrid];
             if (info != null)
             {
-                veldarex.ATTR attr2 = new veldarex.ATTR();
-                attr2.str = info.str;
-                attr2.adv = info.adv;
-                attr2.intel = info.intel;
-                attr2.attack = info.attack;
-                attr2.attacksp = info.attacksp;
-                attr2.hp = info.hp;
-                attr2.mgi = info.mgi;
-                attr2.strcri = info.strcri;
-                attr2.attackrange = info.attackrange;
-                attr2.modelID = info.modelID;
-                attr2.mov = info.mov;
-                attr2.tid = info.tid;
-                attr2.viewRange = info.viewRange;
-                attr2.skillseq1.AddRange(info.skillseq1);
-                attr2.skillseq2.AddRange(info.skillseq2);
-                attr2.skillseq3.AddRange(info.skillseq3);
+                // A copy, so the shared config entry keeps its own defences.
+                veldarex.ATTR attr2 = ProtoBuf.Serializer.DeepClone(info);
                 attr2.def = def;
                 attr2.mgidef = mgidef;
                 info = attr2;
