@@ -51,8 +51,8 @@ public class UICheckin : MonoBehaviour {
 		hasfree = data.hasfree;
 		today = data.days;
 		UImain.instance.setDays(today);
-		refreshAlldays();
 		refreshDays();
+		refreshAlldays();
 		checkPoint();
 		// The scroll jumps to today only once; later refreshes keep the player's scroll position.
 		if(!ismove){

@@ -167,6 +167,12 @@ public class ScreensTests : IDisposable
         CloseItemShow();
         Assert.Contains("buttonList/icon: [xiangzi2]", game.Do("show UICheckin"));
         game.Do("call UISign.activeOff");
+        // Another role, with no day signed, sees an empty chest bar.
+        game.As("player01", "Hero01");
+        game.Do("call UIHall.button9Click");
+        Assert.True(game.Until(() => UICheckin.instance.textlabel.text.Contains("累计签到[ffff00]0")), "player01's sign-in");
+        Assert.Equal(0f, UICheckin.instance.progress_bar.value);
+        game.Do("call UISign.activeOff");
     }
 
     [Fact]
