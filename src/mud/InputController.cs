@@ -348,9 +348,8 @@ namespace mud
             }
             if (heroIndex != -1)
             {
-                // heroIndex indexes the Alives list, which can differ from slot order once a hero
-                // has died.
-                UIFight.instance.slotClick(heroIndex, 0);
+                // heroIndex indexes the Alives list; the slot is the hero's place in Agents.
+                UIFight.instance.slotClick(mission.Sentinels.Agents.IndexOf(mission.Sentinels.Alives[heroIndex]), 0);
             }
         }
 
