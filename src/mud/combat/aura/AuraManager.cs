@@ -60,14 +60,15 @@ namespace mud.combat.aura
 
         /// <summary>
         /// Does not take the aura out of the list; it only signals it, and the list entry goes away
-        /// once Excute reports it finished.
+        /// once Excute reports it finished. A spread aura is a copy, so it is found by type, ID and
+        /// owner.
         /// </summary>
         public void Remove(IAura aura, bool soft)
         {
             int count = auras.Count;
             for (int i = count - 1; i >= 0; i--)
             {
-                if (auras[i] == aura)
+                if (auras[i].auraType == aura.auraType && auras[i].auraID == aura.auraID && auras[i].Owner == aura.Owner)
                 {
                     auras[i].Remove(soft);
                 }

@@ -348,8 +348,6 @@ namespace mud.combat.aura
                             // range is not soft-removed by this scan.
                             if (!agents[i].Dead && attackee.Key != agents[i].Key && attackee.TeamID != agents[i].TeamID && !CheckDistance(attackee, agents[i], radius))
                             {
-                                // Passes this source aura, while the agent holds a separate copy;
-                                // Remove matches by reference.
                                 RemoveAuraFromAgent(agents[i], this);
                             }
                         }
