@@ -44,7 +44,6 @@ public class UICommWindow : MonoBehaviour {
 	/// (opened system) has no value line.
 	/// </summary>
 	public void TeamLevelUp(int blevel, int nlevel){
-		level_flg = true;
 		NGUITools.PlaySound(ui_info_manager.instance.audioList[0]);
 		// Both levels must be keys in energy_dict or this throws before the window opens.
 		int oe = ConfigManager.energy_dict[blevel].energymaxcount;
@@ -60,6 +59,8 @@ public class UICommWindow : MonoBehaviour {
 		windowList[0].label.text = nname;
 		windowList[0].num.text = nnum;
 		setwindow(0);
+		// Set after setwindow, whose closing of a panel still open would otherwise take it.
+		level_flg = true;
 	}
 
 	/// <summary>
