@@ -161,8 +161,9 @@ namespace mud.combat.buff {
 					// 判定优先级
 					if (priority >= BuffMaskType.GetBuffPriority(buffs[i].buffID)) {
 						OnDebuff(buffs[i]);
-						// Unlike the other replace rules, the old buff is removed at once, so it
-						// never runs its OnEnd cleanup.
+						// Unlike the other replace rules, the old buff is removed at once, so its
+						// END state, where it reverts its effects, runs here first.
+						buffs[i].Excute();
 						buffs.RemoveAt(i);
 						break;
 					} else {
