@@ -28,14 +28,10 @@ namespace mud.combat.buff
         private int amount;
         private float radius;
         private int summonLevel;
-        /// <summary>
-        /// interval1, interval2 and interval3 are never read from the config here, so they keep
-        /// their default of zero unless set elsewhere.
-        /// </summary>
-        private int interval1;
+        private float interval1;
         private string spawnFX;
-        private int interval2;
-        private int interval3;
+        private float interval2;
+        private float interval3;
         private int interruptTypes;
 
         // variable
@@ -61,6 +57,9 @@ namespace mud.combat.buff
             this.radius = scfg.radius;
             this.summonLevel = scfg.level;
             this.spawnFX = scfg.spawnFX;
+            this.interval1 = scfg.interval1;
+            this.interval2 = scfg.interval2;
+            this.interval3 = scfg.interval3;
             this.interruptTypes = scfg.interruptTypes;
 
             // variable
