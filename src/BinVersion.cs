@@ -215,7 +215,7 @@ public class BinVersion : MonoBehaviour
     }
 
     /// <summary>
-    /// Downloads each pending file in order and sets IsDone only once the list is empty.
+    /// Downloads each pending file in order, up to the first that fails, then sets IsDone.
     /// </summary>
     public static IEnumerator DownloadFile()
     {
@@ -239,6 +239,12 @@ public class BinVersion : MonoBehaviour
         while (updates.Count > 0)
         {
             yield return instance.StartCoroutine(Download(updates[0]));
+
+            // A failed download stays pending, with the files after it, for the next start.
+            if (current == null || !string.IsNullOrEmpty(current.error))
+            {
+                break;
+            }
 
             // The finished entry is removed and the pending file rewritten after every file, so a
             // crash loses at most the file in progress.
