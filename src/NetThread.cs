@@ -101,23 +101,27 @@ public class NetThread
 		{
 			idle = true;
 			
-			if (!_pause && Connected)
+			// Close on the main thread waits for this pass, so the socket stays open through it.
+			lock (this)
 			{
-				if (idle)
+				if (!_pause && Connected)
 				{
-					hasdata = ReceiveMessage();
-					if (hasdata)
+					if (idle)
 					{
-						idle = false;
+						hasdata = ReceiveMessage();
+						if (hasdata)
+						{
+							idle = false;
+						}
 					}
-				}
-				
-				if (idle)
-				{
-					hasdata = SendMessage();
-					if (hasdata)
+					
+					if (idle)
 					{
-						idle = false;
+						hasdata = SendMessage();
+						if (hasdata)
+						{
+							idle = false;
+						}
 					}
 				}
 			}
@@ -272,15 +276,18 @@ private void pushbuf(byte[] buf, int len)
 
 	public void Close()
 	{		
-		if (clientSocket != null && clientSocket.Connected)
+		lock (this)
 		{
-			clientSocket.Shutdown(SocketShutdown.Both);
-			clientSocket.Close();
+			if (clientSocket != null && clientSocket.Connected)
+			{
+				clientSocket.Shutdown(SocketShutdown.Both);
+				clientSocket.Close();
+			}
+			
+			clientSocket = null;
+			sendhead = 0;
+			sendtail = 0;
 		}
-		
-		clientSocket = null;
-		sendhead = 0;
-		sendtail = 0;
 	}
 
 	public void SendRequest(short msgid, int id, ProtoBuf.IExtensible data, int serverid)
